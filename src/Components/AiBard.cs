@@ -1,0 +1,37 @@
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Client.Components
+{
+    public struct AiBard : Leopotam.Ecs.IEcsAutoReset<AiBard>
+    {
+        public enum State
+        {
+            None         = 0,
+            Idle         = 1,
+            MoveToAlly   = 2,
+            PlayMusic     = 3
+        }
+
+        public State state;
+        public State thinkState;
+        public EcsEntity allyEntity;
+        public Transform allyTransform;
+
+        /// <summary>
+        /// Only the planned state changes; state itself and the ally references stay as they are.
+        /// </summary>
+        public void SetThinkState(State state)
+        {
+            thinkState = state;
+        }
+        
+        /// <summary>
+        /// Empty reset, so the ally entity and transform from earlier use survive pooling.
+        /// </summary>
+        public void AutoReset(ref AiBard c)
+        {
+        }
+    }
+
+}

@@ -1,0 +1,17 @@
+using Leopotam.Ecs;
+
+namespace Client.Components
+{
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "<Pending>")]
+    public struct CharacterIncreaseDamageBuff : IEcsAutoReset<CharacterIncreaseDamageBuff>
+    {
+        /// <summary>
+        /// Reset to 0, so a reused component adds no old buff.
+        /// </summary>
+        public int amount;
+
+        public void AutoReset (ref CharacterIncreaseDamageBuff c) {
+            c.amount = 0;
+        }
+    }
+}

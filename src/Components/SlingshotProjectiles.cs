@@ -1,0 +1,10 @@
+namespace Client.Components
+{
+    public struct SlingshotProjectiles
+    {
+        /// <summary>
+        /// queueId stays 0 when the component is added unset.
+        /// </summary>
+        public int queueId;
+    }
+}

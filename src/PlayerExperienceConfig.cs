@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace Client {
+    /// <summary>
+    /// Asset is created from the Configs/Player menu; experiencePerLevel pairs each level with the
+    /// experience it requires.
+    /// </summary>
+    [CreateAssetMenu(fileName = "PlayerExperienceConfig", menuName = "Configs/Player/PlayerExperienceConfig", order = 51)]
+    public sealed class PlayerExperienceConfig : ScriptableObject {
+        public PlayerLockItemConfig[] lockItems;
+        public ExperiencePerLevelItem[] experiencePerLevel;
+
+        public int GetExperienceWithLevel(int level) {
+            return 0;
+        }
+
+        [System.Serializable]
+        public struct ExperiencePerLevelItem {
+            public int level;
+            public int experience;
+        }
+    }
+}

@@ -1,0 +1,334 @@
+using System;
+using Client.Components;
+using Leopotam.Ecs;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+namespace Client.Systems {
+    /// <summary>
+    /// Атака на ближнем расстоянии
+    /// </summary>
+    internal sealed class AiAttackSystem : IEcsRunSystem {
+        private EcsFilter<Character, EyeArea2, AiAttack> _filter;
+        private EcsWorld _world;
+
+        
+        void IEcsRunSystem.Run() {
+            foreach (var idx in _filter) {
+                ref var ch = ref _filter.Get1(idx);
+                ref var eye = ref _filter.Get2(idx);
+                ref var entity = ref _filter.GetEntity(idx);
+                AttackTarget(ref ch, ref eye, ref entity);
+            }
+        }
+
+        void AttackTarget(ref Character ch, ref EyeArea2 eye, ref EcsEntity entity) {
+            var lookDirection = eye.target - ch.position;
+            // Turning is kept on the ground plane. A zero direction falls back to Vector3.forward
+            // so normalized never gets a zero vector.
+            lookDirection.y = 0;
+            ch.forward = lookDirection == Vector3.zero ? Vector3.forward : lookDirection.normalized;
+
+            // Get adds PathToTarget if it is missing, then points it at the seen target entity
+            // every frame.
+            ref var killTarget = ref entity.Get<PathToTarget>();
+            killTarget.entity = eye.targetEntity;
+        }
+    }
+    
+    internal sealed class AiRemouteAttackSystem : IEcsRunSystem {
+        private EcsFilter<Character, EyeArea2, AiRemouteAttack> _filter;
+
+        void IEcsRunSystem.Run() {
+            foreach (var idx in _filter) {
+                ref var ch = ref _filter.Get1(idx);
+                ref var eye = ref _filter.Get2(idx);
+
+                var lookDirection = eye.target - ch.position;
+                lookDirection.y = 0;
+                ch.forward = lookDirection == Vector3.zero ? Vector3.forward : lookDirection.normalized;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Only runs while the round is neither finished nor lost. Living characters run toward the eye
+    /// target and are given an AiAttack of radius 1.
+    /// </summary>
+    internal sealed class AiSystem : IEcsRunSystem {
+        EcsFilter<Character, EyeArea2, Ai> _filter;
+        GameService _gameService;
+        Config _config;
+        float _time;
+
+        void IEcsRunSystem.Run() {
+            Run2(Time.deltaTime);
+        }
+
+        void Run2(float deltaTime) {
+            if(_gameService.isGameContinueRoundFinish == false && _gameService.isGameRoundLose == false) {
+                foreach(var idx in _filter) {
+                    ref var ch = ref _filter.Get1(idx);
+                    ref var eye = ref _filter.Get2(idx);
+                    ref var entity = ref _filter.GetEntity(idx);
+                    if(eye.isNoDead) {
+                        // customTarget == false uses Unity's null check, so it is true when the
+                        // custom target was destroyed. The character then stops and idles instead
+                        // of running at a dead reference.
+                        if(eye.isCustomTargetActive && eye.customTarget == false) {
+                            if(ch.isRun) {
+                                ch.isRun = false;
+                                ch.animationSetClip = CharacterAnimations.IdleClipSet;
+                            }
+
+                            continue;
+                        }
+
+                        if(ch.isRun == false) {
+                            ch.isRun = true;
+                            ch.animationSetClip = CharacterAnimations.RunClipSet;
+                        }
+
+                        var lookDirection = eye.target - ch.position;
+                        lookDirection.y = 0;
+                        // Unlike the attack systems there is no zero guard, so a target at the
+                        // character's own position gives a zero forward.
+                        ch.forward = lookDirection.normalized;
+
+                        ref var attack = ref entity.Get<AiAttack>();
+                        attack.radius = 1f;
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Waits until the remove lifetime reaches 0. It then returns the arrow body and trail to the
+    /// pool, or their origins if no body was taken, and destroys the remove entity.
+    /// </summary>
+    internal sealed class ArrowRemoveSystem : IEcsRunSystem {
+        private EcsFilter<ArrowRemove> _filter;
+        private PoolService _poolService;
+        private float _time;
+
+        void IEcsRunSystem.Run() {
+            Run2(Time.deltaTime);
+        }
+
+        void Run2(float deltaTime) {
+            // Counts down because entities are destroyed during the loop.
+            var i = _filter.GetEntitiesCount() - 1;
+            while(i >= 0) {
+                ref var arrow = ref _filter.GetEntity(i).Get<ArrowRemove>();
+                if(arrow.lifetime <= 0) {
+                    var bodyOriginVisitor = arrow.entity.Get<BodyOriginHolder>();
+
+                    var prefab = bodyOriginVisitor.body == null ? bodyOriginVisitor.originPrefab : bodyOriginVisitor.bodyPrefab.gameObject;
+                    var trail = bodyOriginVisitor.body == null ? bodyOriginVisitor.originTrail : bodyOriginVisitor.trail.gameObject;
+
+                    _poolService.RestoteArrow(prefab);
+                    _poolService.RestoteTrail(trail);
+
+                    // Get adds CharacterHasArrow to the owner if it is missing, which marks it as
+                    // holding an arrow again.
+                    ref var characterHasArrowComponent = ref arrow.entity.Get<CharacterHasArrow>();
+
+                    arrow.entity.Del<RemoveViewTag>();
+                    _filter.GetEntity(i).Destroy();
+                }
+
+                i -= 1;
+            }
+        }
+    }
+
+    internal sealed class ArrowSystem : IEcsRunSystem {
+        private EcsFilter<Arrow> _filter;
+        private EcsWorld _world;
+        private SceneData _sceneData;
+        private GameService _gameService;
+        private Config _config;
+        private PoolService _poolService;
+        private TrailService _trailService;
+        private float _raycastTime;
+
+        private const float period = 0.1f;
+
+        void IEcsRunSystem.Run() {
+            LifetimeRun(Time.deltaTime);
+            RaycastRun();
+        }
+
+        void LifetimeRun(float deltaTime) {
+            var i = _filter.GetEntitiesCount() - 1;
+            while(i >= 0) {
+                ref var arrow = ref _filter.GetEntity(i).Get<Arrow>();
+                // Expired arrows get an ArrowRemove with a 3 second delay and stop emitting
+                // trails, so existing trail segments fade out before pooling.
+                if(arrow.lifetime <= 0) {
+                    var pt = _filter.GetEntity(i);
+
+                    ref var removeEvent = ref _filter.GetEntity(i).Get<ArrowRemove>();
+                    removeEvent.entity = arrow.entity;
+                    removeEvent.lifetime = 3;
+
+                    var bodyHolder = arrow.entity.Get<BodyOriginHolder>();
+
+                    var tr = bodyHolder.trail == null ? bodyHolder.originTrail : bodyHolder.trail.gameObject;
+                    foreach(var childTrail in tr.GetComponentsInChildren<TrailRenderer>()) {
+                        childTrail.emitting = false;
+                    }
+
+                    ref var particleHolder = ref pt.Get<ParticleHolder>();
+                    particleHolder.autodetroyTime = 3f;
+                }
+
+                i -= 1;
+            }
+        }
+
+        void RaycastRun() {
+            _raycastTime += Time.deltaTime;
+            // Raycasts are throttled to a 0.1 second period. Subtracting the period keeps leftover
+            // time, so the average rate holds when frames are uneven.
+            if(_raycastTime >= period) {
+                _raycastTime -= period;
+
+                foreach(var i in _filter) {
+                    ref var arrow = ref _filter.Get1(i);
+                    var position = arrow.position + Vector3.up * arrow.positionOffset;
+                    var forward = arrow.forward;
+                    var stepLength = _config.arrowConfig.stepLength * _gameService.deltaPeriod;
+                    var hitLayerTag = arrow.hitLayerTag;
+                    ref var key = ref _filter.GetEntity(i);
+
+                    // The ray length is one step plus a small 0.01 margin, so a hit right at the
+                    // step end still counts.
+                    if(Physics.Raycast(position, forward, out var hit, stepLength + .01f, hitLayerTag.arrowLayer)) {
+                        HitTarget(ref arrow, ref key, hit);
+                        key.Del<ArrowTrailOrigin>();
+                    } else {
+                        ref var bodyHolder = ref key.Get<BodyOriginHolder>();
+                        if(bodyHolder.trail == null) {
+                            // The first pass without a hit takes a trail from the service and
+                            // snaps the arrow to the trail's position.
+                            bodyHolder.trail = _trailService.GetTrail(bodyHolder.originTrail, bodyHolder.trailRoot);
+                            arrow.position = bodyHolder.trail.transform.position;
+                        } else {
+                            bodyHolder.trail.transform.position = arrow.position;
+                        }
+
+                        if (_gameService.isLevelSlingshotMode == false) {
+                            bodyHolder.trail.transform.rotation = Quaternion.identity;
+                            arrow.trailPosition = bodyHolder.trailRoot.position;
+                            arrow.trailForward = bodyHolder.trailRoot.forward;
+                        }
+                        else {
+                            // The rotation is limited to deltaPeriod*500 degrees away from
+                            // identity toward the flight direction.
+                            bodyHolder.trail.transform.rotation = Quaternion.RotateTowards(Quaternion.identity, Quaternion.LookRotation(forward), _gameService.deltaPeriod * 500);
+                            arrow.trailPosition = position;
+                            arrow.trailForward = bodyHolder.trailRoot.forward;
+                        }
+
+                        bodyHolder.trail.emitting = true;
+                        bodyHolder.trail.enabled = true;
+                    }
+                }
+            }
+        }
+    }
+
+    internal sealed class CameraControllSystem : IEcsRunSystem {
+        private EcsFilter<CameraControll> _filter;
+        private SceneData _sceneData;
+
+        void IEcsRunSystem.Run() {
+            foreach(var i in _filter) {
+                ref var c = ref _filter.Get1(i);
+
+                // Moves at most velocity*dt*multiplier per frame toward the target, so the camera
+                // never overshoots.
+                var position = Vector3.MoveTowards(_sceneData.mainCamera.transform.position, c.position, c.standartVelocity * Time.deltaTime * _sceneData.cameraSpeedMultiply);
+                _sceneData.mainCamera.transform.position = position;
+            }
+        }
+    }
+
+    internal sealed class AiBardSystem : IEcsRunSystem {
+        private EcsFilter<Character, AiBard> _filter;
+        private GameService _gameService;
+        private float _time;
+        private bool _canDestinationUpdate;
+
+        void IEcsRunSystem.Run() {
+            var dt = Time.deltaTime;
+            if(_gameService.isGameContinueRoundFinish == false && _gameService.isGameRoundLose == false) {
+                // A shared timer for all bards re-arms every 0.75 to 1.25 seconds. The
+                // _canDestinationUpdate flag is true only on the frame it fires.
+                _time -= dt;
+                if(_time <= 0) {
+                    _time = Random.Range(0.75f, 1.25f);
+                    _canDestinationUpdate = true;
+                }
+                else {
+                    _canDestinationUpdate = false;
+                }
+
+                foreach(var i in _filter) {
+                    ref var ch = ref _filter.Get1(i);
+                    ref var ai = ref _filter.Get2(i);
+
+                    Run(ref ch, ref ai);
+                }
+            } else {
+                foreach(var i in _filter) {
+                    ref var ch = ref _filter.Get1(i);
+                    ref var ai = ref _filter.Get2(i);
+
+                    if(ai.isMove) {
+                        Idle(ref ch);
+                    }
+                }
+            }
+        }
+
+        void Run(ref Character ch, ref AiBard ai) {
+            if(ai.isMove == false) {
+                ai.point = AiBard.GetNextPointPosition(ch.position, ai.radiusBoost);
+                ai.isMove = true;
+                Idle(ref ch);
+                Move(ref ch, ref ai);
+            }
+
+            if(ai.isIdle) {
+                if(ai.animationIdleTimeout > 0) {
+                    // The idle timeout counts frames, not seconds.
+                    ai.animationIdleTimeout -= 1;
+                    return;
+                }
+
+                Move(ref ch, ref ai);
+                return;
+            }
+
+            // A bard counts as arrived within 0.5 units of its target.
+            if(Vector3.Distance(ai.target, ch.position) <= 0.5f) {
+                ai.isIdle = true;
+                Idle(ref ch);
+            }
+        }
+
+        static void Move(ref Character ch, ref AiBard ai) {
+            ai.isIdle = false;
+            ch.isRun = true;
+            ch.animationSetClip = CharacterAnimations.RunClipSet;
+        }
+
+        static void Idle(ref Character ch) {
+            ch.isRun = false;
+            ch.animationSetClip = CharacterAnimations.IdleClipSet;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Client.Components;
+using ConfigData;
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Client.Systems {
+    internal sealed class CharacterDeadRemoveSystem : IEcsRunSystem {
+        private EcsFilter<CharacterDeadRemove> _filter;
+        private float _time;
+
+        void IEcsRunSystem.Run() {
+            Run2(Time.deltaTime);
+        }
+
+        void Run2(float deltaTime) {
+            foreach(var index in _filter) {
+                ref var preRemove = ref _filter.Get1(index);
+                ref var entity = ref _filter.GetEntity(index);
+
+                // The focus point is reset before the character is disabled.
+                var focusPointHolder = preRemove.character.GetComponent<FocusPointHolder>();
+                focusPointHolder.ResetPosition();
+
+                preRemove.character.gameObject.SetActive(false);
+                // This removes both the character's own entity and the request entity, so the
+                // request is handled only once.
+                preRemove.entityHolder.entity.Destroy();
+
+                entity.Destroy();
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Client.Components;
+using Leopotam.Ecs;
+using Leopotam.Ecs.Ui.Components;
+using UnityEngine;
+
+namespace Client.Systems
+{
+    /// <summary>
+    /// Adds one coin to the balance for each finished coin mover event and refreshes the money
+    /// text.
+    /// </summary>
+    internal sealed class CoinCollectSystem : IEcsRunSystem, IEcsInitSystem
+    {
+        private EcsFilter<CoinMoverFinishEvent> _finishFilter = null;
+        private EcsWorld _world = null;
+        private CanvasView _canvas = null;
+        private MoneyService _moneyService = null;
+
+        public void Init()
+        {
+        }
+
+        void IEcsRunSystem.Run()
+        {
+            foreach (var idx in _finishFilter)
+            {
+                // Each event adds exactly one, so two events in one frame add two.
+                _moneyService.Money++;
+                _moneyService.UpdateMoneyText();
+            }
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using Client.Components;
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Client.Systems {
+
+    public sealed class CoinParticlesSystem : IEcsRunSystem {
+        private EcsFilter<CoinMoverFinishEvent> _finishFilter;
+        private EcsFilter<CoinsAddOfWorldCmd> _addOfWorld;
+        private EcsFilter<CoinMoveComponent> _coinMoveFilter;
+        private EcsWorld _world;
+        private SceneData _sceneData;
+        private readonly Quaternion instantiateRotation = Quaternion.Euler(0, 180, 0);
+
+
+        public void Run() {
+
+            // Spawn commands are read but not destroyed here, so each command entity is assumed to
+            // be removed elsewhere, or it would spawn again next frame.
+            for(int i=0; i < _addOfWorld.GetEntitiesCount(); i++) {
+                ref var eventData = ref _addOfWorld.Get1(i);
+                ProcessSpawn(eventData);
+            }
+
+            // Iterates backwards because Process destroys entities, which shrinks the filter while
+            // the loop runs.
+            for(int i= _finishFilter.GetEntitiesCount() - 1; i >= 0; i--) {
+                Process(i);
+            }
+        }
+
+        /// <summary>
+        /// The coin is parented to the HUD root without keeping world position, so the position is
+        /// in HUD-local space in both branches. wasPosition records the world-space start point.
+        /// </summary>
+        void ProcessSpawn(CoinsAddOfWorldCmd cmd) {
+            var go = Object.Instantiate(_sceneData.coinPrefab, _sceneData.hudRoot, false);
+            var wasPosition = Vector3.zero;
+            switch (cmd.space) {
+                case CoinsAddOfWorldCmd.Space.uiLocal:
+                    // For uiLocal input the world start point is read back after placement.
+                    go.transform.localPosition = cmd.position;
+                    wasPosition = go.transform.position;
+                    break;
+                case CoinsAddOfWorldCmd.Space.world:
+                    // World input is projected into HUD-root local space for display, while the
+                    // raw world point is kept as the start.
+                    var uiPosition = UiPositionConverter.WorldToHudRootLocal(cmd.position);
+                    go.transform.localPosition = uiPosition;
+                    wasPosition = cmd.position;
+                    break;
+            }
+            
+            ref var component = ref _world.NewEntity().Get<CoinMoveComponent>();
+            component.time = 0;
+            component.wasPosition = wasPosition;
+            component.amount = cmd.amount;
+            component.instance = go;
+            // The callback runs at spawn time, not when the coins are credited.
+            cmd.callback?.Invoke();
+        }
+
+        void Process(int i) {
+            ref var entity = ref _finishFilter.GetEntity(i);
+            // Reads the mover by the same index as the finish filter, which assumes both filters
+            // list the same entities in the same order.
+            ref var component = ref _coinMoveFilter.Get1(i);
+
+            // add coins
+            PlayerData.Instance.Coins += component.amount;
+
+            // fx
+            var fxObj = Object.Instantiate(_sceneData.fxCoinFinished, _sceneData.hudRoot, false) as GameObject;
+            fxObj.transform.position = component.instance.transform.position;
+            // The effect lives a fixed 1.5 seconds, whatever the particle duration is.
+            Object.Destroy(fxObj, 1.5f);
+
+            // destroying
+            entity.Destroy();
+            Object.Destroy(component.instance);
+        }
+    }
+}

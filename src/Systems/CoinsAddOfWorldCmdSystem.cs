@@ -1,0 +1,40 @@
+using Client.Components;
+using Client.Services;
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Client.Systems
+{
+    sealed class CoinsAddOfWorldCmdSystem : IEcsRunSystem
+    {
+        readonly EcsFilter<CoinsAddOfWorldCmd> _filter;
+        readonly EcsWorld _world;
+        readonly SceneData _sceneData;
+        readonly CanvasView _canvasService;
+        readonly EffectsData _effectsData;
+        readonly MoneyService _moneyService;
+        readonly GameService _gameService;
+
+        /// <summary>
+        /// Only CameraCanvas counts as an effect; every space adds money at the top-right money
+        /// position scaled to canvas height.
+        /// </summary>
+        void IEcsRunSystem.Run(){
+            foreach(var i in _filter){
+                ref var c = ref _filter.Get1(i);
+                _moneyService.countCoinsSpawn = c.countCoins;
+                switch(c.space){
+                    case CoinsAddOfWorldCmd.Space.CameraCanvas:
+                        _gameService.countAddCameraCanvasEffects.Set(c.id, c.countCoins).Try();
+                        break;
+                }
+
+                var addCoinPosition = _world.NewEntity();
+                addCoinPosition.Get<AddMoneyCmd>() = new AddMoneyCmd(){
+                    amount = c.amount,
+                };
+                addCoinPosition.Get<PositionCmd>() = new PositionCmd(UIStyle.GetTopRightMoneyPosition(_gameService.saveDatas.levelSaveData.skinType), _gameService.cameraContainer.GetMultiplierUI() * _sceneData.rectTransformCanvas.sizeDelta.y);
+            }
+        }
+    }
+}

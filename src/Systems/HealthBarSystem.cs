@@ -1,0 +1,39 @@
+using Client.Components;
+using Leopotam.Ecs;
+
+namespace Client.Systems {
+    /// <summary>
+    /// Shows or hides health bars on damaged entities.
+    /// </summary>
+    sealed class HealthBarSystem : IEcsRunSystem {
+        readonly EcsFilter<Damage, Health, HealthBar> _damageFilter;
+
+        void IEcsRunSystem.Run() {
+            DamageReaction();
+        }
+
+        void DamageReaction() {
+            foreach (var i in _damageFilter) {
+                ref readonly var health = ref _damageFilter.Get2(i);
+                ref readonly var healthBar = ref _damageFilter.Get3(i);
+
+                // At zero or negative enemy health both bars hide, whatever the bar type.
+                if (health.EnemyHealth <= 0) {
+                    healthBar.BossProgressBar.gameObject.SetActive(false);
+                    healthBar.ProgressBar.gameObject.SetActive(false);
+
+                    continue;
+                }
+
+                if (healthBar.HealthBarType == HealthBarType.Boss) {
+                    // Boss bars follow BossHealth rather than EnemyHealth.
+                    healthBar.BossProgressBar.gameObject.SetActive(health.BossHealth > 0);
+
+                    continue;
+                }
+
+                healthBar.ProgressBar.gameObject.SetActive(health.EnemyHealth > 0);
+            }
+        }
+    }
+}

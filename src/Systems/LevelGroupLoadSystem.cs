@@ -1,0 +1,42 @@
+#region
+
+using Client.Components;
+using Leopotam.Ecs;
+using UnityEngine.SceneManagement;
+
+#endregion
+
+namespace Client.Systems
+{
+    /// <summary>
+    /// Saves progress on next level and turns next or reload commands into one load command.
+    /// </summary>
+    internal sealed class LevelGroupLoadSystem : IEcsRunSystem
+    {
+        private EcsFilter<LevelNextCmd> _nextFilter = null;
+        private EcsFilter<LevelLoadCurrentCmd> _loadCurrentFilter = null;
+        private EcsFilter<LevelLoadCmd> _loadFilter = null;
+        private readonly EcsWorld _world = null;
+        private LevelSaves _levelState = null;
+        private LevelGroupConfig _levelGroupConfig = null;
+        private SaveService _saveService = null;
+
+        void IEcsRunSystem.Run()
+        {
+            foreach (var idx in _nextFilter)
+            {
+                // The index is saved before loading so a restart resumes on the new level.
+                _saveService.SaveLevel(_levelState.CurrentLevelIndex);
+                _world.NewEntity().Get<LevelLoadCmd>();
+                // Destroying the command entity keeps it from firing again next frame.
+                _nextFilter.GetEntity(idx).Destroy();
+            }
+
+            foreach (var idx in _loadCurrentFilter)
+            {
+                _world.NewEntity().Get<LevelLoadCmd>();
+                _loadCurrentFilter.GetEntity(idx).Destroy();
+            }
+        }
+    }
+}

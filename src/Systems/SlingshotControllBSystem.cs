@@ -1,0 +1,54 @@
+using Client.Buildings;
+using Client.Components;
+using Client.Modules;
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Client.Systems {
+    /// <summary>
+    /// Same charging-depth logic as the A variant, but only moves the bullet mesh and sets the
+    /// limit flag; no arc is drawn.
+    /// </summary>
+    sealed class SlingshotControllBSystem : IEcsRunSystem {
+        readonly EcsFilter<Slingshot, CameraControll, SlingshotControllB, SlingshotQueue> _filter;
+        readonly EcsWorld _world;
+        readonly Config _config;
+        readonly PlayerSaves _playerSaves;
+
+        void IEcsRunSystem.Run() {
+            const int projectilePosMinZ = 3;
+            const int projectilePosMaxZ = 20;
+
+            var remapValue = _playerSaves.LinearRemap(projectilePosMinZ, projectilePosMaxZ);
+            
+            foreach (var i in _filter) {
+                ref var entity = ref _filter.GetEntity(i);
+                ref readonly var slingshot = ref _filter.Get1(i);
+                ref readonly var camera = ref _filter.Get2(i);
+                ref var slingshotControllA = ref _filter.Get3(i);
+                ref readonly var queue = ref _filter.Get4(i);
+                
+                if (queue.IsCharging == false) {
+                    continue;
+                }
+                
+                var projectilePos = camera.View.Transform.InverseTransformPoint(slingshot.View.UsedArrow.transform.position);
+                projectilePos.z = remapValue;
+
+                // Repositions the bullet mesh at the arrow and parents it to the camera on every
+                // frame it has any parent.
+                if (slingshot.View._bulletMesh.transform.parent != null) {
+                    slingshot.View._bulletMesh.transform.position = slingshot.View.UsedArrow.transform.position;
+                    slingshot.View._bulletMesh.transform.parent = camera.View.Transform;
+                }
+
+                // Flags the limit from 19.6, which is 0.4 below the maximum depth of 20.
+                if (projectilePos.z >= projectilePosMaxZ - 0.4f) {
+                    slingshotControllA.PlusLimitExceeded = true;
+                } else {
+                    slingshotControllA.PlusLimitExceeded = false;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System.Linq;
+using Client.Buildings;
+using Client.Components;
+using Client.View;
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Client.Systems {
+    /// <summary>
+    /// Spawns the projectile for the current queue position and destroys the placeholder at that
+    /// index.
+    /// </summary>
+    sealed class SlingshotCreateProjectineSystem : IEcsRunSystem {
+        readonly EcsFilter<Slingshot, SlingshotCreateProjectileCmd, SlingshotQueue> _filter;
+        readonly SceneData _sceneData;
+        readonly UpgradeSaves _upgradeSaves;
+        readonly Config _config;
+        readonly PoolService _poolService;
+
+        void IEcsRunSystem.Run() {
+            // The queue position selects which placeholder (stone, stickman or arrow) is replaced.
+            var projectileId = 0;
+
+            foreach (var i in _filter) {
+                ref var c = ref _filter.Get1(i);
+                ref readonly var queue = ref _filter.Get3(i);
+
+                projectileId = queue.QueuePos;
+
+                // Dequeue followed by Enqueue rotates the shared order, so types cycle and the
+                // queue never empties.
+                var projectileType = _sceneData.ArrowsForDestroy.Dequeue();
+                
+                _sceneData.ArrowsForDestroy.Enqueue(projectileType);
+
+                switch (projectileType) {
+                    case BulletTypes.Boomerang: {
+                        Debug.LogError($"Boomerang created, ID: [{projectileId}]");
+                        CreateArrow(ref c, projectileId);
+
+                        break;
+                    }
+
+                    case BulletTypes.Rock: {
+                        Debug.LogError($"Rock created, ID: [{projectileId}]");
+                        CreateStone(ref c, projectileId);
+                        break;
+                    }
+                    
+                    case BulletTypes.Character: {
+                        Debug.LogError($"Stickman created, ID: [{projectileId}]");
+                        
+                        // Unknown stickman types fall back to the first prefab, so
+                        // CharacterPrefabs needs at least three entries for Ninja.
+                        var characterPrefab = _upgradeSaves.StickmanType switch {
+
+                            StickmanTypes.DefaultStickman => _config.CharacterPrefabs[0],
+                            StickmanTypes.UpgradedStickman => _config.CharacterPrefabs[1],
+                            StickmanTypes.Ninja => _config.CharacterPrefabs[2],
+                            
+                            _ => _config.CharacterPrefabs[0]
+                        };
+                        
+                        CreateCharacter(ref c, characterPrefab, projectileId);
+                        break;
+                    }
+                }
+            }
+        }
+        
+        void CreateStone(ref Slingshot c, int projectileCount) {
+            // projectileCount indexes Stones directly and must be inside its range.
+            var stoneTransform = c.View.Stones[projectileCount];
+            var start = c.View.ArrowSpawnPosition.position;
+            var target = stoneTransform.position;
+
+            // Reuses a pooled rock when one exists; otherwise a new one is instantiated.
+            var arrowTransform = _poolService.BulletPool[BulletTypes.Rock].Count <= 0 ? 
+                UnityEngine.Object.Instantiate(_config.StonePpefab) 
+                : _poolService.BulletPool[BulletTypes.Rock].Dequeue();
+            
+            arrowTransform.SetActive(true);
+            arrowTransform.transform.position = start;
+            arrowTransform.transform.LookAt(target);
+            // A solid collider is required for hits; pooled objects may come back as triggers.
+            arrowTransform.GetComponent<Collider>().isTrigger = false;
+                        
+            SingletonGameObject<BulletCollision>.Instance.Slingshot = c.View;
+                        
+            // The placeholder is destroyed after the real projectile takes its place.
+            UnityEngine.Object.Destroy(stoneTransform.gameObject);
+        }
+        
+        void CreateCharacter(ref Slingshot c, CharacterView characterPrefab, int projectileCount) {
+            var stickmanTransform = c.View.StickmanTransforms[projectileCount];
+
+            // The pool is shared by all character prefabs, so a pooled view may be of a different
+            // prefab than the one requested.
+            var view = _poolService.CharacterPool.Count <= 0
+                ? GameObject.Instantiate(characterPrefab)
+                : _poolService.CharacterPool.Dequeue();
+            
+            var offset = GetCharacterRabberOffset(ref c, view);
+
+            view.gameObject.SetActive(true);
+            view.Transform.position = offset;
+            view.Transform.localScale = Vector3.one;
+
+            view.MeshTransform.rotation = Quaternion.Euler(0, 0, 0);
+            
+            BulletCollision.Instance.Slingshot = c.View;
+            BulletCollision.Instance.Character = view;
+
+            UnityEngine.Object.Destroy(stickmanTransform.gameObject);
+        }
+
+        /// <summary>
+        /// Places the character at the spawn point facing the target, then returns a point 2 units
+        /// ahead on the XZ plane with the height unchanged.
+        /// </summary>
+        Vector3 GetCharacterRabberOffset(ref Slingshot c, CharacterView view) {
+            // Position and LookAt must run first, because the offset starts from this position.
+            view.Transform.position = c.View.ArrowSpawnPosition.position;
+            view.Transform.LookAt(c.View.CurrentTarget.Transform);
+
+            var rotation = Quaternion.identity;
+            rotation.eulerAngles = new Vector3(0, view.MeshTransform.rotation.y, 0);
+
+            var forward = rotation * Vector3.forward * 2f;
+
+            var offset = view.Transform.position;
+            offset.x += forward.x;
+            offset.z += forward.z;
+
+            return offset;
+        }
+
+        /// <summary>
+        /// Boomerangs come from their own pool entry, keyed by BulletTypes.Boomerang.
+        /// </summary>
+        void CreateArrow(ref Slingshot c, int projectileCount) {
+            var arrowTransform = c.View.ArrowBulletsTransforms[projectileCount];
+            
+            var view = _poolService.BulletPool[BulletTypes.Boomerang].Count <= 0  ?
+                GameObject.Instantiate(_config.Boomerang) 
+                : _poolService.BulletPool[BulletTypes.Boomerang].Dequeue();
+
+            view.gameObject.SetActive(true);
+            view.transform.position = c.View.ArrowSpawnPosition.position;
+
+            view.GetComponent<Collider>().isTrigger = false;
+            
+            BulletCollision.Instance.Slingshot = c.View;
+                        
+            UnityEngine.Object.Destroy(arrowTransform.gameObject);
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System.Linq;
+using Client.Buildings;
+using Client.Components;
+using Client.Extensions;
+using Client.Modules;
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Client.Systems {
+    sealed partial class SlingshotShotSystem : IEcsRunSystem {
+        /// <summary>
+        /// Launches the queued projectile of the active side, aiming it with a small random
+        /// scatter.
+        /// </summary>
+        readonly EcsFilter<Slingshot, SlingshotProjectiles, SlingshotQueue, SlingshotShotCmd> _filter;
+        readonly EcsWorld _world;
+        readonly PoolService _poolService;
+
+        void IEcsRunSystem.Run() {
+            const float scatter = 0.01f;
+
+            foreach (var i in _filter) {
+                ref var slingshotEntity = ref _filter.GetEntity(i);
+                ref var c = ref _filter.Get1(i);
+                ref var projectiles = ref _filter.Get2(i);
+                ref var queue = ref _filter.Get3(i);
+
+                // The right slot's type replaces the left one's when the right side is active.
+                var usedProjectileType = c.View.QueueLeft.Type;
+                
+                if (!c.View.IsLeftQueue) {
+                    usedProjectileType = c.View.QueueRight.Type;
+                }
+                
+                var usedProjectileView = projectiles.Views.FirstOrDefault(x => x.Type == usedProjectileType);
+                var projectileObj = usedProjectileView.View.gameObject;
+                
+                ResetTrail(c, ref queue);
+
+                var id = queue.QueuePos;
+
+                var usedProjectileSpinAnimObj = projectileObj.GetComponent<SpinAnimationObject>();
+                
+                Debug.Log("Shoot");
+
+                switch (usedProjectileType) {
+                    case BulletTypes.Boomerang: {
+                        // Boomerangs take the queue index for the arrow and the last view for the
+                        // stone; the other types reverse this.
+                        var arrowCreate = projectiles.Views[id];
+                        // ^1 is the last element, so Views must not be empty.
+                        var stoneCreate = projectiles.Views[^1];
+
+                        var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
+                        var stoneTransform = Stone(c, stoneCreate);
+
+                        // The target copies the stone's local position and the arrow's rotation.
+                        c.View.StonesTargetObj.position = stoneTransform.localPosition;
+                        c.View.StonesTargetObj.rotation = arrowTransform.rotation;
+                        
+                        break;
+                    }
+                    
+                    case BulletTypes.Rock: {
+                        var arrowCreate = projectiles.Views[^1];
+                        var stoneCreate = projectiles.Views[id];
+
+                        var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
+                        var stoneTransform = Stone(c, stoneCreate);
+
+                        c.View.StonesTargetObj.position = stoneTransform.localPosition;
+                        c.View.StonesTargetObj.rotation = arrowTransform.rotation;
+                        
+                        break;
+                    }
+                    
+                    case BulletTypes.Character: {
+                        var arrowCreate = projectiles.Views[^1];
+                        var stickmanCreate = projectiles.Views[id];
+
+                        var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
+                        var stickmanTransform = StrikeStickman(c, stickmanCreate);
+
+                        c.View.StonesTargetObj.position = stickmanTransform.localPosition;
+                        c.View.StonesTargetObj.rotation = arrowTransform.rotation;
+
+                        break;
+                    }
+                }
+
+                // Only fires when a bullet is ordered; each launch consumes one entry.
+                if (c.View.BulletsOrdered.Count > 0) {
+                    float culGenScatter(Vector3 vector) {
+                        // The offset is uniform in [-0.01, 0.01) and added to the x Euler angle.
+                        // The y angle is lowered by 10.
+                        var value = UnityEngine.Random.value * 2 * scatter - scatter;
+                        
+                        return value + vector.x;
+                    }
+
+                    var scatterVector3 = new Vector3(culGenScatter(c.View.StonesTargetObj.localEulerAngles), 
+                        c.View.StonesTargetObj.localEulerAngles.y - 10, 
+                        c.View.StonesTargetObj.localEulerAngles.z);
+
+                    var data = c.View.BulletsOrdered.Dequeue();
+
+                    Debug.LogError($"Projectile launched, type: [{data.Type}]");
+
+                    switch (data.Type) {
+                        case BulletTypes.Character: {
+                            SingletonGameObject<BulletCollision>.Instance.Projectile = data.Transform.gameObject;
+                            var rayDataBigBossView = data.Transform.GetComponent<RayDataBigBossView>();
+
+                            rayDataBigBossView.StartShootEvent(scatterVector3);
+                
+                            // Returning exits Run, so at most one bullet launches per frame across
+                            // all slingshots.
+                            return;
+                        }
+
+                        case BulletTypes.Boomerang: {
+                            SingletonGameObject<BulletCollision>.Instance.Projectile = data.Transform.gameObject;
+                            var rayData = data.Transform.GetComponent<RayDataBigBossView>();
+
+                            rayData.StartShootEvent(scatterVector3);
+                            return;
+                        }
+
+                        case BulletTypes.Rock: {
+                            SingletonGameObject<BulletCollision>.Instance.Projectile = data.Transform.gameObject;
+
+                            // Rocks are made solid before velocity is applied.
+                            data.Transform.gameObject.GetComponent<Collider>().isTrigger = false;
+                            
+                            CameraMove.ShootState = ShootState.None;
+
+                            CreateOrBoostStoneEvent.Boost = false;
+                            
+                            var rayUsingData = data.Transform.GetComponent<RayDataView>();
+                            var rayData = data.Transform.GetComponent<RayData>();
+
+                            // Speed scales the angle vector; for example, (0.005, 350, 0) at speed
+                            // 2 gives (0.01, 700, 0).
+                            rayData.Rigidbody.velocity = scatterVector3 * rayUsingData.Speed;
+
+                            // Trails are switched off when the rock is launched.
+                            for (var j = 0; j < rayUsingData.Trails.Length; j++) {
+                                rayUsingData.Trails[j].SetActive(false);
+                            }
+                            
+                            Debug.Log("SHOOT >>");
+                            return;
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

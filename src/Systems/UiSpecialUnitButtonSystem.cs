@@ -1,0 +1,188 @@
+using Client.Configs;
+using Client.Saves;
+using Client.Services;
+using Leopotam.Ecs;
+using Leopotam.Ecs.Ui.Components;
+using UnityEngine;
+
+namespace Client.Systems
+{
+    /// <summary>
+    /// Drives the special-unit button: Show creates it, WaitClick times out free mode into ad mode,
+    /// WaitRv waits for the ad, and Hide destroys the view.
+    /// </summary>
+    sealed class UiSpecialUnitButtonSystem : IEcsRunSystem
+    {
+        readonly EcsFilter<Components.Ui.SpecialUnitButton.Show> _showCmd;
+        readonly EcsFilter<Components.Ui.SpecialUnitButton.Button, Components.Ui.SpecialUnitButton.WaitClick> _previewWaitClickFilter;
+        readonly EcsFilter<Components.Ui.SpecialUnitButton.Button, Components.Ui.SpecialUnitButton.WaitRv> _previewWaitRvFilter;
+        readonly EcsFilter<Components.Ui.SpecialUnitButton.Button, Components.Ui.SpecialUnitButton.Hide> _hideFilter;
+        readonly EcsFilter<Components.Ui.SpecialUnitButton.Button, Components.Ui.SpecialUnitButton.UpdateViewActive> _updateViewACtiveFilter;
+        readonly EcsFilter<EcsUiClickEvent> _clickEvent;
+        readonly EcsWorld _world;
+        readonly CanvasView _canvas;
+        readonly SpecialUnitButtonConfig _config;
+        readonly GameService _gameService;
+        readonly AppLovin _appLovin;
+        readonly LevelSaves _levelSaves;
+
+        /// <summary>
+        /// Order matters: Show adds UpdateViewActive and UpdateActiveView handles it in the same
+        /// frame, and Hide runs last so buttons applied this frame are destroyed before the next
+        /// frame.
+        /// </summary>
+        void IEcsRunSystem.Run(){
+            Show();
+            UpdateActiveView();
+            WaitClick();
+            WaitRv();
+            Hide();
+        }
+
+        /// <summary>
+        /// The Show command is consumed here. The button starts in its default process type and
+        /// waits for a free click until waitClickTime runs out.
+        /// </summary>
+        void Show(){
+            foreach(var i in _showCmd){
+                ref var c = ref _showCmd.Get1(i);
+                var entity = _showCmd.GetEntity(i);
+                entity.Del<Components.Ui.SpecialUnitButton.Show>();
+                var item = _canvas.specialUnitButton;
+                var e = _world.NewEntity();
+                e.Get<Components.Ui.UiView>().instance = item.instace.gameObject;
+                e.Get<Components.Ui.UiNew>();
+                e.Get<Components.Ui.SpecialUnitButton.Button>().ui = item.instace;
+                e.Get<Components.Ui.SpecialUnitButton.Button>().points = c.flyToPoint;
+                e.Get<Components.Ui.SpecialUnitButton.UpdateViewActive>();
+                e.Get<Components.Ui.SpecialUnitButton.WaitClick>()
+                    .until = Time.time + _config.waitClickTime;
+            }
+        }
+
+        void UpdateActiveView(){
+            foreach(var i in _updateViewACtiveFilter){
+                ref var item = ref _updateViewACtiveFilter.Get1(i);
+                var entity = _updateViewACtiveFilter.GetEntity(i);
+                entity.Del<Components.Ui.SpecialUnitButton.UpdateViewActive>();
+
+                // With autobot on, every control is hidden and no click is applied.
+                if(_gameService.autobot){
+                    item.ui.no.SetActive(false);
+                    item.ui.yes.SetActive(false);
+                    item.ui.click.gameObject.SetActive(false);
+                    continue;
+                }
+                // After enough levels have been played since firstLevelWithScores, ad mode shows
+                // the "yes" state and accepts clicks. Before that, the switch below shows "no" and
+                // clicks are ignored.
+                if(    item.processType == Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv
+                    && _levelSaves.currentLevel - _levelSaves.firstLevelWithScores >=(int) MyMathf.Lerp(_config.levelsAndDelayByRv, _config.levelsCountAndDelayByRv, _config.delayBetweenRv) ){
+                        item.ui.no.SetActive(false);
+                        item.ui.yes.SetActive(true);
+                        item.ui.click.gameObject.SetActive(true);
+                        ApplyUnit(entity, ref item);
+                } else
+                switch(item.processType){
+                    case Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickFree:
+                        item.ui.no.SetActive(false);
+                        item.ui.yes.SetActive(false);
+                        item.ui.click.gameObject.SetActive(true);
+                        ApplyUnit(entity, ref item);
+                        break;
+                    case Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv:
+                        item.ui.no.SetActive(true);
+                        item.ui.yes.SetActive(false);
+                        item.ui.click.gameObject.SetActive(false);
+                        break;
+                    case Components.Ui.SpecialUnitButton.Button.ProcessTypes.waitTouch:
+                        item.ui.no.SetActive(false);
+                        item.ui.yes.SetActive(false);
+                        item.ui.click.gameObject.SetActive(false);
+                        break;
+                    case Components.Ui.SpecialUnitButton.Button.ProcessTypes.waitRv:
+                        item.ui.no.SetActive(false);
+                        item.ui.yes.SetActive(false);
+                        item.ui.click.gameObject.SetActive(false);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// When the free-click window ends, the button switches to ad mode and asks for a view
+        /// refresh.
+        /// </summary>
+        void WaitClick(){
+            foreach(var i in _previewWaitClickFilter){
+                ref var c = ref _previewWaitClickFilter.Get1(i);
+                ref var w = ref _previewWaitClickFilter.Get2(i);
+                if(Time.time>=w.until){
+                    var entity = _previewWaitClickFilter.GetEntity(i);
+                    entity.Del<Components.Ui.SpecialUnitButton.WaitClick>();
+                    entity.Get<Components.Ui.SpecialUnitButton.Button>().processType = Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv;
+                    entity.Get<Components.Ui.SpecialUnitButton.UpdateViewActive>();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Once an interstitial is active, the button is hidden; the resource event is sent only if
+        /// the entity has NeedClick.
+        /// </summary>
+        void WaitRv(){
+            foreach(var i in _previewWaitRvFilter){
+                ref var c = ref _previewWaitRvFilter.Get1(i);
+                ref var w = ref _previewWaitRvFilter.Get2(i);
+                if(_appLovin.isInterstitiallyActive){
+                    var entity = _previewWaitRvFilter.GetEntity(i);
+                    entity.Del<Components.Ui.SpecialUnitButton.WaitRv>();
+                    entity.Get<Components.Ui.SpecialUnitButton.Button>();
+                    entity.Get<Components.Ui.SpecialUnitButton.Hide>();
+                    if(entity.Has<Components.Ui.SpecialUnitButton.NeedClick>())
+                        _gameService.AnalyticResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, _config.purchase, 1, "bonus", "rvFree");
+                }
+            }
+        }
+
+        void Hide(){
+            foreach(var i in _hideFilter){
+                ref var c = ref _hideFilter.Get1(i);
+                var entity = _hideFilter.GetEntity(i);
+                entity.Del<Components.Ui.SpecialUnitButton.Hide>();
+                entity.Del<Components.Ui.SpecialUnitButton.Button>();
+                if(entity.Get<Components.Ui.UiView>().instance!=null){
+                    GameObject.Destroy(entity.Get<Components.Ui.UiView>().instance);
+                    entity.Get<Components.Ui.UiView>().instance = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Any click event this frame counts as pressing the button. Points and process type are
+        /// read before Button is deleted, because deleting it resets the component.
+        /// </summary>
+        void ApplyUnit(EcsEntity entity, ref Components.Ui.SpecialUnitButton.Button button){
+            if(_clickEvent.GetEntitiesCount()>0){
+                var points = button.points;
+                var processType = button.processType;
+                entity.Del<Components.Ui.SpecialUnitButton.WaitClick>();
+                entity.Del<Components.Ui.SpecialUnitButton.WaitRv>();
+                entity.Del<Components.Ui.SpecialUnitButton.Button>();
+                entity.Get<Components.Ui.SpecialUnitButton.Hide>();
+                // In ad mode the fly command is created only from the ad success handler; in free
+                // mode it is created right away and logged as a free bonus.
+                if(processType == Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv){
+                    _appLovin.AddOnSuccessHandler(()=>{
+                        _world.NewEntity().Get<Components.Cmd.SpecialMultiFly>().points = points;
+                    });
+                    _appLovin.RequestRewardedInterstitial(true);
+                }
+                else{
+                    _gameService.AnalyticResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, _config.purchase, 1, "bonus", "free");
+                    _world.NewEntity().Get<Components.Cmd.SpecialMultiFly>().points = points;
+                }
+            }
+        }
+    }
+}

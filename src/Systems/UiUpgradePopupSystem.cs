@@ -1,0 +1,290 @@
+using System;
+using Client.Configs;
+using Client.Saves;
+using Client.Services;
+using Leopotam.Ecs;
+using Leopotam.Ecs.Ui.Components;
+
+namespace Client.Systems
+{
+    /// <summary>
+    /// Runs the upgrade popup. Each character type has a free track and a premium track, and the
+    /// premium track opens once the free level reaches maxLevel.
+    /// </summary>
+    sealed class UiUpgradePopupSystem : IEcsRunSystem
+    {
+        readonly EcsWorld _world;
+        readonly MoneyService _moneyService;
+        readonly LevelSaves _levelSaves;
+        readonly CanvasView _canvas;
+        readonly Config _config;
+        readonly AppLovin _appLovin;
+        readonly UpgradePopupConfig _upgradePopupConfig;
+        readonly PlayerUpgradeService _playerUpgradeService;
+        static string[] _rvName;
+        readonly EcsFilter<Components.UiUpgradeShowCmd> _showFilter;
+        readonly EcsFilter<Components.UpgradePopup.UiUpgradePopup> _filter;
+        readonly EcsFilter<EcsUiClickEvent> _clickFilter;
+        readonly EcsFilter<Components.UpgradePopup.UiUpgradePopup, Components.Diactivate> _diactivateFilter;
+        readonly EcsFilter<Components.UpgradePopup.UiUpgradePopup, Components.UpgradePopup.WaitRvFinish> _waitRvFinishFilter;
+
+        /// <summary>
+        /// HideRun runs before WaitRvFinishRun, so a popup closed in the same frame loses
+        /// UiUpgradePopup and is no longer matched by the wait filter.
+        /// </summary>
+        void IEcsRunSystem.Run(){
+            ShowRun();
+            ClickRun();
+            HideRun();
+            WaitRvFinishRun();
+        }
+
+        /// <summary>
+        /// Builds one popup entity and fills its per-character view and upgrade-id maps from the
+        /// canvas views. Types with no case of their own use defaultKind's upgrade.
+        /// </summary>
+        void ShowRun(){
+            foreach(var i in _showFilter){
+                ref var c = ref _showFilter.Get1(i);
+                var entity = _showFilter.GetEntity(i);
+                entity.Del<Components.UiUpgradeShowCmd>();
+                var view = _canvas.upgradePopup;
+                view.gameObject.SetActive(true);
+                var popup = _world.NewEntity();
+                popup.Get<Components.Ui.UiNew>();
+                popup.Get<Components.Ui.UiView>().instance = view.gameObject;
+                foreach(var ui in view.upgradeViews){
+                    UpgradeConfig config;
+                    switch(ui.id){
+                        case CharacterConfig.Type.Knight:
+                            config = _upgradePopupConfig.ById(_config.knightConfig.upgradeId);
+                            break;
+                        case CharacterConfig.Type.Warrior:
+                            config = _upgradePopupConfig.ById(_config.warriorConfig.upgradeId);
+                            break;
+                        default:
+                            config = _upgradePopupConfig.ById(_config.defaultKind.upgradeId);
+                            break;
+                        case CharacterConfig.Type.Mage:
+                            config = _upgradePopupConfig.ById(_config.mageConfig.upgradeId);
+                            break;
+                    }
+                    ref var view2 = ref popup.Get<Components.UpgradePopup.UiUpgradePopup>();
+                    view2.views[ui.id] = ui;
+                    view2.upgradeIds[ui.id] = config.id;
+                    UpdateButtonsState(ref view2, config);
+                    
+                    UpdateUiButtons(ref view2, config);
+                }
+            }
+        }
+
+        void ClickRun(){
+            foreach(var i in _clickFilter){
+                ref var c = ref _clickFilter.Get1(i);
+                // Every click is checked against every view of every open popup; a view reacts
+                // only when the clicked object is one of its buttons.
+                foreach(var popupEntity in _filter){
+                    ref var p = ref _filter.Get1(popupEntity);
+                    var popup = _filter.GetEntity(popupEntity);
+                    foreach(var view in p.views.Keys){
+                        UpgradeConfig config;
+                        switch(view){
+                            case CharacterConfig.Type.Knight:
+                                config = _upgradePopupConfig.ById(_config.knightConfig.upgradeId);
+                                break;
+                            case CharacterConfig.Type.Warrior:
+                                config = _upgradePopupConfig.ById(_config.warriorConfig.upgradeId);
+                                break;
+                            default:
+                                config = _upgradePopupConfig.ById(_config.defaultKind.upgradeId);
+                                break;
+                            case CharacterConfig.Type.Mage:
+                                config = _upgradePopupConfig.ById(_config.mageConfig.upgradeId);
+                                break;
+                        }
+                        var premiumLevel = _playerUpgradeService.Level(config.id, true);
+                        var freeLevel = _playerUpgradeService.Level(config.id, false);
+                        // Once the free track is at max, only the premium raise button works; a
+                        // click on any other object closes the popup.
+                        var isPremium = freeLevel>=config.maxLevel;
+                        if( isPremium ){
+                            if(c.GO == p.views[view].raiseLevel.gameObject){
+                                if(premiumLevel<config.maxLevel){
+                                    // A zero-priced premium level is granted at once; otherwise it
+                                    // waits for the ad, and raised is set only when canFinish
+                                    // passes with upgradeLevelRvRatio.
+                                    if(_playerUpgradeService.price(config, premiumLevel)==0)
+                                        UpgradeLevel(true, view);
+                                    else{
+                                        ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
+                                        item.forFree = true;
+                                        item.id = view;
+                                        _appLovin.AddOnSuccessHandler(() => {
+                                            if(_appLovin.canFinish(_config.upgradeLevelRvRatio))
+                                                popup.Get<Components.UpgradePopup.WaitRvFinish>().raised = true;
+                                        });
+                                        _appLovin.RequestRewardedInterstitial();
+                                    }
+                                }
+                            } else{
+                                popup.Get<Components.Diactivate>();
+                            }
+                        }else{
+                            if(c.GO == p.views[view].raiseLevel.gameObject){
+                                // Free levels are paid with an ad. If free is already at max here,
+                                // premium is raised directly.
+                                if(c.EventName == p.views[view].raiseLevel.eventOnDown){
+                                    if(freeLevel<config.maxLevel){
+                                        ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
+                                        item.forFree = true;
+                                        item.id = view;
+
+                                        _appLovin.AddOnSuccessHandler(() => {
+                                            if(_appLovin.canFinish(_config.upgradeLevelRvRatio))
+                                                popup.Get<Components.UpgradePopup.WaitRvFinish>().raised = true;
+                                        });
+                                        _appLovin.RequestRewardedInterstitial();
+                                    }
+                                    else if(premiumLevel<config.maxLevel){
+                                        UpgradeLevel(true, view);
+                                    }
+                                }
+                            }else if(c.GO == p.views[view].unlock.buttonPremium.gameObject){
+                                if(c.EventName == p.views[view].unlock.buttonPremium.eventOnDown){
+                                    _appLovin.AddOnSuccessHandler(() => {
+                                        // Unlocking premium grants the free levels still missing;
+                                        // for example maxLevel 10 with freeLevel 7 adds 3.
+                                        _playerUpgradeService.UpdateUpgrade(0, config.id, config.maxLevel-freeLevel, true);
+                                        UpgradeWidthId(ref popup.Get<Components.UpgradePopup.UiUpgradePopup>(), config, true, view);
+                                    });
+                                    _appLovin.RequestRewardedInterstitial();
+                                }
+                            }else if(c.GO == p.views[view].switchTo.gameObject){
+                                if(c.EventName == p.views[view].switchTo.eventOnDown){
+                                    // Switching mode saves the choice and refreshes the buttons of
+                                    // every character view, not only the clicked one.
+                                    p.isPremium = !p.isPremium;
+                                    _playerUpgradeService.UpdateUpgrade(p.isPremium? _config.premium: _config.free, nextId: config.id);
+                                    foreach(var o in p.views){
+                                        UpgradeConfig otherConfig;
+                                        switch(o.Key){
+                                            case CharacterConfig.Type.Knight:
+                                                otherConfig = _upgradePopupConfig.ById(_config.knightConfig.upgradeId);
+                                                break;
+                                            case CharacterConfig.Type.Warrior:
+                                                otherConfig = _upgradePopupConfig.ById(_config.warriorConfig.upgradeId);
+                                                break;
+                                            default:
+                                                otherConfig = _upgradePopupConfig.ById(_config.defaultKind.upgradeId);
+                                                break;
+                                            case CharacterConfig.Type.Mage:
+                                                otherConfig = _upgradePopupConfig.ById(_config.mageConfig.upgradeId);
+                                                break;
+                                        }
+                                        UpdateUiButtons(ref p, otherConfig);
+                                    }
+                                }
+                            }else if(c.GO == p.views[view].close.gameObject){
+                                if(c.EventName == p.views[view].close.eventOnDown)
+                                    popup.Get<Components.Diactivate>();
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Applies an upgrade only after the ad success handler has set raised; until then
+        /// WaitRvFinish stays on the entity.
+        /// </summary>
+        void WaitRvFinishRun(){
+            foreach(var i in _waitRvFinishFilter){
+                ref var w = ref _waitRvFinishFilter.Get1(i);
+                ref var c = ref _waitRvFinishFilter.Get2(i);
+                if(c.raised){
+                    var forFree = c.forFree;
+                    var id = c.id;
+                    var entity = _waitRvFinishFilter.GetEntity(i);
+                    entity.Del<Components.UpgradePopup.WaitRvFinish>();
+                    UpgradeWidthId(ref w, _upgradePopupConfig.Get(_upgradePopupConfig.RawByCharacterType(id)), forFree, id);
+                }
+            }
+        }
+        /// <summary>
+        /// Removing UiUpgradePopup stops click handling at once, while the view plays its "Hide"
+        /// animation before UiWillDestroy takes effect.
+        /// </summary>
+        void HideRun(){
+            foreach(var i in _diactivateFilter){
+                ref var c = ref _diactivateFilter.Get1(i);
+                var entity = _diactivateFilter.GetEntity(i);
+                entity.Del<Components.UpgradePopup.UiUpgradePopup>();
+                entity.Get<Components.Ui.UiWillDestroy>();
+                entity.Get<Components.Ui.Animator.Play>().animName = "Hide";
+                _canvas.upgradePopup.gameObject.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// raiseLevelAndRv uses the same level threshold as the special-unit button's ad mode.
+        /// </summary>
+        void UpdateButtonsState(ref Components.UpgradePopup.UiUpgradePopup c, UpgradeConfig config){
+            if( _levelSaves.currentLevel - _levelSaves.firstLevelWithScores >=(int) MyMathf.Lerp(_config.levelsAndDelayByRv, _config.levelsCountAndDelayByRv, _config.delayBetweenRv) )
+                c.views[config.characterType].raiseLevelAndRv.gameObject.SetActive(true);
+            else
+                c.views[config.characterType].raiseLevelAndRv.gameObject.SetActive(false);
+        }
+
+        void UpdateUiButtons(ref Components.UpgradePopup.UiUpgradePopup c, UpgradeConfig config){
+            var premiumLevel = _playerUpgradeService.Level(config.id, true);
+            var freeLevel = _playerUpgradeService.Level(config.id, false);
+            c.views[config.characterType].raiseLevel.SetLine(freeLevel, premiumLevel);
+            var isPremium = freeLevel>=config.maxLevel;
+            // Cached levels skip the text rebuild when nothing changed; SetLine still runs every
+            // call.
+            if(freeLevel==c.views[config.characterType].currentFreeLevel &&  premiumLevel == c.views[config.characterType].currentPremiumLevel)
+                return ;
+            c.views[config.characterType].currentFreeLevel = freeLevel;
+            c.views[config.characterType].currentPremiumLevel = premiumLevel;
+            if(c.views[config.characterType].unlock.premiumSwitch!=isPremium){
+                c.views[config.characterType].unlock.premiumSwitch = isPremium;
+            }
+            // In premium mode the price depends on the current free level; otherwise the default
+            // price is shown.
+            if(isPremium)
+                c.views[config.characterType].unlock.priceText.text = Transliteration.Front(_playerUpgradeService.price(config, freeLevel).ToString(), TransliterationType.Generic) + " " +  Transliteration.Front("за уровень", TransliterationType.Generic);
+            else
+                c.views[config.characterType].unlock.priceText.text = Transliteration.Front(_playerUpgradeService.price(config).ToString(), TransliterationType.Generic) + " " +  Transliteration.Front("за уровень", TransliterationType.Generic);
+        }
+
+        /// <summary>
+        /// Only the forFree path does anything. Premium mode is taken to be on when the switch
+        /// object is the popup's current object.
+        /// </summary>
+        void UpgradeWidthId(ref Components.UpgradePopup.UiUpgradePopup c, UpgradeConfig config, bool forFree, int id){
+            if(forFree){
+                UpgradeLevel(forFree, id);
+                _playerUpgradeService.UpdateUpgrade(c.views[id].switchTo.gameObject == c.current? _config.premium: _config.free, config.id);
+                if(c.views[id].unlock.premiumSwitch!=(c.views[id].switchTo.gameObject == c.current)){
+                    c.views[id].unlock.premiumSwitch = c.views[id].switchTo.gameObject == c.current;
+                }
+                UpdateUiButtons(ref c, config);
+            }
+        }
+
+        /// <summary>
+        /// Each call adds exactly one level, to the free track or the premium track.
+        /// </summary>
+        void UpgradeLevel(bool forFree, int id){
+            var config = _upgradePopupConfig.Get(_upgradePopupConfig.RawByCharacterType(id));
+            if(forFree){
+                _playerUpgradeService.ApplyUpgradeFree(config);
+                _playerUpgradeService.UpdateUpgrade(0, config.id, 1);
+            }else{
+                _playerUpgradeService.ApplyUpgradePremium(config);
+                _playerUpgradeService.UpdateUpgrade(0, config.id, 1, true);
+            }
+        }
+    }
+}

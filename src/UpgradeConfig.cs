@@ -1,0 +1,58 @@
+using UnityEngine;
+
+namespace Client
+{
+    [System.Serializable]
+    public class UpgradeConfig
+    {
+        public Units units;
+        public Hp hp;
+        public Damage damage;
+
+        /// <summary>
+        /// Serializable so the inspector can edit the cost table inside each upgrade struct.
+        /// </summary>
+        [System.Serializable]
+        public struct Cost
+        {
+            /// <summary>
+            /// By their names, the first three fields are fixed costs for levels 1 to 3, and the
+            /// last two are amounts added per level for levels 4 to 9 and from 10 on.
+            /// </summary>
+            public int costLevel1;
+            public int costLevel2;
+            public int costLevel3;
+            public int costAddLevel4_9;
+            public int costAddLevel10_Infinity;
+
+            public int Get(int level)
+            {
+                return default;
+            }
+        }
+
+        [System.Serializable]
+        public struct Damage
+        {
+            public Cost cost;
+            /// <summary>
+            /// Spelled multipler here and multiplier in Hp, so any code or data that refers to them
+            /// by name must use each spelling as it stands.
+            /// </summary>
+            public int multipler;
+        }
+
+        [System.Serializable]
+        public struct Hp
+        {
+            public Cost cost;
+            public int multiplier;
+        }
+
+        [System.Serializable]
+        public struct Units
+        {
+            public Cost cost;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Client.City.UI;
+using Client.City.View;
+using Client.Core;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Client.View
+{
+    /// <summary>
+    /// Holds scene references for the in-game screen.
+    /// </summary>
+    public sealed class GameScreen : MonoBehaviour
+    {
+        public ProgressBar progressBar;
+    }
+}

@@ -1,0 +1,94 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+namespace Client.View
+{
+    public class LevelGroupPopup : MonoBehaviour 
+    {   
+        /// <summary>
+        /// Values double as child indices under each cell: child 0 is the default look, child 1 the
+        /// special look.
+        /// </summary>
+        public enum CellType 
+        {
+            Default = 0,
+            Special = 1,
+        }
+        public Transform cellsParent;
+        public Image groupIconImage;
+        public Image nextGroupIconImage;
+        public TextMeshProUGUI currentGroupLabel;
+        public TextMeshProUGUI nextGroupLabel;
+
+        public int GetCellsCount() {
+            return cellsParent.childCount;
+        }
+
+        /// <summary>
+        /// Only toggles the special child; the default child is left as it is.
+        /// </summary>
+        public void SetCellState(int i, bool v) {
+            cellsParent.GetChild(i).GetChild((int) CellType.Special).gameObject.SetActive(v);
+        }
+
+        public void SetCellType(int i, CellType cellType) {
+            var parent = cellsParent.GetChild(i);
+
+            parent.GetChild((int) CellType.Default).gameObject.SetActive(cellType == CellType.Default);
+            parent.GetChild((int) CellType.Special).gameObject.SetActive(cellType == CellType.Special);
+        }
+
+        public void SetCellColor(int i, Color color) {
+            var askMaterialLoad = false;
+            // Renderers under the first child of the special look; the second child holds the
+            // icon.
+            var childs = cellsParent.GetChild(i).GetChild((int)CellType.Special).GetChild(0).GetComponentsInChildren<MeshRenderer>();
+            for (var j = 0; j < childs.Length; j++) {
+                var mesh = childs[j];
+                for (var k = 0; k < mesh.sharedMaterials.Length; k++) {
+                    var color2 = mesh.sharedMaterials[k].color;
+                    // Только у кастомных материалов установлены коды цветов
+                    var isCustomColor = color2.r != 1f || color2.g != 1f || color2.b != 1f || color2.a != 1f;
+                    if (!isCustomColor) {
+                        askMaterialLoad = true;
+                    }
+                }
+            }
+
+            if (askMaterialLoad) {
+                // If any material is still white, loads materials and runs again afterwards; this
+                // repeats for as long as a white one remains.
+                MaterialManager.LoadMaterials(() => { SetCellColor(i, color); }, true);
+                return;
+            }
+            
+            for (var j = 0; j < childs.Length; j++) {
+                var meshRenderer = childs[j];
+                var materials = meshRenderer.sharedMaterials;
+                for (int k = 0; k < materials.Length; k++)
+                {
+                    // Unity appends " (Instance)" to copied materials, so names are matched
+                    // without it.
+                    var clrname = materials[k].name.Split(new[] { " (Instance)" }, System.StringSplitOptions.RemoveEmptyEntries)[0];
+                    for (var l = 0; l < MaterialManager.loadedMaterials.Count; l++)
+                    {
+                        var name = MaterialManager.loadedMaterials[l].name.Split(new[] { " (Instance)" }, System.StringSplitOptions.RemoveEmptyEntries)[0];
+                        if (clrname == name)
+                        {
+                            // Swaps in the loaded material with the same name; with several
+                            // matches, the last one wins.
+                            materials[k] = MaterialManager.loadedMaterials[l];
+                        }
+                    }
+                }
+                // sharedMaterials returns a copy, so the edited array must be assigned back.
+                meshRenderer.sharedMaterials = materials;
+            }
+        }
+
+        public void SetCellIcon(int i, Sprite sprite) {
+            cellsParent.GetChild(i).GetChild((int) CellType.Special).GetChild(1).GetComponentInChildren<SpriteRenderer>().sprite = sprite;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using TMPro;
+
+namespace Client.View
+{
+    public sealed class UpgradePopup : MonoBehaviour 
+    {
+        public UIButtonStyle[] buttons;
+        [SerializeField] private UpgradePopupSlot[] slots;
+
+        public UpgradePopupSlot GetSlot(int id)
+        {
+            // id must be a valid slot index.
+            return slots[id];
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using UnityEngine;
+
+namespace Client {
+    [CreateAssetMenu(fileName = "WavePointSharedConfig", menuName = "Configs/WavePointSharedConfig", order = 51)]
+    public sealed class WavePointSharedConfig : ScriptableObject {
+        /// <summary>
+        /// Shared by wave points; decides how many units a wave brings.
+        /// </summary>
+        public GetWaveUnitsCountConfig getWaveUnitsCountConfig;
+
+        private void OnValidate() {
+        }
+
+        [System.Serializable]
+        public sealed class GetWaveUnitsCountConfig {
+            /// <summary>
+            /// Player units level needed before the count rule applies.
+            /// </summary>
+            public int needPlayerUnitsLevelForApply;
+            [Space]
+            public Method method;
+            public MethodAConfig methodAConfig;
+            public MethodBConfig methodBConfig;
+
+            public int Get(int startCount, int playerUnitsLevel) {
+                return 0;
+            }
+
+            public void OnValidate() {
+            }
+
+            /// <summary>
+            /// Names list each method's inputs: A uses start count and units level, B uses units
+            /// level and a random term.
+            /// </summary>
+            public enum Method {
+                A_StartCount_PlayerUnitsLevel,
+                B_PlayerUnitsLevel_Random
+            }
+
+            [System.Serializable]
+            public sealed class MethodAConfig {
+                /// <summary>
+                /// Value subtracted in the level-based count formula.
+                /// </summary>
+                public int unitsLevelMinuend;
+
+                public void OnValidate() {
+                }
+
+                public int GetCount(int startCount, int playerUnitsLevel) {
+                    return 0;
+                }
+            }
+
+            [System.Serializable]
+            public sealed class MethodBConfig {
+                /// <summary>
+                /// termMin and termMax bound the random term added by method B.
+                /// </summary>
+                public int termMin;
+                public int termMax;
+
+                public void OnValidate() {
+                }
+
+                public int GetCount(int playerUnitsLevel) {
+                    return 0;
+                }
+            }
+        }
+    }
+}

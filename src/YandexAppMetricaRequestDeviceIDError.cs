@@ -1,0 +1,9 @@
+public enum YandexAppMetricaRequestDeviceIDError
+{
+	/// <summary>
+	/// UNKNOWN is explicitly zero, so it is this enum's default value.
+	/// </summary>
+	UNKNOWN = 0,
+	NETWORK,
+	INVALID_RESPONSE
+}
