@@ -10,5 +10,16 @@ namespace Client
     {
         public bool useOverrideSlingshotRabberOffset;
         public Vector3 slingshotRabberOffset;
+        /// <summary>
+        /// Id of the upgrade (in UpgradePopupConfig) that raises this character.
+        /// </summary>
+        public int upgradeId;
+
+        public enum Type
+        {
+            Knight,
+            Warrior,
+            Mage
+        }
     }
 }

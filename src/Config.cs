@@ -1,4 +1,5 @@
 using Client.Systems;
+using Client.View;
 using UnityEngine;
 
 namespace Client
@@ -17,8 +18,13 @@ namespace Client
         
         public LayerMask stoneMask;
         [Space]
+        public CharacterView[] CharacterPrefabs;
+        public GameObject StonePpefab;
+        public GameObject Boomerang;
+        [Space]
         public Material playerTeamMaterial;
         public Vector3 arrowHitScale;
+        public ArrowConfig arrowConfig;
         public EnemyConfig enemy;
         public CharactersConfig characters;
         public UpgradeConfig upgrade;
@@ -28,6 +34,31 @@ namespace Client
         public UpgradePopupConfig upgradePopupConfig;
         public WavePointSharedConfig wavePointSharedConfig;
         public SpecialUnitButtonConfig specialUnitButtonConfig;
+        [Space]
+        public CharacterConfig knightConfig;
+        public CharacterConfig warriorConfig;
+        public CharacterConfig mageConfig;
+        /// <summary>
+        /// Characters without a config of their own above take this one's upgrade.
+        /// </summary>
+        public CharacterConfig defaultKind;
+        /// <summary>
+        /// The upgrade popup's two tracks as PlayerUpgradeService.UpdateUpgrade keeps them; 0 means
+        /// no choice, so neither may be 0.
+        /// </summary>
+        public int free = 1;
+        public int premium = 2;
+        /// <summary>
+        /// Rewarded ads to watch for one upgrade level.
+        /// </summary>
+        public int upgradeLevelRvRatio = 1;
+        /// <summary>
+        /// Levels to play since the first scored level before the ad offers open: from
+        /// levelsAndDelayByRv to levelsCountAndDelayByRv as delayBetweenRv goes from 0 to 1.
+        /// </summary>
+        public int levelsAndDelayByRv;
+        public int levelsCountAndDelayByRv;
+        public float delayBetweenRv;
         [Space]
         public AdsConfig adsConfig;
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Leopotam.Ecs;
+using Client.Components;
 
 namespace Client
 {
@@ -35,6 +36,23 @@ namespace Client
 
         public GameDebugWindow gameDebugWindow;
         public PlayerLockItemConfig specialUnitButtonLockItem;
+        /// <summary>
+        /// Slingshot shots made so far.
+        /// </summary>
+        public int countSlingShot;
+
+        public bool isGameContinueRoundFinish;
+        public bool isGameRoundLose;
+        public bool isLevelSlingshotMode;
+        /// <summary>
+        /// Seconds one arrow raycast step covers.
+        /// </summary>
+        public float deltaPeriod;
+        /// <summary>
+        /// A bot plays the level, so offers to the player are hidden.
+        /// </summary>
+        public bool autobot;
+        public bool isMute;
 
         public List<Transform> GetCharacterTransforms(int teamId)
         {
@@ -44,6 +62,38 @@ namespace Client
         public int GetEyeAreaLayerForTeam(int teamId)
         {
             return default;
+        }
+
+        public void UpdateCountSlingShot()
+        {
+            countSlingShot++;
+        }
+
+        public void MuteClick()
+        {
+            isMute = !isMute;
+        }
+
+        public void AnalyticResourceEvent(GameAnalyticsSDK.GAResourceFlowType flowType, string currency, int amount, string itemType, string itemId)
+        {
+            GameAnalyticsSDK.GameAnalytics.NewResourceEvent(flowType, currency, amount, itemType, itemId);
+        }
+
+        /// <summary>
+        /// The character saw an enemy in reach: it turns aggressive and attacks.
+        /// </summary>
+        public void DetectAttack(EcsEntity entity)
+        {
+            entity.Get<Character>().aggressive = true;
+            entity.Get<AiAttack>();
+        }
+
+        /// <summary>
+        /// The character noticed an enemy: it goes after it.
+        /// </summary>
+        public void DetectSearch(EcsEntity entity)
+        {
+            entity.Get<Ai>();
         }
     }
 }

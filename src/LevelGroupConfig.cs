@@ -10,9 +10,16 @@ namespace Client
     {
         [Header("Adress Components")] public Sprite cellBossIcon;
         public Sprite cellMarkIcon;
+        public Sprite NextLevel, LastLevel;
         [Header("Assets Colors")] public Color passedColor;
         public Color currentColor, nextColor;
         [Space] public Group[] groups;
+        /// <summary>
+        /// Backgrounds of the level popup's cells, one for every ten levels of the
+        /// GroupCount * TotalWorlds cycle.
+        /// </summary>
+        public Sprite[] BgGroupsSprite;
+        public int GroupCount, TotalWorlds;
 
         /// <summary>
         /// Each cell state picks one of the three colors declared above.
@@ -34,6 +41,10 @@ namespace Client
             /// that group.
             /// </summary>
             public string[] levels;
+            /// <summary>
+            /// The group whose levels are the rounds.
+            /// </summary>
+            public bool forRounds;
         }
 
         public Color GetCellColor(CellColor cellColor)

@@ -9,5 +9,9 @@ namespace Client
     public sealed class LevelSaves
     {
         public int level;
+        /// <summary>
+        /// The first level whose result was scored; ad offers count the levels played since.
+        /// </summary>
+        public int firstLevelWithScores;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Client {
@@ -9,6 +10,7 @@ namespace Client {
     public sealed class PlayerExperienceConfig : ScriptableObject {
         public PlayerLockItemConfig[] lockItems;
         public ExperiencePerLevelItem[] experiencePerLevel;
+        public List<QueueSprite> QueueSprites;
 
         public int GetExperienceWithLevel(int level) {
             return 0;
@@ -18,6 +20,15 @@ namespace Client {
         public struct ExperiencePerLevelItem {
             public int level;
             public int experience;
+        }
+
+        /// <summary>
+        /// The icon a slingshot queue slot shows for a projectile type.
+        /// </summary>
+        [System.Serializable]
+        public sealed class QueueSprite {
+            public BulletTypes QueueType;
+            public Sprite Sprite;
         }
     }
 }

@@ -19,9 +19,14 @@ namespace Client
             Unit,
             Arrow,
             Stone,
+            Coin,
         }
 
         public Type type;
+        /// <summary>
+        /// The slingshot queue the item belongs to.
+        /// </summary>
+        public int queueId;
         [Space]
         public CharacterView characterPrefab;
         [Space]

@@ -1,4 +1,5 @@
 using System;
+using Cyvazo;
 
 namespace Client {
     public sealed class PlayerUpgradeService
@@ -14,6 +15,16 @@ namespace Client {
         public const int damageId = 2;
 
         /// <summary>
+        /// The upgrade levels and their config come from the saves and the config the init scene
+        /// registered.
+        /// </summary>
+        public PlayerUpgradeService(SceneData data)
+        {
+            _saves = Service<SaveService>.Get().upgradeSaves;
+            _config = Service<Config>.Get().upgrade;
+        }
+
+        /// <summary>
         /// An unknown id throws instead of returning a zero cost that would make the upgrade free.
         /// </summary>
         public int GetCostWithId(int id)
@@ -21,11 +32,11 @@ namespace Client {
             switch (id)
             {
                 case unitsId:
-                    return _config.unitsCost;              
+                    return _config.units.cost.Get(_saves.unitsLevel + 1);              
                 case hpId:
-                    return _config.hpCost;              
+                    return _config.hp.cost.Get(_saves.hpLevel + 1);              
                 case damageId:
-                    return _config.damageCost;              
+                    return _config.damage.cost.Get(_saves.damageLevel + 1);              
                 default:
                     throw new Exception("GetCostWithId no relevant id");
 
@@ -37,12 +48,85 @@ namespace Client {
         /// </summary>
         public int GetHpAdd()
         {
-            return _config.hpPerLvl;
+            return _config.hp.multiplier;
         }
 
         public int GetDamageAdd()
         {
-            return _config.damagePerLvl;
+            return _config.damage.multipler;
+        }
+
+        /// <summary>
+        /// Levels bought for the upgrade on the premium or on the free track.
+        /// </summary>
+        public int Level(int id, bool premium)
+        {
+            var levels = premium ? _saves.premiumLevels : _saves.freeLevels;
+            return levels.TryGetValue(id, out var level) ? level : 0;
+        }
+
+        /// <summary>
+        /// Cost of the given level of the part of the upgrade its id names.
+        /// </summary>
+        public int price(UpgradeConfig config, int level = 0)
+        {
+            switch (config.id)
+            {
+                case unitsId:
+                    return config.units.cost.Get(level);
+                case hpId:
+                    return config.hp.cost.Get(level);
+                case damageId:
+                    return config.damage.cost.Get(level);
+                default:
+                    throw new Exception("price no relevant id");
+            }
+        }
+
+        /// <summary>
+        /// A non-zero mode is kept as the player's choice of track for the upgrade; count levels
+        /// are added to the premium or the free track.
+        /// </summary>
+        public void UpdateUpgrade(int mode, int nextId, int count = 0, bool premium = false)
+        {
+            if (mode != 0)
+            {
+                _saves.modes[nextId] = mode;
+            }
+
+            var levels = premium ? _saves.premiumLevels : _saves.freeLevels;
+            levels[nextId] = Level(nextId, premium) + count;
+        }
+
+        /// <summary>
+        /// A level paid for with an ad raises the player's units, hp or damage level.
+        /// </summary>
+        public void ApplyUpgradeFree(UpgradeConfig config)
+        {
+            RaiseLevel(config.id);
+        }
+
+        public void ApplyUpgradePremium(UpgradeConfig config)
+        {
+            RaiseLevel(config.id);
+        }
+
+        void RaiseLevel(int id)
+        {
+            switch (id)
+            {
+                case unitsId:
+                    _saves.unitsLevel++;
+                    break;
+                case hpId:
+                    _saves.hpLevel++;
+                    break;
+                case damageId:
+                    _saves.damageLevel++;
+                    break;
+                default:
+                    throw new Exception("RaiseLevel no relevant id");
+            }
         }
     }
 }

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Client.Systems.LevelGenerate;
-using Client.Systems.PlayerBullets;
-using Exploder.Core;
 using Leopotam.Ecs;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace Client {
     /// <summary>

@@ -1,7 +1,5 @@
-using Client.Systems.PlayerBullets;
 using Leopotam.Ecs;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace Client {
     /// <summary>

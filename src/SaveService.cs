@@ -1,4 +1,5 @@
 using System;
+using Cyvazo;
 
 namespace Client
 {
@@ -14,16 +15,25 @@ namespace Client
         public PlayerSaves playerSaves;
         public NetServiceSaves netServiceSaves;
 
+        private const string FileName = "saves.dat";
+
         /// <summary>
         /// Static, so saves can be read before any instance exists.
         /// </summary>
         public static SaveService Load()
         {
-            return null;
+            var saves = SaveUtility.Load<SaveService>(FileName) ?? new SaveService();
+            saves.moneyService ??= new MoneyService();
+            saves.upgradeSaves ??= new UpgradeSaves();
+            saves.levelSaves ??= new LevelSaves();
+            saves.playerSaves ??= new PlayerSaves();
+            saves.netServiceSaves ??= new NetServiceSaves();
+            return saves;
         }
 
         public void Save()
         {
+            SaveUtility.Save(this, FileName);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Client.View;
 using UnityEngine;
 
@@ -22,16 +23,51 @@ namespace Client
         public ParticleSystem slingshotCreateProjectileFx;
         public TrailRenderer projectileTrailPrefab;
         public TrailView projectileSpecUnitTrailPrefab;
+        /// <summary>
+        /// Seconds a slingshot takes to charge a projectile.
+        /// </summary>
+        public const float ProjectileChargingTime = 10f;
+        /// <summary>
+        /// The projectile types created in turn in the slingshot's placeholders.
+        /// </summary>
+        public Queue<BulletTypes> ArrowsForDestroy =
+            new Queue<BulletTypes>((BulletTypes[])System.Enum.GetValues(typeof(BulletTypes)));
         [Space]
         public GameDebugWindow debugWindow;
 
         public ScreenHider screenHider;
+        public Tutorial Tutorial;
+        /// <summary>
+        /// The tutorial states reached in this scene, in order.
+        /// </summary>
+        public readonly List<Tutorial.ModulesState> tutorialStates = new List<Tutorial.ModulesState>();
+        /// <summary>
+        /// Build index of the game scene, loaded again on restart.
+        /// </summary>
+        public int sampleSceneId;
 
+        [Space]
+        public Transform fullSceneRoot;
+        public ParticleSystem[] fxSmallBloodPrefabs;
+        public float cameraSpeedMultiply;
         [Space]
         public Transform door;
         public int doorHealth;
         [Space]
         public CameraConfig cameraConfig;
+
+        public void AddTutorialState(Tutorial.ModulesState state)
+        {
+            tutorialStates.Add(state);
+        }
+
+        /// <summary>
+        /// The type in the queue slot of the slingshot's active side.
+        /// </summary>
+        public BulletTypes GetCurrentProjectileType(ref Components.Slingshot c)
+        {
+            return c.view.IsLeftQueue ? c.view.QueueLeft.Type : c.view.QueueRight.Type;
+        }
     }
 
     /// <summary>

@@ -9,6 +9,12 @@ namespace Client
         /// </summary>
         private Pool _pool;
 
+        /// <summary>
+        /// The last projectile stone moved, and whether its trail is to be destroyed.
+        /// </summary>
+        public Components.ProjectileStone ProjectileStone { get; set; }
+        public bool DestroyTrail;
+
         public GameObject Instantiate(GameObject prefab, Transform parent, Vector3 localPosition)
         {
             return default;
@@ -16,6 +22,14 @@ namespace Client
 
         public void Destroy(GameObject prefab)
         {
+        }
+
+        /// <summary>
+        /// A trail of the prefab placed at the root.
+        /// </summary>
+        public TrailRenderer GetTrail(GameObject prefab, Transform root)
+        {
+            return Instantiate(prefab, root, Vector3.zero).GetComponent<TrailRenderer>();
         }
     }
 }

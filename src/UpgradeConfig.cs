@@ -5,6 +5,12 @@ namespace Client
     [System.Serializable]
     public class UpgradeConfig
     {
+        /// <summary>
+        /// One of PlayerUpgradeService's unitsId, hpId and damageId.
+        /// </summary>
+        public int id;
+        public int maxLevel;
+        public CharacterConfig.Type characterType;
         public Units units;
         public Hp hp;
         public Damage damage;

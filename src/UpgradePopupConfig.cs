@@ -8,6 +8,7 @@ namespace Client {
     public sealed class UpgradePopupConfig : ScriptableObject {
         public int unitsMaxLevel;
         public int minLevelForShow;
+        public UpgradeConfig[] upgrades;
 
         public bool IsUnitsMaxLevel(int level) {
             return false;
@@ -18,6 +19,21 @@ namespace Client {
         /// </summary>
         public bool CanShow(int levelId) {
             return false;
+        }
+
+        public UpgradeConfig ById(int upgradeId) {
+            return System.Array.Find(upgrades, c => c.id == upgradeId);
+        }
+
+        /// <summary>
+        /// Index in upgrades of the character type's upgrade, -1 if it has none.
+        /// </summary>
+        public int RawByCharacterType(CharacterConfig.Type characterType) {
+            return System.Array.FindIndex(upgrades, c => c.characterType == characterType);
+        }
+
+        public UpgradeConfig Get(int raw) {
+            return upgrades[raw];
         }
     }
 }

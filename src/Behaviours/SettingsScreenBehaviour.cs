@@ -21,7 +21,7 @@ namespace Client.Behaviours
         private void Start()
         {
             _settingsScreen.closeButton.onClick.AddListener(OnCloseButtonClick);
-            _settingsScreen.privacyLabel.onClick += OnPrivacyLabelClick;
+            _settingsScreen.privacyLabelClickAction.onAction += OnPrivacyLabelClick;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Client.Behaviours
         private void OnDestroy()
         {
             _settingsScreen.closeButton.onClick.RemoveListener(OnCloseButtonClick);
-            _settingsScreen.privacyLabel.onClick -= OnPrivacyLabelClick;
+            _settingsScreen.privacyLabelClickAction.onAction -= OnPrivacyLabelClick;
         }
 
         private void OnCloseButtonClick()

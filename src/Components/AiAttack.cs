@@ -16,6 +16,7 @@ namespace Client.Components
         public bool isInit;
         public bool animAttackEvent;
         public bool needResetCharacter;
+        public float radius;
 
         public void AutoReset (ref AiAttack c) {
             c.state = State.Idle;

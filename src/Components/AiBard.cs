@@ -17,6 +17,11 @@ namespace Client.Components
         public State thinkState;
         public EcsEntity allyEntity;
         public Transform allyTransform;
+        public bool isMove;
+        public bool isIdle;
+        public int animationIdleTimeout;
+        public Vector3 point;
+        public float radiusBoost;
 
         /// <summary>
         /// Only the planned state changes; state itself and the ally references stay as they are.
@@ -24,6 +29,15 @@ namespace Client.Components
         public void SetThinkState(State state)
         {
             thinkState = state;
+        }
+
+        /// <summary>
+        /// A random point on the ground plane within radiusBoost of the position.
+        /// </summary>
+        public static Vector3 GetNextPointPosition(Vector3 position, float radiusBoost)
+        {
+            var offset = Random.insideUnitCircle * radiusBoost;
+            return position + new Vector3(offset.x, 0, offset.y);
         }
         
         /// <summary>

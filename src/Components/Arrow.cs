@@ -13,6 +13,12 @@ namespace Client.Components
         public float                lifetime;
         public int                  teamId;
         public int                  damage;
+        public Leopotam.Ecs.EcsEntity entity;
+        public UnityEngine.Vector3  forward;
+        public float                positionOffset;
+        public HitLayerTag          hitLayerTag;
+        public UnityEngine.Vector3  trailPosition;
+        public UnityEngine.Vector3  trailForward;
 
         public CharacterProjectileConfig config;
         

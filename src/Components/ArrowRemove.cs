@@ -6,6 +6,7 @@ namespace Client.Components
     {
         public UnityEngine.Transform transform;
         public float delay;
+        public Leopotam.Ecs.EcsEntity entity;
 
         /// <summary>
         /// Delay is stored as given; a zero or negative value is left to the caller.

@@ -15,6 +15,10 @@ namespace Client.Components
         public Vector2 defaultRotate2;
 
         public bool isLock;
+        public Camera View;
+
+        public Vector3 position;
+        public float standartVelocity;
 
         public void AutoReset(ref CameraControll c)
         {

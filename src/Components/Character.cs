@@ -1,4 +1,5 @@
 using Client.View;
+using UnityEngine;
 
 namespace Client.Components
 {
@@ -11,5 +12,48 @@ namespace Client.Components
         /// </summary>
         public int teamId;
         public int damage;
+        public bool aggressive;
+        private bool _isRun;
+        private int _animationSetClip;
+
+        /// <summary>
+        /// The view's place in the scene.
+        /// </summary>
+        public Vector3 position => view.transform.position;
+
+        /// <summary>
+        /// The view's facing; setting it turns the view.
+        /// </summary>
+        public Vector3 forward
+        {
+            get => view.transform.forward;
+            set => view.transform.forward = value;
+        }
+
+        /// <summary>
+        /// Drives the view's walk animation.
+        /// </summary>
+        public bool isRun
+        {
+            get => _isRun;
+            set
+            {
+                _isRun = value;
+                view.SetBool(Idents.Anim.isWalk, value);
+            }
+        }
+
+        /// <summary>
+        /// The animator state the view plays, one of CharacterAnimations.
+        /// </summary>
+        public int animationSetClip
+        {
+            get => _animationSetClip;
+            set
+            {
+                _animationSetClip = value;
+                view.animator.Play(value);
+            }
+        }
     }
 }

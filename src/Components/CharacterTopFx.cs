@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -15,5 +16,8 @@ namespace Client.Components
     {
         public Transform transform;
         public Transform target;
+        public EffectTransformNode[] nodes;
+        public EffectTransformNode.FilterType filterType;
+        public Dictionary<string, int> tmpCache;
     }
 }

@@ -12,6 +12,7 @@ namespace Client.Components
         public int amount;
         public bool isArrow;
         public bool needFall;
+        public EcsEntity target;
 
         public void AutoReset (ref Damage c) {
             c.amount = 0;

@@ -16,6 +16,13 @@ namespace Client.Components
         
         public float      targetDistance;
 
+        public EyeAreaType type;
+        public bool       isNoDead;
+        public bool       isCustomTargetActive;
+        public Transform  customTarget;
+        public EcsEntity  customEntity;
+        public bool       isActive;
+
         public void AutoReset(ref EyeArea2 c)
         {
         }

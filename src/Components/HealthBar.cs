@@ -3,6 +3,8 @@ using Leopotam.Ecs;
 namespace Client.Components {
     public struct HealthBar : IEcsAutoReset<HealthBar> {
         public HealthBar_InstanceCanvas view;
+        public HealthBar_InstanceCanvas BossProgressBar;
+        public HealthBarType HealthBarType;
 
         /// <summary>
         /// Only assigns the view; this method resets nothing else.

@@ -19,6 +19,7 @@ namespace Client.Components
         public List<CharacterRagdollWrapper> characters;
         public List<Transform> projectlineTransforms;
         public SlingshotView view;
+        public bool charged;
         
 
         public void AutoReset (ref Slingshot c) {
@@ -36,7 +37,7 @@ namespace Client.Components
         public void Init(SlingshotView view){
             this.view = view;
             this.characterRagdoll = view.characterRagdollPrefab;
-            this.rabberOffset = view.rabberOffset;
+            this.rabberOffset = view.characterrRabberOffset;
             this.stretchedCharacterViewPrefab = view.stretchCharacterViewPrefab;
         }
     }

@@ -18,6 +18,10 @@ namespace Client.Components
         public int   subState;
         public float stateTime;
         public bool needStateInit;
+        /// <summary>
+        /// The projectile is pulled to the slingshot's full depth.
+        /// </summary>
+        public bool PlusLimitExceeded;
         
         public void SetState(State state)
         {
@@ -43,6 +47,10 @@ namespace Client.Components
         public int   subState;
         public float stateTime;
         public bool needStateInit;
+        /// <summary>
+        /// The projectile is pulled to the slingshot's full depth.
+        /// </summary>
+        public bool PlusLimitExceeded;
         
         /// <summary>
         /// Same rule as the A controller: subState returns to zero, and stateTime and needStateInit

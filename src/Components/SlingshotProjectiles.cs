@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Client.Components
 {
     public struct SlingshotProjectiles
@@ -6,5 +8,6 @@ namespace Client.Components
         /// queueId stays 0 when the component is added unset.
         /// </summary>
         public int queueId;
+        public List<SlingshotProjectile> Views;
     }
 }

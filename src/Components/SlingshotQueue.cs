@@ -9,8 +9,18 @@ namespace Client.Components {
     /// </summary>
     public struct SlingshotQueue : IEcsAutoReset<SlingshotQueue> {
         public List<Item> _list;
+        public List<int> ids;
+        public int QueuePos;
+        public bool IsCharging;
 
         public int Count => _list.Count;
+
+        /// <summary>
+        /// The slots shown around the queue position; the queue wraps around at both ends.
+        /// </summary>
+        public Item prevInSlot => _list[(QueuePos + Count - 1) % Count];
+        public Item inbetweenQueueSlot => _list[QueuePos % Count];
+        public Item upQueueSlot => _list[(QueuePos + 1) % Count];
 
         /// <summary>
         /// Valid indices are 0 to Count-1; outside that range the list throws.
@@ -50,6 +60,8 @@ namespace Client.Components {
             public bool useOnce;
             public GameObject trailPrefab;
             public int popupColorState;
+
+            public bool isEmpty => lockItem == null;
 
             public override string ToString() {
                 return $"Item({lockItem}, {useOnce}, {trailPrefab}, {popupColorState})";

@@ -12,6 +12,8 @@ namespace Client.Components
 
         public bool needInit;
         public EnemyWavePoint view;
+        public UnityEngine.Transform[] points;
+        public int currentId;
 
         /// <summary>
         /// Sets only the round and view; id, time, waveCount and needInit keep their prior values.

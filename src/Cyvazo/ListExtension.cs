@@ -21,32 +21,59 @@ namespace Cyvazo
 
         public static T Choose<T>(this T[] probs) where T : IPropability<T>
         {
-            return default;
+            return probs[probs.ChooseId()];
         }
 
         public static int ChooseId<T>(this T[] probs) where T : IPropability<T>
         {
-            return default;
+            var total = 0f;
+            for (var i = 0; i < probs.Length; i++)
+            {
+                total += probs[i].Get(ref probs[i]);
+            }
+
+            var point = Random.value * total;
+            for (var i = 0; i < probs.Length; i++)
+            {
+                var weight = probs[i].Get(ref probs[i]);
+                if (point < weight) return i;
+                point -= weight;
+            }
+
+            return probs.Length - 1;
         }
 
         public static int ChooseId(this List<float> probs)
         {
-            return default;
+            var total = 0f;
+            foreach (var weight in probs)
+            {
+                total += weight;
+            }
+
+            var point = Random.value * total;
+            for (var i = 0; i < probs.Count; i++)
+            {
+                if (point < probs[i]) return i;
+                point -= probs[i];
+            }
+
+            return probs.Count - 1;
         }
 
         public static T GetLastItem<T>(this T[] a)
         {
-            return default;
+            return a[a.Length - 1];
         }
 
         public static T GetRandItem<T>(this List<T> list)
         {
-            return default;
+            return list[Random.Range(0, list.Count)];
         }
 
         public static T GetRandItem<T>(this T[] list)
         {
-            return default;
+            return list[Random.Range(0, list.Length)];
         }
 
         /// <summary>
@@ -54,10 +81,20 @@ namespace Cyvazo
         /// </summary>
         public static void Shuffle<T>(this T[] array)
         {
+            for (var i = array.Length - 1; i > 0; i--)
+            {
+                var j = Random.Range(0, i + 1);
+                (array[i], array[j]) = (array[j], array[i]);
+            }
         }
 
         public static void Shuffle<T>(this List<T> array)
         {
+            for (var i = array.Count - 1; i > 0; i--)
+            {
+                var j = Random.Range(0, i + 1);
+                (array[i], array[j]) = (array[j], array[i]);
+            }
         }
     }
 }

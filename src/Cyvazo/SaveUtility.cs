@@ -1,4 +1,6 @@
+using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
 
 namespace Cyvazo
 {
@@ -17,26 +19,44 @@ namespace Cyvazo
 
         private static string GetPath(string name)
         {
-            return null;
+            return Application.persistentDataPath + nameFolder + "/" + name;
         }
         
         private static void CheckFolder()
         {
+            if (_cacheCheckForder) return;
+            Directory.CreateDirectory(Application.persistentDataPath + nameFolder);
+            _cacheCheckForder = true;
         }
 
         public static void Clear()
         {
+            var path = Application.persistentDataPath + nameFolder;
+            if (Directory.Exists(path)) Directory.Delete(path, true);
+            _cacheCheckForder = false;
         }
 
 
         public static void Save(object graph, string name)
         {
+            CheckFolder();
+            formatter ??= new BinaryFormatter();
+            using (var stream = File.Create(GetPath(name)))
+            {
+                formatter.Serialize(stream, graph);
+            }
         }
 
         
         public static T Load<T>(string name)
         {
-            return default(T);
+            var path = GetPath(name);
+            if (!File.Exists(path)) return default(T);
+            formatter ??= new BinaryFormatter();
+            using (var stream = File.OpenRead(path))
+            {
+                return (T)formatter.Deserialize(stream);
+            }
         }
     }
 }

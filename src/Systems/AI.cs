@@ -23,7 +23,7 @@ namespace Client.Systems {
         }
 
         void AttackTarget(ref Character ch, ref EyeArea2 eye, ref EcsEntity entity) {
-            var lookDirection = eye.target - ch.position;
+            var lookDirection = eye.target.position - ch.position;
             // Turning is kept on the ground plane. A zero direction falls back to Vector3.forward
             // so normalized never gets a zero vector.
             lookDirection.y = 0;
@@ -44,7 +44,7 @@ namespace Client.Systems {
                 ref var ch = ref _filter.Get1(idx);
                 ref var eye = ref _filter.Get2(idx);
 
-                var lookDirection = eye.target - ch.position;
+                var lookDirection = eye.target.position - ch.position;
                 lookDirection.y = 0;
                 ch.forward = lookDirection == Vector3.zero ? Vector3.forward : lookDirection.normalized;
             }
@@ -89,7 +89,7 @@ namespace Client.Systems {
                             ch.animationSetClip = CharacterAnimations.RunClipSet;
                         }
 
-                        var lookDirection = eye.target - ch.position;
+                        var lookDirection = eye.target.position - ch.position;
                         lookDirection.y = 0;
                         // Unlike the attack systems there is no zero guard, so a target at the
                         // character's own position gives a zero forward.
@@ -121,7 +121,7 @@ namespace Client.Systems {
             var i = _filter.GetEntitiesCount() - 1;
             while(i >= 0) {
                 ref var arrow = ref _filter.GetEntity(i).Get<ArrowRemove>();
-                if(arrow.lifetime <= 0) {
+                if(arrow.delay <= 0) {
                     var bodyOriginVisitor = arrow.entity.Get<BodyOriginHolder>();
 
                     var prefab = bodyOriginVisitor.body == null ? bodyOriginVisitor.originPrefab : bodyOriginVisitor.bodyPrefab.gameObject;
@@ -171,7 +171,7 @@ namespace Client.Systems {
 
                     ref var removeEvent = ref _filter.GetEntity(i).Get<ArrowRemove>();
                     removeEvent.entity = arrow.entity;
-                    removeEvent.lifetime = 3;
+                    removeEvent.delay = 3;
 
                     var bodyHolder = arrow.entity.Get<BodyOriginHolder>();
 
@@ -185,6 +185,28 @@ namespace Client.Systems {
                 }
 
                 i -= 1;
+            }
+        }
+
+        void HitTarget(ref Arrow arrow, ref EcsEntity entity, RaycastHit hit) {
+            if(arrow.lifetime <= 0) {
+                return;
+            }
+
+            arrow.lifetime = 0;
+            arrow.position = hit.point;
+
+            if(_gameService.colliders.TryGetValue(hit.collider, out var target) == false || target.IsAlive() == false || target.Has<Health>() == false) {
+                return;
+            }
+
+            ref var damage = ref target.Get<Damage>();
+            damage.target = target;
+            damage.amount += arrow.damage;
+            damage.isArrow = true;
+
+            if(target.Has<Character>()) {
+                _world.NewEntity().Get<CharacterDamagePrepare>().Init(target, hit.collider.transform, arrow.entity, arrow.damage);
             }
         }
 
@@ -250,8 +272,8 @@ namespace Client.Systems {
 
                 // Moves at most velocity*dt*multiplier per frame toward the target, so the camera
                 // never overshoots.
-                var position = Vector3.MoveTowards(_sceneData.mainCamera.transform.position, c.position, c.standartVelocity * Time.deltaTime * _sceneData.cameraSpeedMultiply);
-                _sceneData.mainCamera.transform.position = position;
+                var position = Vector3.MoveTowards(_sceneData.cameraTransform.position, c.position, c.standartVelocity * Time.deltaTime * _sceneData.cameraSpeedMultiply);
+                _sceneData.cameraTransform.position = position;
             }
         }
     }
@@ -314,7 +336,7 @@ namespace Client.Systems {
             }
 
             // A bard counts as arrived within 0.5 units of its target.
-            if(Vector3.Distance(ai.target, ch.position) <= 0.5f) {
+            if(Vector3.Distance(ai.point, ch.position) <= 0.5f) {
                 ai.isIdle = true;
                 Idle(ref ch);
             }

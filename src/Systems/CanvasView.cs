@@ -29,6 +29,17 @@ namespace Client.Systems {
         public SpecialUnitButton specialUnitButton;
         public UiHelpPointer uiHelpPointer;
         [Space]
+        public CanvasGroup canvasGroupSettings;
+        public GameObject Mute;
+        public ButtonAnimation settingButtonAnimation;
+        [Space]
+        public Canvas AboveTutorialCanvas;
+        public GameObject Tutorial;
+        public GameObject TapToStartTutorial;
+        public Button StartButton;
+        public GameObject CooldownSlingshootTutorial;
+        public GameObject Bottom;
+        [Space]
         public ParticleSystem[] winFx;
         [Space]
         public TextMeshProUGUI[] coinLabels;

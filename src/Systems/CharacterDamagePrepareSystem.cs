@@ -34,7 +34,7 @@ namespace Client.Systems {
 
                 prefabIndex = Mathf.Clamp(prefabIndex, 0, _sceneData.fxSmallBloodPrefabs.Length - 1);
 
-                FxCharacterDestory(damage.bodyOrigin, _sceneData.fxSmallBloodPrefabs[prefabIndex], 1.5f);
+                FxCharacterDestory(damage.targetTransform.gameObject, _sceneData.fxSmallBloodPrefabs[prefabIndex], 1.5f);
                 entity.Destroy();
             }
         }

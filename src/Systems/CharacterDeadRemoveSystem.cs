@@ -1,5 +1,4 @@
 using Client.Components;
-using ConfigData;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -18,13 +17,13 @@ namespace Client.Systems {
                 ref var entity = ref _filter.GetEntity(index);
 
                 // The focus point is reset before the character is disabled.
-                var focusPointHolder = preRemove.character.GetComponent<FocusPointHolder>();
+                var focusPointHolder = preRemove.view.GetComponent<FocusPointHolder>();
                 focusPointHolder.ResetPosition();
 
-                preRemove.character.gameObject.SetActive(false);
+                preRemove.view.gameObject.SetActive(false);
                 // This removes both the character's own entity and the request entity, so the
                 // request is handled only once.
-                preRemove.entityHolder.entity.Destroy();
+                preRemove.view.ecsEntity.Destroy();
 
                 entity.Destroy();
             }

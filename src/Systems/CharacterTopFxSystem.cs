@@ -56,7 +56,7 @@ namespace Client.Systems {
                 var resFx = character.GetComponent<ContainerCharacterResfForFx>();
                 ref var showComponnet = ref _showFilter.Get1(i);
 
-                var resStore = _poolService.GetObject(showComponnet.fx.gameObject, _poolService.tempItemsObjectPool);
+                var resStore = _poolService.GetObject(showComponnet.prefab, _poolService.tempItemsObjectPool);
                 resStore.gameObject.SetActive(true);
                 var fx = resStore.GetComponent<ParticleSystem>();
                 fx.Stop();
@@ -66,7 +66,7 @@ namespace Client.Systems {
                 fx.Play();
 
                 resFx.AddFx(entity.GetInternalId(), fx);
-                fx.transform.parent = showComponnet.root;
+                fx.transform.parent = character.topFxPoint;
             }
         }
 

@@ -22,7 +22,7 @@ namespace Client.Systems
                 ref var damage = ref _filter.Get1(idx);
                 // Get adds a Health component to the target if it lacks one; nothing here clamps
                 // the result at zero.
-                damage.target.Get<Health>().current -= damage.amount;
+                damage.target.Get<Health>().cur -= damage.amount;
             }
         }
     }

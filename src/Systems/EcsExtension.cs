@@ -46,6 +46,21 @@ namespace Client.Systems {
         }
 
         /// <summary>
+        /// Finds the slingshot whose in-between queue slot holds an item of queue slotId.
+        /// </summary>
+        public static bool TryGetInbetweenIndex(this EcsFilter<Slingshot, SlingshotQueue> filter, int slotId, out int index) {
+            foreach(var i in filter) {
+                ref var queue = ref filter.Get2(i);
+                if(queue.Count > 0 && !queue.inbetweenQueueSlot.isEmpty && queue.inbetweenQueueSlot.lockItem.queueId == slotId) {
+                    index = i;
+                    return true;
+                }
+            }
+            index = -1;
+            return false;
+        }
+
+        /// <summary>
         /// True while currentId is still a valid index into points.
         /// </summary>
         public static bool IsWaveIdNotMax(this ref WavePoint c) {

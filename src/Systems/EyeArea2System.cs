@@ -1,7 +1,6 @@
 #region
 
 using Client.Components;
-using Client.Views;
 using Leopotam.Ecs;
 using UnityEngine;
 

@@ -53,9 +53,10 @@ namespace Client.Systems {
             foreach (var i in _screenShowCmd) {
                 ref var e = ref _screenShowCmd.GetEntity(i);
 
+                e.Get<GdrpScreen>();
                 e.Del<GdrpScreenShowCmd>();
 
-                _canvasView.GdrpScreen.SetActive(true);
+                _canvasView.gdrpScreen.gameObject.SetActive(true);
             }
         }
         
@@ -78,7 +79,7 @@ namespace Client.Systems {
 
                         screen.Destroy();
 
-                        _canvasView.GdrpScreen.SetActive(false);
+                        _canvasView.gdrpScreen.gameObject.SetActive(false);
                     }
                 }
             }

@@ -18,21 +18,21 @@ namespace Client.Systems {
                 ref readonly var healthBar = ref _damageFilter.Get3(i);
 
                 // At zero or negative enemy health both bars hide, whatever the bar type.
-                if (health.EnemyHealth <= 0) {
+                if (health.cur <= 0) {
                     healthBar.BossProgressBar.gameObject.SetActive(false);
-                    healthBar.ProgressBar.gameObject.SetActive(false);
+                    healthBar.view.gameObject.SetActive(false);
 
                     continue;
                 }
 
                 if (healthBar.HealthBarType == HealthBarType.Boss) {
-                    // Boss bars follow BossHealth rather than EnemyHealth.
-                    healthBar.BossProgressBar.gameObject.SetActive(health.BossHealth > 0);
+                    // A boss shows its boss bar instead of the plain one.
+                    healthBar.BossProgressBar.gameObject.SetActive(health.cur > 0);
 
                     continue;
                 }
 
-                healthBar.ProgressBar.gameObject.SetActive(health.EnemyHealth > 0);
+                healthBar.view.gameObject.SetActive(health.cur > 0);
             }
         }
     }

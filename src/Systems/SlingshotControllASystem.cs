@@ -1,4 +1,3 @@
-using Client.Buildings;
 using Client.Components;
 using Leopotam.Ecs;
 using UnityEngine;
@@ -37,15 +36,15 @@ namespace Client.Systems {
 
                 // Works in camera-local space so that depth is measured along the camera's view
                 // axis.
-                var projectilePos = camera.View.Transform.InverseTransformPoint(slingshot.View.UsedArrow.transform.position);
+                var projectilePos = camera.View.transform.InverseTransformPoint(slingshot.view.UsedArrow.transform.position);
                 projectilePos.z = remappedZ;
 
                 // Moves the curve mesh to the arrow and parents it to the camera so the arc
                 // follows the view. This runs whenever the mesh has any parent, including the
                 // camera.
-                if (slingshot.View._curveMesh.transform.parent != null) {
-                    slingshot.View._curveMesh.transform.position = slingshot.View.UsedArrow.transform.position;
-                    slingshot.View._curveMesh.transform.parent = camera.View.Transform;
+                if (slingshot.view._curveMesh.transform.parent != null) {
+                    slingshot.view._curveMesh.transform.position = slingshot.view.UsedArrow.transform.position;
+                    slingshot.view._curveMesh.transform.parent = camera.View.transform;
                 }
 
                 // The 0.4 margin flags the limit just before the maximum depth of 20, from 19.6
@@ -63,7 +62,7 @@ namespace Client.Systems {
                 localProjectilePos.y = Mathf.Clamp(localProjectilePos.y, 2, 60);
                 localProjectilePos.y = localProjectilePos.y - 2;
 
-                var miscCurveObj = slingshot.View._curveMesh;
+                var miscCurveObj = slingshot.view._curveMesh;
                 var localCurveMesh = miscCurveObj.linesGenerator.GetMesh();
                 var localCurveVertices = localCurveMesh.vertices;
                 // The last vertex index is passed to CreateArc as the point count bound.
@@ -81,7 +80,7 @@ namespace Client.Systems {
                     project
                 );
 
-                slingshot.View._curveMesh = miscCurveObj;
+                slingshot.view._curveMesh = miscCurveObj;
             }
         }
     }

@@ -1,6 +1,4 @@
-using Client.Buildings;
 using Client.Components;
-using Client.Modules;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -32,14 +30,14 @@ namespace Client.Systems {
                     continue;
                 }
                 
-                var projectilePos = camera.View.Transform.InverseTransformPoint(slingshot.View.UsedArrow.transform.position);
+                var projectilePos = camera.View.transform.InverseTransformPoint(slingshot.view.UsedArrow.transform.position);
                 projectilePos.z = remapValue;
 
                 // Repositions the bullet mesh at the arrow and parents it to the camera on every
                 // frame it has any parent.
-                if (slingshot.View._bulletMesh.transform.parent != null) {
-                    slingshot.View._bulletMesh.transform.position = slingshot.View.UsedArrow.transform.position;
-                    slingshot.View._bulletMesh.transform.parent = camera.View.Transform;
+                if (slingshot.view._bulletMesh.transform.parent != null) {
+                    slingshot.view._bulletMesh.transform.position = slingshot.view.UsedArrow.transform.position;
+                    slingshot.view._bulletMesh.transform.parent = camera.View.transform;
                 }
 
                 // Flags the limit from 19.6, which is 0.4 below the maximum depth of 20.

@@ -1,5 +1,4 @@
 using System.Linq;
-using Client.Buildings;
 using Client.Components;
 using Client.View;
 using Leopotam.Ecs;
@@ -70,8 +69,8 @@ namespace Client.Systems {
         
         void CreateStone(ref Slingshot c, int projectileCount) {
             // projectileCount indexes Stones directly and must be inside its range.
-            var stoneTransform = c.View.Stones[projectileCount];
-            var start = c.View.ArrowSpawnPosition.position;
+            var stoneTransform = c.view.Stones[projectileCount];
+            var start = c.view.ArrowSpawnPosition.position;
             var target = stoneTransform.position;
 
             // Reuses a pooled rock when one exists; otherwise a new one is instantiated.
@@ -85,14 +84,14 @@ namespace Client.Systems {
             // A solid collider is required for hits; pooled objects may come back as triggers.
             arrowTransform.GetComponent<Collider>().isTrigger = false;
                         
-            SingletonGameObject<BulletCollision>.Instance.Slingshot = c.View;
+            SingletonGameObject<BulletCollision>.Instance.Slingshot = c.view;
                         
             // The placeholder is destroyed after the real projectile takes its place.
             UnityEngine.Object.Destroy(stoneTransform.gameObject);
         }
         
         void CreateCharacter(ref Slingshot c, CharacterView characterPrefab, int projectileCount) {
-            var stickmanTransform = c.View.StickmanTransforms[projectileCount];
+            var stickmanTransform = c.view.StickmanTransforms[projectileCount];
 
             // The pool is shared by all character prefabs, so a pooled view may be of a different
             // prefab than the one requested.
@@ -103,12 +102,12 @@ namespace Client.Systems {
             var offset = GetCharacterRabberOffset(ref c, view);
 
             view.gameObject.SetActive(true);
-            view.Transform.position = offset;
-            view.Transform.localScale = Vector3.one;
+            view.transform.position = offset;
+            view.transform.localScale = Vector3.one;
 
-            view.MeshTransform.rotation = Quaternion.Euler(0, 0, 0);
+            view.bodyMeshRenderer.transform.rotation = Quaternion.Euler(0, 0, 0);
             
-            BulletCollision.Instance.Slingshot = c.View;
+            BulletCollision.Instance.Slingshot = c.view;
             BulletCollision.Instance.Character = view;
 
             UnityEngine.Object.Destroy(stickmanTransform.gameObject);
@@ -120,15 +119,15 @@ namespace Client.Systems {
         /// </summary>
         Vector3 GetCharacterRabberOffset(ref Slingshot c, CharacterView view) {
             // Position and LookAt must run first, because the offset starts from this position.
-            view.Transform.position = c.View.ArrowSpawnPosition.position;
-            view.Transform.LookAt(c.View.CurrentTarget.Transform);
+            view.transform.position = c.view.ArrowSpawnPosition.position;
+            view.transform.LookAt(c.view.CurrentTarget.transform);
 
             var rotation = Quaternion.identity;
-            rotation.eulerAngles = new Vector3(0, view.MeshTransform.rotation.y, 0);
+            rotation.eulerAngles = new Vector3(0, view.bodyMeshRenderer.transform.rotation.y, 0);
 
             var forward = rotation * Vector3.forward * 2f;
 
-            var offset = view.Transform.position;
+            var offset = view.transform.position;
             offset.x += forward.x;
             offset.z += forward.z;
 
@@ -139,18 +138,18 @@ namespace Client.Systems {
         /// Boomerangs come from their own pool entry, keyed by BulletTypes.Boomerang.
         /// </summary>
         void CreateArrow(ref Slingshot c, int projectileCount) {
-            var arrowTransform = c.View.ArrowBulletsTransforms[projectileCount];
+            var arrowTransform = c.view.ArrowBulletsTransforms[projectileCount];
             
             var view = _poolService.BulletPool[BulletTypes.Boomerang].Count <= 0  ?
                 GameObject.Instantiate(_config.Boomerang) 
                 : _poolService.BulletPool[BulletTypes.Boomerang].Dequeue();
 
             view.gameObject.SetActive(true);
-            view.transform.position = c.View.ArrowSpawnPosition.position;
+            view.transform.position = c.view.ArrowSpawnPosition.position;
 
             view.GetComponent<Collider>().isTrigger = false;
             
-            BulletCollision.Instance.Slingshot = c.View;
+            BulletCollision.Instance.Slingshot = c.view;
                         
             UnityEngine.Object.Destroy(arrowTransform.gameObject);
         }

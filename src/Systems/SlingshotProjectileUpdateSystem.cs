@@ -1,6 +1,4 @@
-using Client.Buildings;
 using Client.Components;
-using Client.Modules;
 using DG.Tweening;
 using Leopotam.Ecs;
 using UnityEngine;
@@ -21,10 +19,10 @@ namespace Client.Systems {
                 ref readonly var slingshot = ref _filter.Get1(i);
                 ref var updateData = ref _filter.Get2(i);
                 
-                var projectiles = slingshot.View.ArrowBulletsTransforms;
+                var projectiles = slingshot.view.ArrowBulletsTransforms;
                 
-                var usedArrowSpinAnimObj = slingshot.View.UsedArrow.GetComponent<SpinAnimationObject>();
-                var usedArrowCollider = slingshot.View.UsedArrow.GetComponent<Collider>();
+                var usedArrowSpinAnimObj = slingshot.view.UsedArrow.GetComponent<SpinAnimationObject>();
+                var usedArrowCollider = slingshot.view.UsedArrow.GetComponent<Collider>();
 
                 if (updateData.Boost) {
                     // The flag is cleared at once, so a boost plays a single time.

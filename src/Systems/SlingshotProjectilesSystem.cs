@@ -1,6 +1,4 @@
-using Client.Buildings;
 using Client.Components;
-using Client.Modules;
 using Leopotam.Ecs;
 using UnityEngine;
 

@@ -1,8 +1,5 @@
 using System.Linq;
-using Client.Buildings;
 using Client.Components;
-using Client.Extensions;
-using Client.Modules;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -115,7 +112,7 @@ namespace Client.Systems {
                 
                 var usedProjectileType = _sceneData.GetCurrentProjectileType(ref c);
                 // Single throws unless exactly one shoot-data entry matches the type.
-                var shotData = c.View.ProjectileShootData.Single(x => x.Type == usedProjectileType);
+                var shotData = c.view.ProjectileShootData.Single(x => x.Type == usedProjectileType);
                 
                 var queueSprites = _config.QueueSprites;
 
@@ -128,27 +125,27 @@ namespace Client.Systems {
                 }
 
                 // Only the active side is refilled, and only when its projectile is Available.
-                if (c.View.IsLeftQueue && shotData.State == SlingshotProjectileState.Available) {
-                    c.View.QueueLeft = data;
+                if (c.view.IsLeftQueue && shotData.State == SlingshotProjectileState.Available) {
+                    c.view.QueueLeft = data;
                     
-                    var type = c.View.QueueLeft.Type;
+                    var type = c.view.QueueLeft.Type;
                     
                     // Single requires exactly one sprite per type here, unlike Create.
                     var sprite = queueSprites.Single(x => x.QueueType == type);
                     
-                    c.View.SetLeftSprite(sprite);
+                    c.view.SetLeftSprite(sprite);
                     
                     e.Del<SlingshotQueueShowCmd>();
                 }
 
-                if (!c.View.IsLeftQueue && shotData.State == SlingshotProjectileState.Available) {
-                    c.View.QueueRight = data;
+                if (!c.view.IsLeftQueue && shotData.State == SlingshotProjectileState.Available) {
+                    c.view.QueueRight = data;
                     
-                    var type = c.View.QueueRight.Type;
+                    var type = c.view.QueueRight.Type;
                     
                     var sprite = queueSprites.Single(x => x.QueueType == type);
                     
-                    c.View.SetRightSprite(sprite);
+                    c.view.SetRightSprite(sprite);
 
                     e.Del<SlingshotQueueShowCmd>();
                 }

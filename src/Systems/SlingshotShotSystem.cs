@@ -1,8 +1,5 @@
 using System.Linq;
-using Client.Buildings;
 using Client.Components;
-using Client.Extensions;
-using Client.Modules;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -26,10 +23,10 @@ namespace Client.Systems {
                 ref var queue = ref _filter.Get3(i);
 
                 // The right slot's type replaces the left one's when the right side is active.
-                var usedProjectileType = c.View.QueueLeft.Type;
+                var usedProjectileType = c.view.QueueLeft.Type;
                 
-                if (!c.View.IsLeftQueue) {
-                    usedProjectileType = c.View.QueueRight.Type;
+                if (!c.view.IsLeftQueue) {
+                    usedProjectileType = c.view.QueueRight.Type;
                 }
                 
                 var usedProjectileView = projectiles.Views.FirstOrDefault(x => x.Type == usedProjectileType);
@@ -55,8 +52,8 @@ namespace Client.Systems {
                         var stoneTransform = Stone(c, stoneCreate);
 
                         // The target copies the stone's local position and the arrow's rotation.
-                        c.View.StonesTargetObj.position = stoneTransform.localPosition;
-                        c.View.StonesTargetObj.rotation = arrowTransform.rotation;
+                        c.view.StonesTargetObj.position = stoneTransform.localPosition;
+                        c.view.StonesTargetObj.rotation = arrowTransform.rotation;
                         
                         break;
                     }
@@ -68,8 +65,8 @@ namespace Client.Systems {
                         var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
                         var stoneTransform = Stone(c, stoneCreate);
 
-                        c.View.StonesTargetObj.position = stoneTransform.localPosition;
-                        c.View.StonesTargetObj.rotation = arrowTransform.rotation;
+                        c.view.StonesTargetObj.position = stoneTransform.localPosition;
+                        c.view.StonesTargetObj.rotation = arrowTransform.rotation;
                         
                         break;
                     }
@@ -81,15 +78,15 @@ namespace Client.Systems {
                         var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
                         var stickmanTransform = StrikeStickman(c, stickmanCreate);
 
-                        c.View.StonesTargetObj.position = stickmanTransform.localPosition;
-                        c.View.StonesTargetObj.rotation = arrowTransform.rotation;
+                        c.view.StonesTargetObj.position = stickmanTransform.localPosition;
+                        c.view.StonesTargetObj.rotation = arrowTransform.rotation;
 
                         break;
                     }
                 }
 
                 // Only fires when a bullet is ordered; each launch consumes one entry.
-                if (c.View.BulletsOrdered.Count > 0) {
+                if (c.view.BulletsOrdered.Count > 0) {
                     float culGenScatter(Vector3 vector) {
                         // The offset is uniform in [-0.01, 0.01) and added to the x Euler angle.
                         // The y angle is lowered by 10.
@@ -98,11 +95,11 @@ namespace Client.Systems {
                         return value + vector.x;
                     }
 
-                    var scatterVector3 = new Vector3(culGenScatter(c.View.StonesTargetObj.localEulerAngles), 
-                        c.View.StonesTargetObj.localEulerAngles.y - 10, 
-                        c.View.StonesTargetObj.localEulerAngles.z);
+                    var scatterVector3 = new Vector3(culGenScatter(c.view.StonesTargetObj.localEulerAngles), 
+                        c.view.StonesTargetObj.localEulerAngles.y - 10, 
+                        c.view.StonesTargetObj.localEulerAngles.z);
 
-                    var data = c.View.BulletsOrdered.Dequeue();
+                    var data = c.view.BulletsOrdered.Dequeue();
 
                     Debug.LogError($"Projectile launched, type: [{data.Type}]");
 

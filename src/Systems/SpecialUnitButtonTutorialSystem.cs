@@ -1,6 +1,4 @@
 using Client.Components;
-using Client.Modules;
-using Zenrorex.Mobile.Helpers;
 using Leopotam.Ecs;
 using Leopotam.Ecs.Ui.Components;
 
@@ -67,7 +65,7 @@ namespace Client.Systems {
                 ref readonly var c = ref _filter.Get1(i);
 
                 // State 1 shows the first text and finger, then switches to Default.
-                if (c.State == nextState) {
+                if (c.state == nextState) {
                     _type = Type.Default;
                     
                     var textEventHandler = specialUnitButtonData.TextEventHandlers[0];
@@ -81,7 +79,7 @@ namespace Client.Systems {
                     continue;
                 }
 
-                if (c.State == waitClickSpecUnitBtnState) {
+                if (c.state == waitClickSpecUnitBtnState) {
                     foreach (var j in _uiDownFilter) {
                         // A press counts only on the first finger object, with both down and click
                         // from the same sender.
@@ -114,7 +112,7 @@ namespace Client.Systems {
                     continue;
                 }
 
-                if (c.State == waitClickUnitsButtonState) {
+                if (c.state == waitClickUnitsButtonState) {
                     _type = Type.Default;
                     
                     var textEventHandler = specialUnitButtonData.TextEventHandlers[1];
@@ -129,7 +127,7 @@ namespace Client.Systems {
                 }
 
                 // State 40 destroys the entity, records completion and hides every hint.
-                if (c.State == destroyState) {
+                if (c.state == destroyState) {
                     _filter.GetEntity(i).Destroy();
 
                     sceneData.AddTutorialState(Tutorial.ModulesState.Complete);

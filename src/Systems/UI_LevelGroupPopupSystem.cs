@@ -1,5 +1,4 @@
 using Client.Components;
-using Game;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -19,10 +18,10 @@ namespace Client.Systems {
             foreach (var i in _filter) {
                 ref var c = ref _filter.Get1(i);
 
-                var level = _levelState.Level;
+                var level = _levelState.level;
 
-                for (var j = 0; j < _canvas._levelGroupPopup.Cells.Length; j++) {
-                    var levelGroupPopupCell = _canvas._levelGroupPopup.Cells[j];
+                for (var j = 0; j < _canvas.levelGroupPopup.Cells.Length; j++) {
+                    var levelGroupPopupCell = _canvas.levelGroupPopup.Cells[j];
                     
                     // Cells show levels level+1 onward; every tenth is a boss. For example, level
                     // 7 with j=2 gives level 10, a boss.
@@ -39,7 +38,7 @@ namespace Client.Systems {
                     levelGroupPopupCell.BgSprite.sprite = bgGroupSprite;
                 }
 
-                _canvas._levelGroupPopup.gameObject.SetActive(true);
+                _canvas.levelGroupPopup.gameObject.SetActive(true);
                 
                 _filter.GetEntity(i).Destroy();
             }
@@ -59,18 +58,18 @@ namespace Client.Systems {
         Sprite GetCellIcon(int i, int cellLevel, bool isBossLevel) {
             // The fifth cell always shows the last-level icon, even on a boss level.
             if (i != 4) {
-                return isBossLevel ? _levelGroupConfig.SkullIcon : _levelGroupConfig.NextLevel;
+                return isBossLevel ? _levelGroupConfig.cellBossIcon : _levelGroupConfig.NextLevel;
             }
 
             return _levelGroupConfig.LastLevel;
         }
         
         Color GetCellColor(int i, int cellLevel) {
-            var cellColor = _levelGroupConfig.NextLevelColor;
+            var cellColor = _levelGroupConfig.nextColor;
             
             // Only the first cell gets the current-level colour.
             if (i <= 0) {
-                cellColor = _levelGroupConfig.CurrentLevelColor;
+                cellColor = _levelGroupConfig.currentColor;
             }
 
             return cellColor;

@@ -19,7 +19,7 @@ namespace Client.Systems
         void IEcsRunSystem.Run(){
             foreach (var i in _filter){
                 ref var c = ref _filter.Get1(i);
-                switch(c.EventName){
+                switch(c.WidgetName){
                     case "Restart":
                         var entityAct = _world.NewEntity();
                         entityAct.Get<Restart>();

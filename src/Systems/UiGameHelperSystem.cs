@@ -1,5 +1,4 @@
 using Client.Components;
-using Zenrorex.Mobile.Helpers;
 using DG.Tweening;
 using Leopotam.Ecs;
 

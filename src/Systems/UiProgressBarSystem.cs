@@ -1,5 +1,4 @@
 using Client.Components;
-using Game;
 using Leopotam.Ecs;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
-using Client.Buildings;
 using Client.Components;
-using Game;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -21,14 +19,14 @@ namespace Client.Systems {
                 foreach (var j in _slingshotFilter) {
                     ref var slingshot = ref _slingshotFilter.Get1(j);
 
-                    var timer = slingshot.View.LoadingTimer;
+                    var timer = slingshot.view.LoadingTimer;
 
-                    if (slingshot.View.LoadingTimer >= SceneData.ProjectileChargingTime) {
+                    if (slingshot.view.LoadingTimer >= SceneData.ProjectileChargingTime) {
                         continue;
                     }
 
                     // Exact float equality, so this only triggers when the timer is exactly 5.
-                    if (slingshot.View.LoadingTimer == 5f) {
+                    if (slingshot.view.LoadingTimer == 5f) {
                         _canvasView.CooldownSlingshootTutorial.SetActive(true);
                         _canvasView.Tutorial.SetActive(false);
                     }

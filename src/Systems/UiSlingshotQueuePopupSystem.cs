@@ -1,7 +1,3 @@
-using Client.Configs;
-using Client.Datas;
-using Client.Saves;
-using Client.Services;
 using Leopotam.Ecs;
 
 namespace Client.Systems
@@ -40,19 +36,19 @@ namespace Client.Systems
         /// reading it mid-update sees the popup as not ready.
         /// </summary>
         void SlotIconsUpdate(ref Components.UiSlingshotQueuePopup popup, ref Components.Slingshot slingshot, ref Components.SlingshotQueue slingshotQueue){
-            popup.prevInIcon.SetSprite(slingshotQueue.prevInSlot.config.icon);
-            popup.currentIcon.SetSprite(slingshotQueue.inbetweenQueueSlot.config.icon);
-            popup.nextInQueueIcon.SetSprite(slingshotQueue.upQueueSlot.config.icon);
+            popup.prevInIcon.SetSprite(slingshotQueue.prevInSlot.lockItem.slingshotQueueSprite);
+            popup.currentIcon.SetSprite(slingshotQueue.inbetweenQueueSlot.lockItem.slingshotQueueSprite);
+            popup.nextInQueueIcon.SetSprite(slingshotQueue.upQueueSlot.lockItem.slingshotQueueSprite);
             popup.needInit = false;
             if(popup.characters!=null)
                 foreach(var p in popup.characters){
                     // An empty slot has no character coloring of its own, so Coin is used as the
                     // fallback coloring.
-                    p.ChangeColoringType(!slingshotQueue.prevInSlot.isEmpty? slingshotQueue.prevInSlot.config.characterColoringType: PlayerLockItemConfig.Type.Coin);
+                    p.ChangeColoringType(!slingshotQueue.prevInSlot.isEmpty? slingshotQueue.prevInSlot.lockItem.type: PlayerLockItemConfig.Type.Coin);
                 }
             if(popup.characters2!=null)
                 foreach(var p in popup.characters2){
-                    p.ChangeColoringType(!slingshotQueue.inbetweenQueueSlot.isEmpty? slingshotQueue.inbetweenQueueSlot.config.characterColoringType: PlayerLockItemConfig.Type.Coin);
+                    p.ChangeColoringType(!slingshotQueue.inbetweenQueueSlot.isEmpty? slingshotQueue.inbetweenQueueSlot.lockItem.type: PlayerLockItemConfig.Type.Coin);
                 }
             popup.needInit = true;
             
@@ -68,7 +64,7 @@ namespace Client.Systems
                     p.Set(slingshot.queueId);
             if(popup.colorStates2!=null)
                 foreach(var p in popup.colorStates2)
-                    p.Set(slingshotQueue.inbetweenQueueSlot.lockItemConfig.queueId);
+                    p.Set(slingshotQueue.inbetweenQueueSlot.lockItem.queueId);
         }
 
         /// <summary>

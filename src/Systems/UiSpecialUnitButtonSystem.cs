@@ -1,6 +1,3 @@
-using Client.Configs;
-using Client.Saves;
-using Client.Services;
 using Leopotam.Ecs;
 using Leopotam.Ecs.Ui.Components;
 using UnityEngine;
@@ -77,7 +74,7 @@ namespace Client.Systems
                 // the "yes" state and accepts clicks. Before that, the switch below shows "no" and
                 // clicks are ignored.
                 if(    item.processType == Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv
-                    && _levelSaves.currentLevel - _levelSaves.firstLevelWithScores >=(int) MyMathf.Lerp(_config.levelsAndDelayByRv, _config.levelsCountAndDelayByRv, _config.delayBetweenRv) ){
+                    && _levelSaves.level - _levelSaves.firstLevelWithScores >=(int) MyMathf.Lerp(_config.levelsAndDelayByRv, _config.levelsCountAndDelayByRv, _config.delayBetweenRv) ){
                         item.ui.no.SetActive(false);
                         item.ui.yes.SetActive(true);
                         item.ui.click.gameObject.SetActive(true);

@@ -1,7 +1,4 @@
 using System;
-using Client.Configs;
-using Client.Saves;
-using Client.Services;
 using Leopotam.Ecs;
 using Leopotam.Ecs.Ui.Components;
 
@@ -230,7 +227,7 @@ namespace Client.Systems
         /// raiseLevelAndRv uses the same level threshold as the special-unit button's ad mode.
         /// </summary>
         void UpdateButtonsState(ref Components.UpgradePopup.UiUpgradePopup c, UpgradeConfig config){
-            if( _levelSaves.currentLevel - _levelSaves.firstLevelWithScores >=(int) MyMathf.Lerp(_config.levelsAndDelayByRv, _config.levelsCountAndDelayByRv, _config.delayBetweenRv) )
+            if( _levelSaves.level - _levelSaves.firstLevelWithScores >=(int) MyMathf.Lerp(_config.levelsAndDelayByRv, _config.levelsCountAndDelayByRv, _config.delayBetweenRv) )
                 c.views[config.characterType].raiseLevelAndRv.gameObject.SetActive(true);
             else
                 c.views[config.characterType].raiseLevelAndRv.gameObject.SetActive(false);

@@ -1,4 +1,3 @@
-using Client.Core;
 using System;
 using UnityEngine;
 
@@ -13,6 +12,7 @@ namespace Client.View
     public sealed class CharacterProjectileConfig : ScriptableObject
     {
         public int damage;
+        public float lifeTime;
         public bool useParabolicTrajectory;
         public bool needDestroyOnCollision;
         public GameObject prefab;

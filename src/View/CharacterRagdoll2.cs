@@ -80,6 +80,21 @@ namespace Client.View
                 _from[i] = blendBones[i].localRotation;
         }
 
+        /// <summary>
+        /// Puts the saved pose on the bones: rotations on blendBones and positions on blendPosition,
+        /// both local and matched by index. A missing state leaves the pose as it is.
+        /// </summary>
+        public void ApplyState(CharacterRagdoll2State state)
+        {
+            if (state == null)
+                return;
+
+            for (var i = 0; i < blendBones.Length; i++)
+                blendBones[i].localRotation = state.rotations[i];
+            for (var i = 0; i < blendPosition.Length; i++)
+                blendPosition[i].localPosition = state.positions[i];
+        }
+
         [ContextMenu("SaveDefaultState")]
         private void SaveDefaultState()
         {

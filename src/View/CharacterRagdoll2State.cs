@@ -1,4 +1,3 @@
-using Client.Core;
 using System;
 using UnityEngine;
 

@@ -40,6 +40,7 @@ namespace Client.View
 
         // Crosslinks
         public EcsEntity ecsEntity;
+        public bool isAttached;
 
         private void OnDrawGizmosSelected()
         {

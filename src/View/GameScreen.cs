@@ -1,6 +1,3 @@
-using Client.City.UI;
-using Client.City.View;
-using Client.Core;
 using UnityEngine;
 using UnityEngine.UI;
 

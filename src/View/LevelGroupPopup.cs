@@ -20,6 +20,18 @@ namespace Client.View
         public Image nextGroupIconImage;
         public TextMeshProUGUI currentGroupLabel;
         public TextMeshProUGUI nextGroupLabel;
+        public Cell[] Cells;
+
+        /// <summary>
+        /// One level of the preview: its icon, a colour filter over it and the background.
+        /// </summary>
+        [System.Serializable]
+        public struct Cell
+        {
+            public Image Sprite;
+            public Image Filter;
+            public Image BgSprite;
+        }
 
         public int GetCellsCount() {
             return cellsParent.childCount;
@@ -56,9 +68,9 @@ namespace Client.View
                 }
             }
 
-            if (askMaterialLoad) {
-                // If any material is still white, loads materials and runs again afterwards; this
-                // repeats for as long as a white one remains.
+            if (askMaterialLoad && MaterialManager.loadedMaterials.Count == 0) {
+                // If any material is still white, loads materials once and runs again afterwards to
+                // swap them in.
                 MaterialManager.LoadMaterials(() => { SetCellColor(i, color); }, true);
                 return;
             }

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Leopotam.Ecs;
-using Client.Unit.Component;
 
 namespace Client.View
 {

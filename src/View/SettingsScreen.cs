@@ -12,5 +12,6 @@ namespace Client.View
     {
         public Button closeButton;
         public UiClickAction privacyLabelClickAction;
+        public ScreenType ScreenType;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -28,6 +29,8 @@ namespace Client.View
         public CharacterProjectileConfig stoneConfig;
 
         public Vector3 characterrRabberOffset;
+        public CharacterRagdollWrapper characterRagdollPrefab;
+        public CharacterView stretchCharacterViewPrefab;
 
         [Space]
         public Transform rabberPoint;
@@ -39,7 +42,47 @@ namespace Client.View
         public LayerMask trajectotyMarkerGroundMask;
         public Transform trajectoryMarker;
 
+        [Header("Projectiles")]
+        public GameObject UsedArrow;
+        public Transform ArrowSpawnPosition;
+        public CharacterTarget CurrentTarget;
+        public Transform StonesTargetObj;
+        /// <summary>
+        /// Placeholders of the queue positions, one list per projectile kind.
+        /// </summary>
+        public List<Transform> Stones;
+        public List<Transform> StickmanTransforms;
+        public List<ArrowBulletView> ArrowBulletsTransforms;
+        public List<SlingshotProjectileShootData> ProjectileShootData;
+        /// <summary>
+        /// Projectiles struck and waiting for their launch, first struck first.
+        /// </summary>
+        public Queue<SlingshotProjectile> BulletsOrdered = new Queue<SlingshotProjectile>();
+        public float LoadingTimer;
+        public CurveMesh _curveMesh;
+        public GameObject _bulletMesh;
+
+        [Header("Queue")]
+        public bool IsLeftQueue;
+        public SlingshotQueueData QueueLeft;
+        public SlingshotQueueData QueueRight;
+        public Image leftQueueImage;
+        public Image rightQueueImage;
+
         [Header("Other")]
         public bool needEditorBreakOnShot;
+
+        /// <summary>
+        /// A missing sprite clears the slot's image.
+        /// </summary>
+        public void SetLeftSprite(PlayerExperienceConfig.QueueSprite sprite)
+        {
+            leftQueueImage.sprite = sprite == null ? null : sprite.Sprite;
+        }
+
+        public void SetRightSprite(PlayerExperienceConfig.QueueSprite sprite)
+        {
+            rightQueueImage.sprite = sprite == null ? null : sprite.Sprite;
+        }
     }
 }

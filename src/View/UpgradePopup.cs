@@ -6,6 +6,7 @@ namespace Client.View
     public sealed class UpgradePopup : MonoBehaviour 
     {
         public UIButtonStyle[] buttons;
+        public UpgradeView[] upgradeViews;
         [SerializeField] private UpgradePopupSlot[] slots;
 
         public UpgradePopupSlot GetSlot(int id)

@@ -5,7 +5,7 @@ using Leopotam.Ecs;
 namespace Client.Components.UpgradePopup {
     public struct UiUpgradePopup : IEcsAutoReset<UiUpgradePopup> {
         public bool isInit;
-        public UpgradePopup view;
+        public Client.View.UpgradePopup view;
         public bool usedRv;
         /// <summary>
         /// Never created here, so it must be assigned before use.

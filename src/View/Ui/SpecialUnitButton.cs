@@ -9,6 +9,13 @@ namespace Client.View.Ui
         [SerializeField] private GameObject _previewState;
         [SerializeField] private GameObject _activeState;
         [SerializeField] private ParticleSystem _backgroundFx;
+        /// <summary>
+        /// The button object the offer drives; it is destroyed when the offer hides.
+        /// </summary>
+        public SpecialUnitButton instace;
+        public GameObject no;
+        public GameObject yes;
+        public Button click;
         
         public enum State
         {

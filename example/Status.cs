@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Client.Components;
+using Client.Systems;
+using Client.View;
+using Leopotam.Ecs;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// One line of what a player sees: the active screens and popups, the coin and level labels,
+    /// the bars' fill amounts and the living characters per team.
+    /// </summary>
+    public static class Status
+    {
+        public static string Line()
+        {
+            var canvas = Object.FindObjectOfType<CanvasView>();
+            if (canvas == null) return "scene: " + SceneName();
+
+            var shown = new List<string>();
+            foreach (var field in typeof(CanvasView).GetFields())
+            {
+                var go = field.GetValue(canvas) switch
+                {
+                    GameObject g => g,
+                    Component c => c != null ? c.gameObject : null,
+                    _ => null
+                };
+                if (go != null && go.activeInHierarchy && go != canvas.gameObject) shown.Add(field.Name);
+            }
+
+            return $"screens: {string.Join(",", shown)} | coins: {Label(canvas.coinLabels)} | level: {Label(canvas.levelLabels)}"
+                + $" | bars: slingshot {Fill(canvas.slingshotBarImage)} progress {Fill(canvas.gameScreen?.progressBar?.barImage)}"
+                + $" | teams: {Teams()}";
+        }
+
+        public static Dictionary<int, int> LivingPerTeam()
+        {
+            var teams = new Dictionary<int, int>();
+            foreach (var view in Object.FindObjectsOfType<CharacterView>())
+            {
+                if (!view.ecsEntity.IsAlive() || !view.ecsEntity.Has<Character>()) continue;
+                var team = view.ecsEntity.Get<Character>().teamId;
+                teams[team] = teams.TryGetValue(team, out var count) ? count + 1 : 1;
+            }
+
+            return teams;
+        }
+
+        private static string Teams()
+        {
+            var teams = LivingPerTeam();
+            return teams.Count == 0 ? "none" : string.Join(" ", teams.OrderBy(t => t.Key).Select(t => $"{t.Key}:{t.Value}"));
+        }
+
+        private static string SceneName() => Scenes.Current;
+
+        private static string Label(TMPro.TextMeshProUGUI[] labels)
+        {
+            return labels != null && labels.Length > 0 ? labels[0].text : "-";
+        }
+
+        private static string Fill(UnityEngine.UI.Image image)
+        {
+            return image != null ? image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "-";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Client.Components
+{
+    /// <summary>
+    /// Asks to close the UI element on this entity.
+    /// </summary>
+    public struct Diactivate
+    {
+    }
+}

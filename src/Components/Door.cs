@@ -1,0 +1,6 @@
+namespace Client.Components
+{
+    public struct Door
+    {
+    }
+}

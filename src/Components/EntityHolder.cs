@@ -1,0 +1,9 @@
+using Client.View;
+
+namespace Client.Components
+{
+    public struct EntityHolder
+    {
+        public CharacterView character;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Client.Components
+{
+    public struct HitLayerTag
+    {
+        public LayerMask arrowLayer;
+    }
+}

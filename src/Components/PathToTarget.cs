@@ -1,0 +1,9 @@
+using Leopotam.Ecs;
+
+namespace Client.Components
+{
+    public struct PathToTarget
+    {
+        public EcsEntity entity;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Client.Components
+{
+    /// <summary>
+    /// Marks a stone that the projectile stone system moves.
+    /// </summary>
+    public struct ProjectileStoneMotion
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Client.Components
+{
+    /// <summary>
+    /// A slingshot has shot this frame.
+    /// </summary>
+    public struct SlingshotShotEvent
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Client
+{
+    public enum HealthBarType
+    {
+        Enemy,
+        Boss
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Client
+{
+    public static class MyMathf
+    {
+        /// <summary>
+        /// From a at t = 0 to b at t = 1; t is held to that range.
+        /// </summary>
+        public static float Lerp(float a, float b, float t)
+        {
+            return a + (b - a) * Mathf.Clamp01(t);
+        }
+    }
+}

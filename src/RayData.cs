@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Client
+{
+    public sealed class RayData : MonoBehaviour
+    {
+        public Rigidbody Rigidbody;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Client
+{
+    public enum SlingshotProjectileState
+    {
+        Available,
+        Locked
+    }
+}

@@ -1,0 +1,50 @@
+// Stand-in for UnityEngine's Camera and Screen (Unity is not on this machine): a pinhole projection from the camera's transform onto a screen of Screen.width x Screen.height.
+using System;
+
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+
+        public static int height { get; set; } = 1920;
+    }
+
+    public sealed class Camera : Behaviour
+    {
+        public float fieldOfView { get; set; } = 60f;
+
+        public float nearClipPlane { get; set; } = 0.3f;
+
+        public float aspect => (float)Screen.width / Screen.height;
+
+        // The first enabled camera on an active object tagged "MainCamera".
+        public static Camera main
+        {
+            get
+            {
+                foreach (var go in GameObject.all)
+                {
+                    if (go.activeInHierarchy && go.CompareTag("MainCamera"))
+                    {
+                        var camera = go.GetComponent<Camera>();
+                        if (camera != null && camera.enabled)
+                        {
+                            return camera;
+                        }
+                    }
+                }
+                return null;
+            }
+        }
+
+        // A ray from the near plane through the screen point, for a pinhole camera at the transform looking along forward.
+        public Ray ScreenPointToRay(Vector3 pos)
+        {
+            var halfHeight = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            var local = new Vector3((pos.x / Screen.width * 2f - 1f) * halfHeight * aspect, (pos.y / Screen.height * 2f - 1f) * halfHeight, 1f);
+            var t = transform;
+            return new Ray(t.position + t.rotation * (local * nearClipPlane), t.rotation * local);
+        }
+    }
+}
