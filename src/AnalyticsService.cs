@@ -1,8 +1,16 @@
+using System.Collections.Generic;
+
 namespace Client {
     public sealed class AnalyticsService
     {
         IYandexAppMetrica _yandexAppMetrica;
         LevelSaves _levelSaves;
+
+        public AnalyticsService(IYandexAppMetrica yandexAppMetrica, LevelSaves levelSaves)
+        {
+            _yandexAppMetrica = yandexAppMetrica;
+            _levelSaves = levelSaves;
+        }
 
         /// <summary>
         /// The body is empty, so calling it has no effect.
@@ -11,6 +19,12 @@ namespace Client {
         {
         }
 
-
+        /// <summary>
+        /// level is one-based, as players count levels.
+        /// </summary>
+        public void LevelStart(int level)
+        {
+            _yandexAppMetrica?.ReportEvent("level_start", new Dictionary<string, object> { { "level", level } });
+        }
     }
 }

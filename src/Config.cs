@@ -29,6 +29,10 @@ namespace Client
         public CharactersConfig characters;
         public UpgradeConfig upgrade;
         public LevelConfig level;
+        /// <summary>
+        /// Levels in a group; after the last one the next group starts.
+        /// </summary>
+        public int maxLevel;
         public PlayerExperienceConfig playerExperience;
         public LevelGroupConfig levelGroupConfig;
         public UpgradePopupConfig upgradePopupConfig;

@@ -53,6 +53,37 @@ namespace Client
         /// </summary>
         public bool autobot;
         public bool isMute;
+        /// <summary>
+        /// The scene, its canvas and the saves the level is played with.
+        /// </summary>
+        public SceneData sceneData;
+        public Systems.CanvasView canvas;
+        public SaveService saveDatas;
+        public CameraContainer cameraContainer;
+        /// <summary>
+        /// Coins flying on the camera canvas, counted by the id of the command that added them.
+        /// </summary>
+        public CountById countAddCameraCanvasEffects = new CountById();
+        /// <summary>
+        /// The bot's slingshot; the special shot needs one.
+        /// </summary>
+        public View.SlingshotView _botSlingshotView;
+        /// <summary>
+        /// The tester's debug button may show with the top buttons.
+        /// </summary>
+        public bool DebugButtonActive;
+        /// <summary>
+        /// A tap has picked a target to destroy.
+        /// </summary>
+        public bool rightTapToDestroy;
+        /// <summary>
+        /// Doors the current level holds; its progress counts the destroyed ones against it.
+        /// </summary>
+        public int levelDoorCount;
+        /// <summary>
+        /// Raised for a character made out of a spawned view, such as a wave point's enemy.
+        /// </summary>
+        public System.Action<EcsEntity, CharacterConfig> onCreateEntityFromEntity;
 
         public List<Transform> GetCharacterTransforms(int teamId)
         {
@@ -67,6 +98,41 @@ namespace Client
         public void UpdateCountSlingShot()
         {
             countSlingShot++;
+        }
+
+        /// <summary>
+        /// The round goes on: characters act again.
+        /// </summary>
+        public void Continue()
+        {
+            isGameContinueRoundFinish = false;
+            isGameRoundLose = false;
+        }
+
+        /// <summary>
+        /// Starts the intro animation; GameSystem steps leftAnim while it is enabled.
+        /// </summary>
+        public void PlayAnimation()
+        {
+            sceneData.leftAnim.enabled = true;
+        }
+
+        /// <summary>
+        /// Shows or hides the buttons over the game screen; the debug button only while
+        /// DebugButtonActive.
+        /// </summary>
+        public void TopUiButtonState(bool state)
+        {
+            canvas.debugButton.SetActive(state && DebugButtonActive);
+        }
+
+        /// <summary>
+        /// The game screen's bar shows the share of the level's doors destroyed so far.
+        /// </summary>
+        public void UpdateCurrentLevelProgress()
+        {
+            var progress = levelDoorCount > 0 ? (float)saveDatas.levelSaves.DestroyedDoorCount / levelDoorCount : 0f;
+            canvas.gameScreen.progressBar.SetFillAmount(Mathf.Clamp01(progress));
         }
 
         public void MuteClick()

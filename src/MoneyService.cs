@@ -6,6 +6,14 @@ namespace Client {
     public class MoneyService
     {
         public bool isDirty;
+        /// <summary>
+        /// Coins the last add command spawns.
+        /// </summary>
+        public int countCoinsSpawn;
+        /// <summary>
+        /// The canvas whose coin labels show the balance; not saved.
+        /// </summary>
+        [NonSerialized] public Systems.CanvasView canvas;
         public int amount
         {
             get
@@ -35,6 +43,15 @@ namespace Client {
         public void Add(int amount)
         {
             this.amount += amount;
+        }
+
+        /// <summary>
+        /// Shows the balance on the coin labels; nothing is pending after it.
+        /// </summary>
+        public void UpdateMoneyText()
+        {
+            canvas.SetCoinValue(amount);
+            isDirty = false;
         }
 
         public void Take(int amount)

@@ -11,5 +11,13 @@ namespace Client
         {
             return a + (b - a) * Mathf.Clamp01(t);
         }
+
+        /// <summary>
+        /// True with the given chance, held to 0..1: 0 never, 1 always.
+        /// </summary>
+        public static bool RandomChanceLimit(float chance)
+        {
+            return Random.value < Mathf.Clamp01(chance);
+        }
     }
 }

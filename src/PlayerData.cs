@@ -9,6 +9,17 @@ namespace Client
     {
         public static readonly PlayerData Instance = new PlayerData();
 
+        public static Config Config => Service<Config>.Get();
+
         public PlayerSaves Data => Service<SaveService>.Get().playerSaves;
+
+        /// <summary>
+        /// The player's balance, kept by the saved money service.
+        /// </summary>
+        public int Coins
+        {
+            get => Service<SaveService>.Get().moneyService.amount;
+            set => Service<SaveService>.Get().moneyService.amount = value;
+        }
     }
 }

@@ -20,6 +20,10 @@ namespace Client {
         public struct ExperiencePerLevelItem {
             public int level;
             public int experience;
+            /// <summary>
+            /// The lock item reaching this level unlocks.
+            /// </summary>
+            public int pos;
         }
 
         /// <summary>

@@ -12,6 +12,11 @@ namespace Client
         /// </summary>
         public int openUnitsCount;
         public int experience;
+        public int experienceLevel;
+        /// <summary>
+        /// One flag per lock item of PlayerExperienceConfig, set once it is unlocked.
+        /// </summary>
+        public bool[] unlockPosMask;
         /// <summary>
         /// The projectile types the slingshot's queue slots take in turn.
         /// </summary>

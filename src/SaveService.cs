@@ -35,5 +35,14 @@ namespace Client
         {
             SaveUtility.Save(this, FileName);
         }
+
+        /// <summary>
+        /// Keeps levelIndex as the current level and writes the saves at once.
+        /// </summary>
+        public void SaveLevel(int levelIndex)
+        {
+            levelSaves.level = levelIndex;
+            Save();
+        }
     }
 }

@@ -53,6 +53,23 @@ namespace Client
         [Space]
         public Transform door;
         public int doorHealth;
+        /// <summary>
+        /// Layers a tap can pick a loot target on.
+        /// </summary>
+        public LayerMask LootLayer;
+        /// <summary>
+        /// The intro animator, stepped by hand while enabled.
+        /// </summary>
+        public Animator leftAnim;
+        [Space]
+        public Transform inGameSpawnSlot;
+        public Transform monsterParent;
+        public Transform pushYogaFinishPoint;
+        [Space]
+        public GameObject coinPrefab;
+        public GameObject fxCoinFinished;
+        public Transform hudRoot;
+        public RectTransform rectTransformCanvas;
         [Space]
         public CameraConfig cameraConfig;
 

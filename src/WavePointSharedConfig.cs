@@ -7,8 +7,33 @@ namespace Client {
         /// Shared by wave points; decides how many units a wave brings.
         /// </summary>
         public GetWaveUnitsCountConfig getWaveUnitsCountConfig;
+        /// <summary>
+        /// Added to a wave item's score, growing from min to max with the wave.
+        /// </summary>
+        public float minScoreAdd;
+        public float maxScoreAdd;
 
         private void OnValidate() {
+        }
+
+        /// <summary>
+        /// The player's upgrade a wave item is scored by: its level, counted from 1.
+        /// </summary>
+        public float GetScore(UpgradeSaves upgradeSaves, ScoreType scoreType) {
+            switch(scoreType) {
+                case ScoreType.Hp:
+                    return upgradeSaves.hpLevel + 1;
+                case ScoreType.Damage:
+                    return upgradeSaves.damageLevel + 1;
+                default:
+                    return upgradeSaves.unitsLevel + 1;
+            }
+        }
+
+        public enum ScoreType {
+            Units,
+            Hp,
+            Damage
         }
 
         [System.Serializable]

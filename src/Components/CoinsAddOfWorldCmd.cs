@@ -15,6 +15,10 @@ namespace Client.Components
         public int amount;
         public int countCoins;
         public int id;
+        /// <summary>
+        /// Run when the coins are spawned.
+        /// </summary>
+        public System.Action callback;
 
         /// <summary>
         /// Every field resets to default, so the space goes back to CameraCanvas.
@@ -25,6 +29,7 @@ namespace Client.Components
             c.amount = default;
             c.countCoins = default;
             c.id = default;
+            c.callback = default;
         }
     }
 }

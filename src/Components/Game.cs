@@ -22,7 +22,16 @@ namespace Client.Components
         public EcsEntity enemyWavesEntity;
         public EcsEntity progressBarEntity;
         public float startTime;
+        /// <summary>
+        /// The lobby may start the intro on the init button.
+        /// </summary>
+        public bool showGame;
         
+        public bool IsState(State state)
+        {
+            return this.state == state;
+        }
+
         /// <summary>
         /// Unlike Ai.SetState, this leaves subState and stateTime as they are.
         /// </summary>

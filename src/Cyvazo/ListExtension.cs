@@ -61,6 +61,21 @@ namespace Cyvazo
             return probs.Count - 1;
         }
 
+        /// <summary>
+        /// Picks an item with a chance in proportion to its weight; the last one if all weigh 0.
+        /// </summary>
+        public static T RandomItem<T>(this IEnumerable<T> items, Func<T, float> weight)
+        {
+            var weights = new List<float>();
+            var list = new List<T>(items);
+            foreach (var item in list)
+            {
+                weights.Add(weight(item));
+            }
+
+            return list[weights.ChooseId()];
+        }
+
         public static T GetLastItem<T>(this T[] a)
         {
             return a[a.Length - 1];

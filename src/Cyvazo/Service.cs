@@ -14,11 +14,17 @@ namespace Cyvazo
 
         public static T Get(bool createIfNotExists = false)
         {
-            return default(T);
+            if (_instance == null && createIfNotExists)
+            {
+                _instance = (T)System.Activator.CreateInstance(typeof(T));
+            }
+
+            return _instance;
         }
 
         public static void Set(T instance)
         {
+            _instance = instance;
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace Client.Systems
             foreach (var idx in _finishFilter)
             {
                 // Each event adds exactly one, so two events in one frame add two.
-                _moneyService.Money++;
+                _moneyService.amount++;
                 _moneyService.UpdateMoneyText();
             }
         }

@@ -37,12 +37,12 @@ namespace Client.Systems {
             var go = Object.Instantiate(_sceneData.coinPrefab, _sceneData.hudRoot, false);
             var wasPosition = Vector3.zero;
             switch (cmd.space) {
-                case CoinsAddOfWorldCmd.Space.uiLocal:
-                    // For uiLocal input the world start point is read back after placement.
+                case CoinsAddOfWorldCmd.Space.CameraCanvas:
+                    // For camera canvas input the world start point is read back after placement.
                     go.transform.localPosition = cmd.position;
                     wasPosition = go.transform.position;
                     break;
-                case CoinsAddOfWorldCmd.Space.world:
+                case CoinsAddOfWorldCmd.Space.World:
                     // World input is projected into HUD-root local space for display, while the
                     // raw world point is kept as the start.
                     var uiPosition = UiPositionConverter.WorldToHudRootLocal(cmd.position);
@@ -53,9 +53,9 @@ namespace Client.Systems {
             
             ref var component = ref _world.NewEntity().Get<CoinMoveComponent>();
             component.time = 0;
-            component.wasPosition = wasPosition;
+            component.startPosition = wasPosition;
             component.amount = cmd.amount;
-            component.instance = go;
+            component.transform = go.transform;
             // The callback runs at spawn time, not when the coins are credited.
             cmd.callback?.Invoke();
         }
@@ -71,13 +71,13 @@ namespace Client.Systems {
 
             // fx
             var fxObj = Object.Instantiate(_sceneData.fxCoinFinished, _sceneData.hudRoot, false) as GameObject;
-            fxObj.transform.position = component.instance.transform.position;
+            fxObj.transform.position = component.transform.position;
             // The effect lives a fixed 1.5 seconds, whatever the particle duration is.
             Object.Destroy(fxObj, 1.5f);
 
             // destroying
             entity.Destroy();
-            Object.Destroy(component.instance);
+            Object.Destroy(component.transform.gameObject);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Client.Components;
-using Client.Services;
 using Leopotam.Ecs;
 using UnityEngine;
 
@@ -11,7 +10,6 @@ namespace Client.Systems
         readonly EcsWorld _world;
         readonly SceneData _sceneData;
         readonly CanvasView _canvasService;
-        readonly EffectsData _effectsData;
         readonly MoneyService _moneyService;
         readonly GameService _gameService;
 
@@ -33,7 +31,7 @@ namespace Client.Systems
                 addCoinPosition.Get<AddMoneyCmd>() = new AddMoneyCmd(){
                     amount = c.amount,
                 };
-                addCoinPosition.Get<PositionCmd>() = new PositionCmd(UIStyle.GetTopRightMoneyPosition(_gameService.saveDatas.levelSaveData.skinType), _gameService.cameraContainer.GetMultiplierUI() * _sceneData.rectTransformCanvas.sizeDelta.y);
+                addCoinPosition.Get<PositionCmd>() = new PositionCmd(UIStyle.GetTopRightMoneyPosition(_gameService.saveDatas.levelSaves.skinType), _gameService.cameraContainer.GetMultiplierUI() * _sceneData.rectTransformCanvas.sizeDelta.y);
             }
         }
     }

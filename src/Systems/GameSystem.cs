@@ -3,8 +3,7 @@
 using Client.Components;
 using Leopotam.Ecs;
 using Leopotam.Ecs.Ui.Components;
-using Client.Views;
-using Client.Components.TypeTag;
+using Client.View;
 using DG.Tweening;
 using UnityEngine;
 
@@ -64,7 +63,7 @@ namespace Client.Systems
                         // this.
                         var entity = _filter.GetEntity(0);
                         ref var game = ref _filter.Get1(0);
-                        if (game.IsState(GameState.Game))
+                        if (game.IsState(Game.State.Game))
                             entity.Get<SlingshotBulbSpawnRandomCmd>();
                         break;
                     }
@@ -82,24 +81,24 @@ namespace Client.Systems
                         ref var game = ref _filter.Get1(0);
                         // The special shot needs the game state, a full reload counter and a bot
                         // slingshot view.
-                        if (game.IsState(GameState.Game) && _levelSaves.currentSpecBulbReload >= _levelSaves.allSpecBulbReload && _gameService._botSlingshotView)
+                        if (game.IsState(Game.State.Game) && _levelSaves.currentSpecBulbReload >= _levelSaves.allSpecBulbReload && _gameService._botSlingshotView)
                             entity.Get<SpecialBulbSpawnCmd>();
                         break;
                     }
                     
                     case "CrosshairButton":
                         _gameService.Continue();
-                        _canvas.upgrade.Root.gameObject.SetActive(false);
+                        _canvas.upgradePopup.gameObject.SetActive(false);
                         break;
 
                     case "BestContinueButton":
                         _gameService.Continue();
-                        _canvas.game.ButtonContinue.gameObject.SetActive(false);
+                        _canvas.gameScreen.ButtonContinue.gameObject.SetActive(false);
                         break;
 
                     case "InitButton":
                         // Starts the intro animation only in the Init state with showGame set.
-                        if (_filter.GetEntity(0).Get<Game>().IsState(GameState.Init) &&
+                        if (_filter.GetEntity(0).Get<Game>().IsState(Game.State.Lobby) &&
                         _filter.GetEntity(0).Get<Game>().showGame)
                         {
                             _gameService.PlayAnimation();
@@ -120,7 +119,7 @@ namespace Client.Systems
                     case "DebugButtonNext1":
                         // On the group's last level (index maxLevel - 1 or beyond) moves to the
                         // next group instead of the next level.
-                        if (_levelSaves.CurrentLevelIndex >= _config.maxLevel - 1) _world.NewEntity().Get<LevelGroupNextCmd>();
+                        if (_levelSaves.level >= _config.maxLevel - 1) _world.NewEntity().Get<LevelGroupNextCmd>();
                         else _world.NewEntity().Get<LevelNextCmd>();
                         break;
 
@@ -139,14 +138,14 @@ namespace Client.Systems
 
                     case "S_ToMenuButton":
                     {
-                        _canvas.settings.Root.gameObject.SetActive(false);
+                        _canvas.settingsScreen.gameObject.SetActive(false);
                         _gameService.TopUiButtonState(true);
                         break;
                     }
 
                     case "S_CloseButton":
                     {
-                        _canvas.settings.Root.gameObject.SetActive(false);
+                        _canvas.settingsScreen.gameObject.SetActive(false);
                         _gameService.DebugButtonActive = false;
                         break;
                     }
@@ -182,7 +181,7 @@ namespace Client.Systems
                 foreach (var idx in _filter)
                 {
                     // The hit entity id is stored negated in TargetIndex.
-                    _levelSaves.TargetIndex = -hit.transform.GetComponentInParent<TargetView>().BindedEntity.Id;
+                    _levelSaves.TargetIndex = -hit.transform.GetComponentInParent<TargetView>().BindedEntity.GetInternalId();
                     
                     _gameService.rightTapToDestroy = true;
                     

@@ -29,13 +29,13 @@ namespace Client.Systems
             foreach (var idx in _filter)
             {
                 var entity = _filter.GetEntity(idx);
-                _canvas.game.ViewportBlur.gameObject.SetActive(true);
-                _canvas.game.ButtonContinue.gameObject.SetActive(true);
+                _canvas.gameScreen.ViewportBlur.gameObject.SetActive(true);
+                _canvas.gameScreen.ButtonContinue.gameObject.SetActive(true);
 
-                // Saved index is zero-based while analytics is one-based: index 4 reports level 5
-                // finished and level 6 started.
-                _analyticsService.LevelFinish(_levelSaves.CurrentLevelIndex + 1);
-                _analyticsService.LevelStart(_levelSaves.CurrentLevelIndex + 2);
+                // Saved index is zero-based while analytics is one-based: index 4 reports level 6
+                // started.
+                _analyticsService.LevelFinish(true, Time.time - _filter.Get1(idx).startTime);
+                _analyticsService.LevelStart(_levelSaves.level + 2);
 
                 // remove component
                 entity.Del<GameWin>();

@@ -26,7 +26,7 @@ namespace Client.Systems
             foreach (var idx in _nextFilter)
             {
                 // The index is saved before loading so a restart resumes on the new level.
-                _saveService.SaveLevel(_levelState.CurrentLevelIndex);
+                _saveService.SaveLevel(_levelState.level);
                 _world.NewEntity().Get<LevelLoadCmd>();
                 // Destroying the command entity keeps it from firing again next frame.
                 _nextFilter.GetEntity(idx).Destroy();

@@ -36,7 +36,7 @@ namespace Client.Systems
                 _levelState.nextLevelPopupUsed = false;
                 _levelState.DestroyedDoorCount = 0;
                 _levelState.rateEnd = false;
-                _levelState.CurrentLevelIndex++;
+                _levelState.level++;
                 _world.NewEntity().Get<LevelGroupNextCmd>();
             }
 

@@ -25,12 +25,12 @@ namespace Client.Systems {
             result.endExperience = 0;
 
             //last level
-            if(level == playerExperienceConfig.items.Length + 1) {
+            if(level == playerExperienceConfig.experiencePerLevel.Length + 1) {
                 return result;
             }
 
-            var edperience = playerExperienceConfig.items[level - 1].volue;
-            var unlockPos = playerExperienceConfig.items[level - 1].pos;
+            var edperience = playerExperienceConfig.experiencePerLevel[level - 1].experience;
+            var unlockPos = playerExperienceConfig.experiencePerLevel[level - 1].pos;
             playerSaves.experience += edperience;
             result.endExperience = playerSaves.experience;
             result.currentUnlockItemId = unlockPos;
@@ -47,8 +47,8 @@ namespace Client.Systems {
         /// </summary>
         public static int GetExperienceWithLevel(int level) {
             var result = 0;
-            for(int i=0; i < level && i < PlayerData.Config.playerExperienceConfig.items.Length; i++) {
-                result += PlayerData.Config.playerExperienceConfig.items[i].volue;
+            for(int i=0; i < level && i < PlayerData.Config.playerExperience.experiencePerLevel.Length; i++) {
+                result += PlayerData.Config.playerExperience.experiencePerLevel[i].experience;
             }
             return result;
         }
@@ -60,11 +60,11 @@ namespace Client.Systems {
         /// <returns></returns>
         public static bool IsExperianceForNextLevel(int v) {
             // последний уровень
-            if(PlayerData.Instance.Data.experienceLevel == PlayerData.Config.playerExperienceConfig.items.Length) {
+            if(PlayerData.Instance.Data.experienceLevel == PlayerData.Config.playerExperience.experiencePerLevel.Length) {
                 return false;
             }
 
-            var experienceNeed = PlayerData.Config.playerExperienceConfig.items[PlayerData.Instance.Data.experienceLevel].volue;
+            var experienceNeed = PlayerData.Config.playerExperience.experiencePerLevel[PlayerData.Instance.Data.experienceLevel].experience;
 
             return PlayerData.Instance.Data.experience >= experienceNeed;
         }
@@ -77,7 +77,7 @@ namespace Client.Systems {
         /// <returns></returns>
         public static int GetUnlockUnitsCount(this PlayerSaves playerSaves, PlayerExperienceConfig config) {
             var result = 0;
-            foreach(var item in config.items) {
+            foreach(var item in config.experiencePerLevel) {
                 if(playerSaves.unlockPosMask[item.pos]) {
                     result += 1;
                 }
@@ -87,7 +87,7 @@ namespace Client.Systems {
         }
 
         /// <summary>
-        /// Записывает под какой ID разблокируется <see cref="PlayerSaves.roundUnlocksMask"/>
+        /// Записывает под какой ID разблокируется <see cref="PlayerSaves.unlockPosMask"/>
         /// </summary>
         /// <param name="playerSaves"></param>
         /// <param name="config"></param>
@@ -97,7 +97,7 @@ namespace Client.Systems {
             var result = -1;
             var count = 0;
 
-            foreach(var item in config.items) {
+            foreach(var item in config.experiencePerLevel) {
                 if(playerSaves.unlockPosMask[item.pos]) {
                     count += 1;
                     if(count == id) {

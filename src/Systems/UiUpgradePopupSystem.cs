@@ -106,7 +106,7 @@ namespace Client.Systems
                         // click on any other object closes the popup.
                         var isPremium = freeLevel>=config.maxLevel;
                         if( isPremium ){
-                            if(c.GO == p.views[view].raiseLevel.gameObject){
+                            if(c.Sender == p.views[view].raiseLevel.gameObject){
                                 if(premiumLevel<config.maxLevel){
                                     // A zero-priced premium level is granted at once; otherwise it
                                     // waits for the ad, and raised is set only when canFinish
@@ -116,7 +116,7 @@ namespace Client.Systems
                                     else{
                                         ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
                                         item.forFree = true;
-                                        item.id = view;
+                                        item.idButton = (int)view;
                                         _appLovin.AddOnSuccessHandler(() => {
                                             if(_appLovin.canFinish(_config.upgradeLevelRvRatio))
                                                 popup.Get<Components.UpgradePopup.WaitRvFinish>().raised = true;
@@ -128,14 +128,14 @@ namespace Client.Systems
                                 popup.Get<Components.Diactivate>();
                             }
                         }else{
-                            if(c.GO == p.views[view].raiseLevel.gameObject){
+                            if(c.Sender == p.views[view].raiseLevel.gameObject){
                                 // Free levels are paid with an ad. If free is already at max here,
                                 // premium is raised directly.
-                                if(c.EventName == p.views[view].raiseLevel.eventOnDown){
+                                if(c.WidgetName == p.views[view].raiseLevel.eventOnDown){
                                     if(freeLevel<config.maxLevel){
                                         ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
                                         item.forFree = true;
-                                        item.id = view;
+                                        item.idButton = (int)view;
 
                                         _appLovin.AddOnSuccessHandler(() => {
                                             if(_appLovin.canFinish(_config.upgradeLevelRvRatio))
@@ -147,8 +147,8 @@ namespace Client.Systems
                                         UpgradeLevel(true, view);
                                     }
                                 }
-                            }else if(c.GO == p.views[view].unlock.buttonPremium.gameObject){
-                                if(c.EventName == p.views[view].unlock.buttonPremium.eventOnDown){
+                            }else if(c.Sender == p.views[view].unlock.buttonPremium.gameObject){
+                                if(c.WidgetName == p.views[view].unlock.buttonPremium.eventOnDown){
                                     _appLovin.AddOnSuccessHandler(() => {
                                         // Unlocking premium grants the free levels still missing;
                                         // for example maxLevel 10 with freeLevel 7 adds 3.
@@ -157,8 +157,8 @@ namespace Client.Systems
                                     });
                                     _appLovin.RequestRewardedInterstitial();
                                 }
-                            }else if(c.GO == p.views[view].switchTo.gameObject){
-                                if(c.EventName == p.views[view].switchTo.eventOnDown){
+                            }else if(c.Sender == p.views[view].switchTo.gameObject){
+                                if(c.WidgetName == p.views[view].switchTo.eventOnDown){
                                     // Switching mode saves the choice and refreshes the buttons of
                                     // every character view, not only the clicked one.
                                     p.isPremium = !p.isPremium;
@@ -182,8 +182,8 @@ namespace Client.Systems
                                         UpdateUiButtons(ref p, otherConfig);
                                     }
                                 }
-                            }else if(c.GO == p.views[view].close.gameObject){
-                                if(c.EventName == p.views[view].close.eventOnDown)
+                            }else if(c.Sender == p.views[view].close.gameObject){
+                                if(c.WidgetName == p.views[view].close.eventOnDown)
                                     popup.Get<Components.Diactivate>();
                             }
                         }
@@ -201,7 +201,7 @@ namespace Client.Systems
                 ref var c = ref _waitRvFinishFilter.Get2(i);
                 if(c.raised){
                     var forFree = c.forFree;
-                    var id = c.id;
+                    var id = (CharacterConfig.Type)c.idButton;
                     var entity = _waitRvFinishFilter.GetEntity(i);
                     entity.Del<Components.UpgradePopup.WaitRvFinish>();
                     UpgradeWidthId(ref w, _upgradePopupConfig.Get(_upgradePopupConfig.RawByCharacterType(id)), forFree, id);
@@ -259,7 +259,7 @@ namespace Client.Systems
         /// Only the forFree path does anything. Premium mode is taken to be on when the switch
         /// object is the popup's current object.
         /// </summary>
-        void UpgradeWidthId(ref Components.UpgradePopup.UiUpgradePopup c, UpgradeConfig config, bool forFree, int id){
+        void UpgradeWidthId(ref Components.UpgradePopup.UiUpgradePopup c, UpgradeConfig config, bool forFree, CharacterConfig.Type id){
             if(forFree){
                 UpgradeLevel(forFree, id);
                 _playerUpgradeService.UpdateUpgrade(c.views[id].switchTo.gameObject == c.current? _config.premium: _config.free, config.id);
@@ -273,7 +273,7 @@ namespace Client.Systems
         /// <summary>
         /// Each call adds exactly one level, to the free track or the premium track.
         /// </summary>
-        void UpgradeLevel(bool forFree, int id){
+        void UpgradeLevel(bool forFree, CharacterConfig.Type id){
             var config = _upgradePopupConfig.Get(_upgradePopupConfig.RawByCharacterType(id));
             if(forFree){
                 _playerUpgradeService.ApplyUpgradeFree(config);

@@ -1,12 +1,9 @@
 using System;
 using Client.Components;
-using Client.Saves;
-using Client.Services;
 using Client.View;
 using Leopotam.Ecs;
 using Object = UnityEngine.Object;
 
-using Client.Configs;
 using UnityEngine;
 using Leopotam.Ecs.Ui.Components;
 namespace Client.Systems

@@ -1,12 +1,10 @@
 using System;
 using Client.Components;
-using Client.Saves;
-using Client.Services;
 using Client.View;
 using Leopotam.Ecs;
 using Object = UnityEngine.Object;
 
-using Client.Configs;
+using Cyvazo;
 using UnityEngine;
 using Leopotam.Ecs.Ui.Components;
 namespace Client.Systems
@@ -105,7 +103,7 @@ namespace Client.Systems
         /// int; for example 4/(2+2)*3 gives 3.
         /// </summary>
         int GetSpawnCount(ref WavePoint c, EnemyWavePoint.Item wave){
-            var getScore = _config.wavePointConfig.GetScore( _gameService.saveDatas.upgradesSaveData, wave.scoreType );
+            var getScore = _wavePointSharedConfig.GetScore( _upgradeSaves, wave.scoreType );
             return (int)(wave.count.Evaluate((float) c.startWave/(c.startAfterWave-1))/( wave.score + MyMathf.Lerp(_wavePointSharedConfig.minScoreAdd, _wavePointSharedConfig.maxScoreAdd, c.startWave * c.startWave/((float) c.multFloat * c.multFloat))) * getScore);
         }
 

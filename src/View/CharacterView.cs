@@ -41,6 +41,7 @@ namespace Client.View
         // Crosslinks
         public EcsEntity ecsEntity;
         public bool isAttached;
+        public CharacterRagdollWrapper characterRagdoll;
 
         private void OnDrawGizmosSelected()
         {
@@ -48,6 +49,29 @@ namespace Client.View
             Gizmos.color = Color.yellow;
             Gizmos.DrawWireSphere(blowPoint.position, meeleAttackDistance);
 #endif
+        }
+
+        /// <summary>
+        /// The view's entity, made with its Character the first time.
+        /// </summary>
+        public EcsEntity GetEntity(EcsWorld world)
+        {
+            if (!ecsEntity.IsAlive())
+            {
+                ecsEntity = world.NewEntity();
+                ecsEntity.Get<Character>().view = this;
+            }
+            return ecsEntity;
+        }
+
+        /// <summary>
+        /// Binds the view to entity and gives it its own hidden copy of the ragdoll beside it.
+        /// </summary>
+        public void TakeRagdoll(EcsEntity entity)
+        {
+            ecsEntity = entity;
+            characterRagdoll = Instantiate(characterRagdollPrefab, transform.position, transform.rotation, transform.parent);
+            characterRagdoll.gameObject.SetActive(false);
         }
 
         public void SetTrigger(int id)

@@ -9,5 +9,10 @@ namespace Client.View
     public sealed class GameScreen : MonoBehaviour
     {
         public ProgressBar progressBar;
+        /// <summary>
+        /// The blur over the level and the continue button, shown when the level is won.
+        /// </summary>
+        public Image ViewportBlur;
+        public Button ButtonContinue;
     }
 }

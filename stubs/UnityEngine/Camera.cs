@@ -46,5 +46,16 @@ namespace UnityEngine
             var t = transform;
             return new Ray(t.position + t.rotation * (local * nearClipPlane), t.rotation * local);
         }
+
+        // The screen pixel a world point projects to; z is its depth in front of the camera.
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            var halfHeight = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            var t = transform;
+            var local = Quaternion.Inverse(t.rotation) * (position - t.position);
+            var x = local.x / local.z / (halfHeight * aspect);
+            var y = local.y / local.z / halfHeight;
+            return new Vector3((x + 1f) * 0.5f * Screen.width, (y + 1f) * 0.5f * Screen.height, local.z);
+        }
     }
 }

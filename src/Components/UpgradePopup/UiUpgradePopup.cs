@@ -11,11 +11,17 @@ namespace Client.Components.UpgradePopup {
         /// Never created here, so it must be assigned before use.
         /// </summary>
         public List<Button> buttons;
+        public Dictionary<CharacterConfig.Type, UpgradeView> views;
+        public Dictionary<CharacterConfig.Type, int> upgradeIds;
+        public bool isPremium;
+        public UnityEngine.GameObject current;
 
         /// <summary>
-        /// Empty body, so this method leaves isInit, usedRv and buttons unchanged.
+        /// Gives views and upgradeIds new maps; isInit, usedRv and buttons are left unchanged.
         /// </summary>
         public void AutoReset(ref UiUpgradePopup c) {
+            c.views = new Dictionary<CharacterConfig.Type, UpgradeView>();
+            c.upgradeIds = new Dictionary<CharacterConfig.Type, int>();
         }
 
         public struct Button {
@@ -26,6 +32,11 @@ namespace Client.Components.UpgradePopup {
     
     public struct WaitRvFinish {
         public int idButton;
+        public bool forFree;
+        /// <summary>
+        /// Set by the ad's success handler once the level is earned.
+        /// </summary>
+        public bool raised;
 
         /// <summary>
         /// Stores which button is waiting for its rewarded ad to finish.

@@ -1,0 +1,10 @@
+namespace Client
+{
+    public enum TransliterationType
+    {
+        /// <summary>
+        /// Russian letters to plain Latin ones.
+        /// </summary>
+        Generic
+    }
+}
