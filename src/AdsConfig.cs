@@ -29,7 +29,11 @@ namespace Client
 
             public Platform GetCurrentPlatform()
             {
-                return default;
+#if UNITY_IOS
+                return ios;
+#else
+                return android;
+#endif
             }
 
             /// <summary>

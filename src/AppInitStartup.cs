@@ -1,4 +1,5 @@
 using System.Collections;
+using Cyvazo;
 using UnityEngine;
 using Leopotam.Ecs;
 using UnityEngine.SceneManagement;
@@ -18,22 +19,41 @@ namespace Client
 
         void Start()
         {
+            _world = new EcsWorld();
+            _systems = new EcsSystems(_world);
+            _systems.Init();
+            Service<Config>.Set(config);
+            Service<AppLovin>.Set(new AppLovin(config.adsConfig));
+            StartCoroutine(LevelLoadProcess());
         }
 
         void Update()
         {
+            _systems.Run();
         }
 
         void OnDestroy()
         {
+            _systems.Destroy();
+            _world.Destroy();
         }
 
         /// <summary>
-        /// An iterator; nothing in it runs unless it is started as a coroutine.
+        /// Starts the ads SDK and the tracking prompt once NetServicesInit listens for them, waits
+        /// for the analytics the SDK chain brings up, then loads the game scene.
         /// </summary>
         private IEnumerator LevelLoadProcess()
         {
-            return null;
+            yield return null;
+            MaxSdk.InitializeSdk();
+            AppTrackingTransparency.RequestAuthorization();
+            while (AppMetrica.Instance == null)
+            {
+                yield return null;
+            }
+
+            Service<AnalyticsService>.Set(new AnalyticsService(AppMetrica.Instance, Service<SaveService>.Get().levelSaves));
+            SceneManager.LoadScene(1);
         }
     }
 }

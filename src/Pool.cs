@@ -11,7 +11,7 @@ namespace Client {
     public sealed class Pool {
 
         // Dictionary to make links between prefab and pool containers.
-        Dictionary<GameObject, PoolContainer> _pools;
+        Dictionary<GameObject, PoolContainer> _pools = new Dictionary<GameObject, PoolContainer>();
 
         /// <summary>
         /// Throws KeyNotFoundException for a prefab that was never instantiated through this pool.
@@ -34,6 +34,16 @@ namespace Client {
                 return poolContainer.Get ();
             }
             return null;
+        }
+
+        /// <summary>
+        /// Destroys every container with the objects it holds, and forgets them.
+        /// </summary>
+        public void DestroyAll () {
+            foreach (var container in _pools.Values) {
+                if (container != null) GameObject.Destroy (container.gameObject);
+            }
+            _pools.Clear ();
         }
 
         public void Destroy (GameObject instance) {

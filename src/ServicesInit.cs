@@ -1,3 +1,4 @@
+using Cyvazo;
 using UnityEngine;
 
 namespace Client
@@ -14,6 +15,8 @@ namespace Client
         /// </summary>
         public void Awake()
         {
+            Service<SaveService>.Set(SaveService.Load());
+            Instantiate(netServicesPrefab);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Client
         /// <summary>
         /// Private pool held by this service for reuse of trail objects.
         /// </summary>
-        private Pool _pool;
+        private Pool _pool = new Pool();
 
         /// <summary>
         /// The last projectile stone moved, and whether its trail is to be destroyed.
@@ -17,11 +17,20 @@ namespace Client
 
         public GameObject Instantiate(GameObject prefab, Transform parent, Vector3 localPosition)
         {
-            return default;
+            var instance = _pool.Instantiate(prefab);
+            instance.transform.SetParent(parent, false);
+            instance.transform.localPosition = localPosition;
+            return instance;
         }
 
         public void Destroy(GameObject prefab)
         {
+            _pool.Destroy(prefab);
+        }
+
+        public void PoolInDestroy()
+        {
+            _pool.DestroyAll();
         }
 
         /// <summary>

@@ -22,6 +22,19 @@ namespace Client.Systems
             Enum.GetValues(typeof(BulletTypes)).Cast<BulletTypes>().ToDictionary(t => t, t => new Queue<GameObject>());
         public Queue<CharacterView> CharacterPool = new Queue<CharacterView>();
 
+        public void PoolInDestroy()
+        {
+            ragdollPool.DestroyAll();
+            projectile.DestroyAll();
+            fx.DestroyAll();
+            tempItemsObjectPool.DestroyAll();
+            CharacterPool.Clear();
+            foreach (var queue in BulletPool.Values)
+            {
+                queue.Clear();
+            }
+        }
+
         public void RestoteArrow(GameObject arrow)
         {
             projectile.Destroy(arrow);

@@ -18,6 +18,10 @@ namespace Client.Systems {
         readonly SceneData _sceneData;
         readonly EcsFilter<Slingshot, SlingshotProjectiles, SlingshotQueue, SlingshotShotCmd> _shotFilter;
 
+        public SlingshotQueueSystem(Method method) {
+            _method = method;
+        }
+
         void IEcsRunSystem.Run() {
             switch (_method) {
                 case Method.Create: {

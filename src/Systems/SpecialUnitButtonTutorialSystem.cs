@@ -13,6 +13,10 @@ namespace Client.Systems {
         }
 
         Type _type;
+
+        public SpecialUnitButtonTutorialSystem(Type type) {
+            _type = type;
+        }
         
         readonly EcsFilter<SpecialUnitButtonTutorial> _filter;
         readonly EcsFilter<EcsUiClickEvent> _clickFilter;

@@ -1,9 +1,10 @@
 // Stand-in for the AppMetrica (Yandex) Unity plugin: activation is stored, events are printed and kept in ReportedEvents, nothing is sent.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class AppMetrica : MonoBehaviour
+public class AppMetrica : MonoBehaviour, IYandexAppMetrica
 {
     public static readonly List<string> ReportedEvents = new List<string>();
 
@@ -11,9 +12,69 @@ public class AppMetrica : MonoBehaviour
 
     public YandexAppMetricaConfig? ActivationConfig { get; private set; }
 
+    public event ConfigUpdateHandler OnActivation;
+
+    public string LibraryVersion => "stand-in";
+
+    public int LibraryApiLevel => 0;
+
     private void Awake()
     {
         Instance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void ActivateWithConfiguration(YandexAppMetricaConfig config)
+    {
+        ActivationConfig = config;
+        OnActivation?.Invoke(config);
+    }
+
+    public void ResumeSession()
+    {
+    }
+
+    public void PauseSession()
+    {
+    }
+
+    public void ReportError(string condition, string stackTrace) => ReportError(null, condition, stackTrace);
+
+    public void ReportError(string groupIdentifier, string condition, string stackTrace) => ReportEvent("error", $"{{\"group\":{ToJson(groupIdentifier)},\"condition\":{ToJson(condition)}}}");
+
+    public void ReportError(string groupIdentifier, string condition, Exception exception) => ReportError(groupIdentifier, condition, exception?.ToString());
+
+    public void SetLocationTracking(bool enabled) => SetTrackLocationEnabled(enabled);
+
+    public void SetLocation(YandexAppMetricaConfig.Coordinates? coordinates)
+    {
+        var config = ActivationConfig ?? new YandexAppMetricaConfig(null);
+        config.Location = coordinates;
+        ActivationConfig = config;
+    }
+
+    public void SetUserProfileID(string userProfileID) => ReportEvent("user_profile_id", $"{{\"id\":{ToJson(userProfileID)}}}");
+
+    public void ReportUserProfile(YandexAppMetricaUserProfile userProfile) => ReportEvent("user_profile", userProfile.Attributes);
+
+    public void ReportRevenue(YandexAppMetricaRevenue revenue) => ReportEvent("revenue", new Dictionary<string, object> { { "price", revenue.Price }, { "currency", revenue.Currency } });
+
+    public void SetStatisticsSending(bool enabled)
+    {
+    }
+
+    public void SendEventsBuffer()
+    {
+    }
+
+    public void RequestAppMetricaDeviceID(Action<string, YandexAppMetricaRequestDeviceIDError?> action) => action(Environment.MachineName, null);
+
+    public void ReportReferralUrl(string referralUrl) => ReportEvent("referral", $"{{\"url\":{ToJson(referralUrl)}}}");
+
+    public void ReportAppOpen(string deeplink) => ReportEvent("app_open", $"{{\"deeplink\":{ToJson(deeplink)}}}");
+
+    public void PutErrorEnvironmentValue(string key, string value)
+    {
     }
 
     public void Init(string apiKey)
