@@ -13,10 +13,11 @@ namespace Client {
         }
 
         /// <summary>
-        /// The body is empty, so calling it has no effect.
+        /// Reports the saved level, one-based, as won or lost after time seconds.
         /// </summary>
         public void LevelFinish(bool isWin, float time)
         {
+            _yandexAppMetrica?.ReportEvent("level_finish", new Dictionary<string, object> { { "level", _levelSaves.level + 1 }, { "result", isWin ? "win" : "lose" }, { "time", time } });
         }
 
         /// <summary>

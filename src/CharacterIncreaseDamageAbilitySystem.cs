@@ -14,9 +14,34 @@ namespace Client
         /// Injected by Leopotam.Ecs when the system is added to the world.
         /// </summary>
         private EcsWorld _world;
+        private GameService _gameService;
 
+        /// <summary>
+        /// Allies that came into the character's eye area get its damage as a buff; those that
+        /// left lose it.
+        /// </summary>
         public void Run()
         {
+            foreach (var i in _filter)
+            {
+                ref var character = ref _filter.Get1(i);
+                ref var collision = ref _filter.Get2(i);
+
+                foreach (var collider in collision.enter)
+                {
+                    if (_gameService.colliders.TryGetValue(collider, out var ally) && ally.Has<Character>() && ally.Get<Character>().teamId == character.teamId)
+                        ally.Get<CharacterIncreaseDamageBuff>().amount = character.damage;
+                }
+
+                foreach (var collider in collision.exit)
+                {
+                    if (_gameService.colliders.TryGetValue(collider, out var ally))
+                        ally.Del<CharacterIncreaseDamageBuff>();
+                }
+
+                collision.enter.Clear();
+                collision.exit.Clear();
+            }
         }
     }
 }

@@ -14,12 +14,12 @@ namespace Client
     {
         public static float Percent100ToFloat1f(int v)
         {
-            return default;
+            return v / 100f;
         }
 
         public static int GetEnemyTeamId(int teamId)
         {
-            return default;
+            return teamId == Idents.Team.PlayerId ? Idents.Team.EnemyId : Idents.Team.PlayerId;
         }
 
         /// <summary>
@@ -30,13 +30,72 @@ namespace Client
             Config config, CharacterView prefab,
             in Vector3 position, in Quaternion rotation, int teamId)
         {
-            return default;
+            var view = Object.Instantiate(prefab, position, rotation, sceneData.monsterParent);
+            var entity = view.GetEntity(world);
+            view.TakeRagdoll(entity);
+            view.SetLayer(config.selfLayer[teamId]);
+
+            ref var character = ref entity.Get<Character>();
+            character.teamId = teamId;
+            character.damage = view.damage;
+            entity.Get<Health>().Init(view.health, view.health);
+            if (view.healthBar != null)
+                entity.Get<HealthBar>().Init(view.healthBar);
+
+            if (view.eyeArea != null)
+            {
+                view.eyeArea.ecsEntity = entity;
+                view.eyeArea.gameObject.layer = gameService.GetEyeAreaLayerForTeam(teamId);
+            }
+
+            if (view.aiType == CharacterAiType.Bard)
+            {
+                entity.Get<AiBard>().radiusBoost = view.meeleAttackDistance;
+            }
+            else
+            {
+                entity.Get<Ai>();
+                entity.Get<EyeArea2>().findOnlyDoor = view.attackOnlyDoor;
+                if (view.unitAttackType == UnitAttackType.Remote)
+                    entity.Get<AiRemouteAttack>();
+            }
+
+            if (view.useIncreaseDamageAbility)
+            {
+                entity.Get<CharacterIncreaseDamageAbility>();
+                ref var collision = ref entity.Get<EyeAreaCollision>();
+                collision.enter = new List<Collider>();
+                collision.exit = new List<Collider>();
+            }
+
+            gameService.GetCharacterTransforms(teamId).Add(view.transform);
+            foreach (var collider in view.GetComponentsInChildren<Collider>())
+                gameService.colliders[collider] = entity;
+
+            return entity;
         }
 
         public static int GetMeleeTransform(this List<Transform> transforms, Vector3 position, Transform ignoreTransform,
             float minDistanceForBreak)
         {
-            return default;
+            var index = -1;
+            var minDistance = float.MaxValue;
+            for (var i = 0; i < transforms.Count; i++)
+            {
+                if (transforms[i] == ignoreTransform)
+                    continue;
+
+                var distance = Vector3.Distance(position, transforms[i].position);
+                if (distance < minDistance)
+                {
+                    minDistance = distance;
+                    index = i;
+                    if (distance <= minDistanceForBreak)
+                        break;
+                }
+            }
+
+            return index;
         }
 
         /// <summary>
@@ -44,10 +103,14 @@ namespace Client
         /// </summary>
         public static void Init(this ref Health c, int cur, int max)
         {
+            c.cur = cur;
+            c.max = max;
         }
 
         public static void AddRandomForce(this CharacterRagdoll characterRagdoll, float maxForceTorque)
         {
+            foreach (var body in characterRagdoll.rbBones)
+                body.velocity += Random.insideUnitSphere * maxForceTorque;
         }
 
         /// <summary>
@@ -55,17 +118,27 @@ namespace Client
         /// </summary>
         public static Vector3 GetRandomDirectionOfForward(in Quaternion forward, Vector2 eulerOffset)
         {
-            return default;
+            var offset = Quaternion.Euler(Random.Range(-eulerOffset.x, eulerOffset.x), Random.Range(-eulerOffset.y, eulerOffset.y), 0);
+            return forward * offset * Vector3.forward;
         }
 
         public static Quaternion GetRotationIgnoreY(Vector3 dir)
         {
-            return default;
+            dir.y = 0;
+            return Quaternion.LookRotation(dir);
         }
 
+        /// <summary>
+        /// The velocity that lands a body thrown from startPosition on targetPosition, its flight
+        /// peaking h above the start under gravityY (negative).
+        /// </summary>
         public static Vector3 GetVelocityForThrow(Vector3 startPosition, Vector3 targetPosition, float gravityY, float h)
         {
-            return default;
+            var displacement = targetPosition - startPosition;
+            var displacementY = displacement.y;
+            displacement.y = 0;
+            var time = Mathf.Sqrt(-2 * h / gravityY) + Mathf.Sqrt(2 * (displacementY - h) / gravityY);
+            return displacement / time + Vector3.up * Mathf.Sqrt(-2 * gravityY * h);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Client
 
         public bool IsAlive()
         {
-            return default;
+            return entity.IsAlive() && transform != null;
         }
     }
 
@@ -87,12 +87,12 @@ namespace Client
 
         public List<Transform> GetCharacterTransforms(int teamId)
         {
-            return default;
+            return teamId == Idents.Team.PlayerId ? teamATransforms : teamBTransforms;
         }
 
         public int GetEyeAreaLayerForTeam(int teamId)
         {
-            return default;
+            return teamId == Idents.Team.PlayerId ? Idents.Layers.EyeAreaDetectA : Idents.Layers.EyeAreaDetectB;
         }
 
         public void UpdateCountSlingShot()

@@ -37,6 +37,7 @@ namespace Client {
                 teamBTransforms = new System.Collections.Generic.List<Transform>(),
                 colliders = new System.Collections.Generic.Dictionary<Collider, EcsEntity>(),
                 gameDebugWindow = data.debugWindow,
+                cameraContainer = data.cameraTransform.GetComponent<CameraContainer>(),
                 deltaPeriod = 0.1f,
                 sceneData = data,
                 canvas = canvasView,
@@ -55,8 +56,8 @@ namespace Client {
             _systems.Add(new SlingshotReloadSystem());
             _systems.Add(new SlingshotCreateProjectineSystem());
             _systems.Add(new SlingshotShotSystem());
-            _systems.Add(new SlingshotQueueSystem(SlingshotQueueSystem.Method.Create));
             _systems.Add(new SlingshotQueueSystem(SlingshotQueueSystem.Method.UpdateQueueAfterShot));
+            _systems.Add(new SlingshotQueueSystem(SlingshotQueueSystem.Method.Create));
             _systems.Add(new SlingshotProjectileUpdateSystem());
             _systems.Add(new SlingshotProjectilesSystem());
             _systems.Add(new ArrowSystem());
@@ -135,10 +136,14 @@ namespace Client {
             _systems.Init();
 
         }
+        /// <summary>
+        /// The saves are written when the app leaves the foreground and when it quits.
+        /// </summary>
         private void OnApplicationFocus (bool focus) {
+            if (!focus) Service<SaveService>.Get().Save();
         }
         void OnApplicationQuit () {
-
+            Service<SaveService>.Get().Save();
         }
 
         void Update () {

@@ -11,9 +11,11 @@ namespace Client
 
         public float fillAmount
         {
-            get { return default(float); }
+            get { return _fillAmount; }
             set
             {
+                _fillAmount = Mathf.Clamp01(value);
+                barImage.fillAmount = _fillAmount;
             }
         }
 
@@ -31,6 +33,7 @@ namespace Client
         /// </summary>
         void LateUpdate()
         {
+            transform.rotation = _camera.transform.rotation;
         }
     }
 }

@@ -49,7 +49,15 @@ namespace Client
 
         public Color GetCellColor(CellColor cellColor)
         {
-            return default;
+            switch (cellColor)
+            {
+                case CellColor.Passed:
+                    return passedColor;
+                case CellColor.Current:
+                    return currentColor;
+                default:
+                    return nextColor;
+            }
         }
 
         /// <summary>
@@ -57,8 +65,16 @@ namespace Client
         /// </summary>
         public int GetGroupId(int level, out int groupLevelId)
         {
-            groupLevelId = default;
-            return default;
+            var total = 0;
+            foreach (var group in groups) total += group.levels.Length;
+            groupLevelId = level % total;
+            var groupId = 0;
+            while (groupLevelId >= groups[groupId].levels.Length)
+            {
+                groupLevelId -= groups[groupId].levels.Length;
+                groupId++;
+            }
+            return groupId;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Client
         /// </summary>
         public static int GetLevelForText(this LevelSaves levelSaves)
         {
-            return default;
+            return levelSaves.level + 1;
         }
     }
 }

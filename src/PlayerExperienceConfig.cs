@@ -13,7 +13,7 @@ namespace Client {
         public List<QueueSprite> QueueSprites;
 
         public int GetExperienceWithLevel(int level) {
-            return 0;
+            return System.Array.Find(experiencePerLevel, c => c.level == level).experience;
         }
 
         [System.Serializable]

@@ -25,7 +25,7 @@ namespace Client
 
         public bool HasLockUnits(int unitsCount)
         {
-            return default;
+            return openUnitsCount < unitsCount;
         }
 
         /// <summary>

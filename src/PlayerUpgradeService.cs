@@ -66,18 +66,19 @@ namespace Client {
         }
 
         /// <summary>
-        /// Cost of the given level of the part of the upgrade its id names.
+        /// Cost of the level after the given one (levels bought so far) of the part of the upgrade its
+        /// id names.
         /// </summary>
         public int price(UpgradeConfig config, int level = 0)
         {
             switch (config.id)
             {
                 case unitsId:
-                    return config.units.cost.Get(level);
+                    return config.units.cost.Get(level + 1);
                 case hpId:
-                    return config.hp.cost.Get(level);
+                    return config.hp.cost.Get(level + 1);
                 case damageId:
-                    return config.damage.cost.Get(level);
+                    return config.damage.cost.Get(level + 1);
                 default:
                     throw new Exception("price no relevant id");
             }

@@ -24,9 +24,15 @@ namespace Client
             _clickArea.transform.position = canvasPosition;
         }
 
+        /// <summary>
+        /// Shows only the mask that is child id of the mask parent.
+        /// </summary>
         public void SetMask(int id)
         {
-
+            for (var i = 0; i < _maskParent.childCount; i++)
+            {
+                _maskParent.GetChild(i).gameObject.SetActive(i == id);
+            }
         }
     }
 }

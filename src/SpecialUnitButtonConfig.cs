@@ -33,7 +33,7 @@ namespace Client {
         /// Looks up the entry for a level; the returned Item is a value copy.
         /// </summary>
         public Item GetItemWithLevel(int levelId) {
-            return new Item();
+            return System.Array.FindLast(list, c => c.level <= levelId);
         }
 
         /// <summary>

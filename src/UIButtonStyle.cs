@@ -17,22 +17,32 @@ namespace Client
 
         private void Awake()
         {
+            if (autoFind)
+                graphics = GetComponentsInChildren<MaskableGraphic>(true);
         }
 
         public void SetGrayscaleState()
         {
+            SetMaterial(grayscaleMaterial);
         }
 
         public void SetDefaultState()
         {
+            SetMaterial(null);
         }
 
         public void SetDefaultOrGrayState(bool v)
         {
+            if (v)
+                SetDefaultState();
+            else
+                SetGrayscaleState();
         }
 
         public void SetMaterial(Material material)
         {
+            foreach (var graphic in graphics)
+                graphic.material = material;
         }
     }
 }

@@ -33,7 +33,10 @@ namespace Client
 
             public int Get(int level)
             {
-                return default;
+                if (level <= 1) return costLevel1;
+                if (level == 2) return costLevel2;
+                if (level <= 9) return costLevel3 + (level - 3) * costAddLevel4_9;
+                return costLevel3 + 6 * costAddLevel4_9 + (level - 9) * costAddLevel10_Infinity;
             }
         }
 

@@ -11,14 +11,14 @@ namespace Client {
         public UpgradeConfig[] upgrades;
 
         public bool IsUnitsMaxLevel(int level) {
-            return false;
+            return level >= unitsMaxLevel;
         }
 
         /// <summary>
         /// Takes a level id, to be weighed against minLevelForShow.
         /// </summary>
         public bool CanShow(int levelId) {
-            return false;
+            return levelId >= minLevelForShow;
         }
 
         public UpgradeConfig ById(int upgradeId) {

@@ -14,6 +14,7 @@ namespace Client {
         public float maxScoreAdd;
 
         private void OnValidate() {
+            getWaveUnitsCountConfig.OnValidate();
         }
 
         /// <summary>
@@ -48,10 +49,19 @@ namespace Client {
             public MethodBConfig methodBConfig;
 
             public int Get(int startCount, int playerUnitsLevel) {
-                return 0;
+                if(playerUnitsLevel < needPlayerUnitsLevelForApply)
+                    return startCount;
+                switch(method) {
+                    case Method.A_StartCount_PlayerUnitsLevel:
+                        return methodAConfig.GetCount(startCount, playerUnitsLevel);
+                    default:
+                        return methodBConfig.GetCount(playerUnitsLevel);
+                }
             }
 
             public void OnValidate() {
+                methodAConfig.OnValidate();
+                methodBConfig.OnValidate();
             }
 
             /// <summary>
@@ -71,10 +81,11 @@ namespace Client {
                 public int unitsLevelMinuend;
 
                 public void OnValidate() {
+                    unitsLevelMinuend = Mathf.Max(0, unitsLevelMinuend);
                 }
 
                 public int GetCount(int startCount, int playerUnitsLevel) {
-                    return 0;
+                    return startCount + playerUnitsLevel - unitsLevelMinuend;
                 }
             }
 
@@ -87,10 +98,11 @@ namespace Client {
                 public int termMax;
 
                 public void OnValidate() {
+                    termMax = Mathf.Max(termMin, termMax);
                 }
 
                 public int GetCount(int playerUnitsLevel) {
-                    return 0;
+                    return playerUnitsLevel + Random.Range(termMin, termMax + 1);
                 }
             }
         }

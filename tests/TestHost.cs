@@ -7,8 +7,8 @@ using Xunit;
 namespace Client.Tests
 {
     /// <summary>
-    /// The engine stand-in and the saves are process-wide: every test starts from an empty engine
-    /// and, where it asks, from no saves.
+    /// The engine stand-in, the SDK stand-ins' answers and the saves are process-wide: every test
+    /// starts from an empty engine, the default answers and, where it asks, from no saves.
     /// </summary>
     public static class TestHost
     {
@@ -19,6 +19,10 @@ namespace Client.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
             UnityEngine.EngineLoop.Reset();
             UnityEngine.EngineLoop.RethrowExceptions = true;
+            MaxSdk.SetRewardedAdReadyForTest(false);
+            MaxSdk.SetInterstitialReadyForTest(false);
+            MaxSdk.SetUserGeographyForTest(MaxSdkBase.ConsentFlowUserGeography.Other);
+            AppTrackingTransparency.SetAnswerForTest(true);
             if (clearSaves) Cyvazo.SaveUtility.Clear();
         }
     }

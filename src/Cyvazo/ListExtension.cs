@@ -36,7 +36,7 @@ namespace Cyvazo
             for (var i = 0; i < probs.Length; i++)
             {
                 var weight = probs[i].Get(ref probs[i]);
-                if (point < weight) return i;
+                if (weight > 0 && point <= weight) return i;
                 point -= weight;
             }
 
@@ -54,7 +54,7 @@ namespace Cyvazo
             var point = Random.value * total;
             for (var i = 0; i < probs.Count; i++)
             {
-                if (point < probs[i]) return i;
+                if (probs[i] > 0 && point <= probs[i]) return i;
                 point -= probs[i];
             }
 

@@ -12,7 +12,8 @@ namespace Client.Systems {
         private EcsFilter<Character, EyeArea2, AiAttack> _filter;
         private EcsWorld _world;
 
-        
+        private const float attackPeriod = 1f;
+
         void IEcsRunSystem.Run() {
             foreach (var idx in _filter) {
                 ref var ch = ref _filter.Get1(idx);
@@ -23,6 +24,11 @@ namespace Client.Systems {
         }
 
         void AttackTarget(ref Character ch, ref EyeArea2 eye, ref EcsEntity entity) {
+            if(eye.isNoDead == false) {
+                ch.view.navAgent.ResetPath();
+                return;
+            }
+
             var lookDirection = eye.target.position - ch.position;
             // Turning is kept on the ground plane. A zero direction falls back to Vector3.forward
             // so normalized never gets a zero vector.
@@ -33,20 +39,60 @@ namespace Client.Systems {
             // every frame.
             ref var killTarget = ref entity.Get<PathToTarget>();
             killTarget.entity = eye.targetEntity;
+
+            // The agent walks up to the target and stops within reach, where melee characters hit.
+            if(eye.targetDistance > ch.view.meeleAttackDistance) {
+                ch.view.navAgent.SetDestination(eye.target.position);
+                return;
+            }
+
+            ch.view.navAgent.ResetPath();
+            if(entity.Has<AiRemouteAttack>() == false) {
+                Hit(_world, ref ch, ref eye, entity);
+            }
+        }
+
+        /// <summary>
+        /// Hits the eye target once per attack period with the character's damage.
+        /// </summary>
+        internal static void Hit(EcsWorld world, ref Character ch, ref EyeArea2 eye, EcsEntity entity) {
+            ref var timer = ref entity.Get<Components.Timer>();
+            if(timer.isFinish == false) {
+                return;
+            }
+
+            timer.value = Time.time + attackPeriod;
+            ch.view.SetTrigger(Idents.Anim.isAttack);
+
+            ref var damage = ref eye.targetEntity.Get<Damage>();
+            damage.target = eye.targetEntity;
+            damage.amount += ch.damage;
+
+            if(eye.targetEntity.Has<Character>()) {
+                world.NewEntity().Get<CharacterDamagePrepare>().Init(eye.targetEntity, eye.target, entity, ch.damage);
+            }
         }
     }
     
     internal sealed class AiRemouteAttackSystem : IEcsRunSystem {
         private EcsFilter<Character, EyeArea2, AiRemouteAttack> _filter;
+        private EcsWorld _world;
 
         void IEcsRunSystem.Run() {
             foreach (var idx in _filter) {
                 ref var ch = ref _filter.Get1(idx);
                 ref var eye = ref _filter.Get2(idx);
+                if(eye.isNoDead == false) {
+                    continue;
+                }
 
                 var lookDirection = eye.target.position - ch.position;
                 lookDirection.y = 0;
                 ch.forward = lookDirection == Vector3.zero ? Vector3.forward : lookDirection.normalized;
+
+                if(eye.targetDistance <= ch.view.meeleAttackDistance) {
+                    AiAttackSystem.Hit(_world, ref ch, ref eye, _filter.GetEntity(idx));
+                }
             }
         }
     }
@@ -344,6 +390,7 @@ namespace Client.Systems {
 
         static void Move(ref Character ch, ref AiBard ai) {
             ai.isIdle = false;
+            ch.view.navAgent.SetDestination(ai.point);
             ch.isRun = true;
             ch.animationSetClip = CharacterAnimations.RunClipSet;
         }

@@ -15,6 +15,10 @@ namespace Client.Systems {
             foreach(var index in _filter) {
                 ref var preRemove = ref _filter.Get1(index);
                 ref var entity = ref _filter.GetEntity(index);
+                preRemove.delay -= deltaTime;
+                if(preRemove.delay > 0) {
+                    continue;
+                }
 
                 // The focus point is reset before the character is disabled.
                 var focusPointHolder = preRemove.view.GetComponent<FocusPointHolder>();

@@ -15,8 +15,12 @@ namespace Client.Systems
     {
         private EcsFilter<Character, HealthZeroEvent> _filter = null;
         private EcsFilter<WavePoint> _wavePointFilter = null;
+        private EcsFilter<Game> _gameFilter = null;
+        private CanvasView _canvas = null;
+        private AnalyticsService _analyticsService = null;
         private EcsWorld _world = null;
         private GameService _gameService = null;
+        private Config _config = null;
         private static List<Collider> _colliders = new List<Collider>();
 
         void IEcsRunSystem.Run()
@@ -24,22 +28,45 @@ namespace Client.Systems
             foreach (var idx in _filter)
             {
                 var entity = _filter.GetEntity(idx);
-                ref var character = ref _filter.Get1(idx);
-                // The character component is read by reference before this, and its view is used
+                var character = _filter.Get1(idx);
+                // The body stops, leaves its team's targets and is removed once it has lain down.
+                _gameService.GetCharacterTransforms(character.teamId).Remove(character.view.transform);
+                character.view.navAgent.ResetPath();
+                _world.NewEntity().Get<CharacterDeadRemove>().Init(character.view, _config.characters.ragdollLieDownDuration);
+                // The character component is copied before this, as its view and team are used
                 // after the entity is destroyed.
                 entity.Destroy();
                 EventReceiverView.Instance.CharacterDead(character.view);
                 CheckWinWithAllEnemyDead();
-                CheckTeamCharactersAllDead();
+                CheckTeamCharactersAllDead(character.teamId);
             }
         }
 
+        /// <summary>
+        /// Once no wave point has enemies left to spawn and none is alive, the level is won.
+        /// </summary>
         private void CheckWinWithAllEnemyDead()
         {
+            foreach (var idx in _wavePointFilter)
+            {
+                if (_wavePointFilter.Get1(idx).remaining > 0) return;
+            }
+
+            if (_gameFilter.Get1(0).IsState(Game.State.Game) && _gameService.GetCharacterTransforms(Idents.Team.EnemyId).Count == 0)
+                _world.NewEntity().Get<EnemyAllDeadEvent>();
         }
 
-        private void CheckTeamCharactersAllDead()
+        /// <summary>
+        /// The player's team losing its last character fails the level.
+        /// </summary>
+        private void CheckTeamCharactersAllDead(int teamId)
         {
+            ref var game = ref _gameFilter.Get1(0);
+            if (teamId != Idents.Team.PlayerId || !game.IsState(Game.State.Game) || _gameService.GetCharacterTransforms(teamId).Count > 0) return;
+            game.SetState(Game.State.Fail);
+            _gameService.isGameRoundLose = true;
+            _canvas.failScreen.SetActive(true);
+            _analyticsService.LevelFinish(false, Time.time - game.startTime);
         }
     }
 }

@@ -18,6 +18,7 @@ namespace Client.Systems
 
         public void Init()
         {
+            _moneyService.UpdateMoneyText();
         }
 
         void IEcsRunSystem.Run()
@@ -28,6 +29,9 @@ namespace Client.Systems
                 _moneyService.amount++;
                 _moneyService.UpdateMoneyText();
             }
+
+            // The labels follow the balance whatever changed it.
+            if (_moneyService.isDirty) _moneyService.UpdateMoneyText();
         }
     }
 }

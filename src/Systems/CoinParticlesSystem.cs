@@ -22,6 +22,14 @@ namespace Client.Systems {
                 ProcessSpawn(eventData);
             }
 
+            // Each coin flies along the move curve for a second, then finishes.
+            foreach (var i in _coinMoveFilter) {
+                ref var coin = ref _coinMoveFilter.Get1(i);
+                coin.time += Time.deltaTime;
+                coin.transform.position = Vector2.Lerp(coin.startPosition, coin.targetPosition, _sceneData.coinPartilcesView.moveCurve.Evaluate(coin.time));
+                if (coin.time >= 1f) _coinMoveFilter.GetEntity(i).Get<CoinMoverFinishEvent>();
+            }
+
             // Iterates backwards because Process destroys entities, which shrinks the filter while
             // the loop runs.
             for(int i= _finishFilter.GetEntitiesCount() - 1; i >= 0; i--) {
@@ -54,6 +62,7 @@ namespace Client.Systems {
             ref var component = ref _world.NewEntity().Get<CoinMoveComponent>();
             component.time = 0;
             component.startPosition = wasPosition;
+            component.targetPosition = _sceneData.coinPartilcesView.targetPositions[0].position;
             component.amount = cmd.amount;
             component.transform = go.transform;
             // The callback runs at spawn time, not when the coins are credited.
@@ -62,9 +71,8 @@ namespace Client.Systems {
 
         void Process(int i) {
             ref var entity = ref _finishFilter.GetEntity(i);
-            // Reads the mover by the same index as the finish filter, which assumes both filters
-            // list the same entities in the same order.
-            ref var component = ref _coinMoveFilter.Get1(i);
+            // The mover is copied, as its transform is used after the entity is destroyed.
+            var component = entity.Get<CoinMoveComponent>();
 
             // add coins
             PlayerData.Instance.Coins += component.amount;

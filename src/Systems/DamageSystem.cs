@@ -9,7 +9,8 @@ using UnityEngine;
 namespace Client.Systems
 {
     /// <summary>
-    /// Subtracts each Damage amount from its target's current health.
+    /// Subtracts each Damage amount from its target's current health; a target left with none
+    /// gets a HealthZeroEvent.
     /// </summary>
     internal sealed class DamageSystem : IEcsRunSystem
     {
@@ -23,6 +24,7 @@ namespace Client.Systems
                 // Get adds a Health component to the target if it lacks one; nothing here clamps
                 // the result at zero.
                 damage.target.Get<Health>().cur -= damage.amount;
+                if (damage.target.Get<Health>().cur <= 0) damage.target.Get<HealthZeroEvent>();
             }
         }
     }

@@ -4,7 +4,7 @@ using Leopotam.Ecs;
 namespace Client.Systems
 {
     /// <summary>
-    /// Destroys every door entity whose health reached zero.
+    /// Destroys every door entity whose health reached zero and tells the level it fell.
     /// </summary>
     internal sealed class DoorDestroySystem : IEcsRunSystem
     {
@@ -17,6 +17,7 @@ namespace Client.Systems
             foreach (var idx in _filter)
             {
                 var entity = _filter.GetEntity(idx);
+                _world.NewEntity().Get<DoorDestroyEvent>().door = _sceneData.door;
                 // Destroying the entity also removes its HealthZeroEvent, so each door is handled
                 // once.
                 entity.Destroy();

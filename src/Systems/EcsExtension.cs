@@ -31,7 +31,12 @@ namespace Client.Systems {
         }
 
         public static void UpdateTarget(this ref EyeArea2 c) {
-
+            if(c.isCustomTargetActive) {
+                c.target = c.customTarget;
+                c.targetEntity = c.customEntity;
+            }
+            c.isTargetFound = c.target != null;
+            c.isNoDead = c.isTargetFound && c.targetEntity.IsAlive();
         }
 
         /// <summary>

@@ -102,6 +102,11 @@ namespace Client.Systems
                         _filter.GetEntity(0).Get<Game>().showGame)
                         {
                             _gameService.PlayAnimation();
+                            _filter.Get1(0).SetState(Game.State.Game);
+                            _canvas.lobbyScreen.gameObject.SetActive(false);
+                            _canvas.gameScreen.gameObject.SetActive(true);
+                            Zenrorex.Mobile.Helpers.SetupGameHelper.IsStarted = true;
+                            SlingshotShow();
                         }
                         break;
 
@@ -167,8 +172,13 @@ namespace Client.Systems
             foreach (var idx in _enemyAllDeadFilter)
             {
                 // An all-enemies-dead event marks the Game entity as won; GameWinSystem consumes
-                // it.
-                _filter.GetEntity(0).Get<GameWin>();
+                // it. The reward flies from the win screen to the counter once per level.
+                _filter.GetEntity(0).Get<GameWin>().reward = _config.level.reward;
+                if (!_levelSaves.itemReward)
+                {
+                    _levelSaves.itemReward = true;
+                    _world.AddCoinsParticle(_config.level.reward, _sceneData.hudRoot.InverseTransformPoint(_canvas.winScreen.GetRewardPoint(0).position), CoinsAddOfWorldCmd.Space.CameraCanvas);
+                }
                 _enemyAllDeadFilter.GetEntity(idx).Destroy();
             }
 
@@ -193,60 +203,141 @@ namespace Client.Systems
 
         private void WavePointsCreate()
         {
+            foreach (var view in _sceneData.enemyWavePoints)
+            {
+                if (!view.isActive) continue;
+                var entity = _world.NewEntity();
+                ref var wavePoint = ref entity.Get<WavePoint>();
+                wavePoint.Init(_levelSaves.level, view);
+                wavePoint.subItems = view.list;
+                wavePoint.needInit = true;
+                entity.Get<WavePointView>().instance = view;
+            }
         }
 
+        /// <summary>
+        /// Opens the upgrade popup once per level, in the lobby, from the level the config allows.
+        /// </summary>
         private Leopotam.Ecs.EcsEntity UpgradePopupShow()
         {
-            return default;
+            ref var game = ref _filter.Get1(0);
+            if (game.IsState(Game.State.Lobby) && !_levelSaves.upPopupUsed && _config.upgradePopupConfig.CanShow(_levelSaves.level))
+            {
+                _levelSaves.upPopupUsed = true;
+                game.upgradePopupEntity = _world.NewEntity();
+                game.upgradePopupEntity.Get<UiUpgradeShowCmd>();
+            }
+            return game.upgradePopupEntity;
         }
 
         private void BannerShow()
         {
+            var bannerKey = _config.adsConfig.applovin.GetCurrentPlatform().bannerKey;
+            MaxSdk.CreateBanner(bannerKey, MaxSdkBase.BannerPosition.BottomCenter);
+            MaxSdk.ShowBanner(bannerKey);
         }
 
         private void AnalyticsLevelStart()
         {
+            _analyticsService.LevelStart(_levelSaves.level + 1);
         }
 
         private void SlingshotHide()
         {
+            _sceneData.slingshotView.gameObject.SetActive(false);
         }
 
         private void SlingshotShow()
         {
+            _sceneData.slingshotView.gameObject.SetActive(true);
         }
 
+        /// <summary>
+        /// Replaces the level's slingshot entity with a loaded one on the scene's slingshot view.
+        /// </summary>
         private Leopotam.Ecs.EcsEntity SlingshotCreate()
         {
-            return default;
+            ref var game = ref _filter.Get1(0);
+            game.slingshotEntity.Destroy();
+            var entity = _world.NewEntity();
+            entity.Get<Slingshot>().Init(_sceneData.slingshotView);
+            ref var cameraControll = ref entity.Get<CameraControll>();
+            cameraControll.View = Camera.main;
+            cameraControll.position = _sceneData.cameraTransform.position;
+            if (_config.playerControllType == PlayerControllType.A) entity.Get<SlingshotControllA>();
+            else entity.Get<SlingshotControllB>();
+            ref var queue = ref entity.Get<SlingshotQueue>();
+            queue._list = new System.Collections.Generic.List<SlingshotQueue.Item>();
+            queue.ids = new System.Collections.Generic.List<int>();
+            entity.Get<SlingshotProjectiles>().Views = new System.Collections.Generic.List<SlingshotProjectile>();
+            entity.Get<SlingshotQueueCreate>().View = _sceneData.slingshotView;
+            entity.Get<Charged>();
+            game.slingshotEntity = entity;
+            return entity;
         }
 
         private void InitUi()
         {
+            _canvas.SetLevelText(_levelSaves.GetLevelForText().ToString());
+            _canvas.lobbyScreen.gameObject.SetActive(true);
+            _canvas.gameScreen.gameObject.SetActive(false);
+            _canvas.winScreen.gameObject.SetActive(false);
+            _canvas.failScreen.SetActive(false);
+            _world.NewEntity().Get<UILevelGroupPopup>();
         }
         
+        /// <summary>
+        /// Sets the saved level up in the lobby: its door, wave points and hidden slingshot, the
+        /// offers and tutorials.
+        /// </summary>
         private void ReloadLevel()
         {
+            ref var game = ref _world.NewEntity().Get<Game>();
+            game.SetState(Game.State.Lobby);
+            game.showGame = true;
+            game.startTime = Time.time;
+            CreateDoor();
+            WavePointsCreate();
+            SlingshotCreate();
+            SlingshotHide();
+            _gameService.UpdateCurrentLevelProgress();
+            AnalyticsLevelStart();
+            BannerShow();
+            SpecialUnitButtonShow();
+            SpecialUnitButtonTutorialCreate();
+            TapToStartTutorialCreate();
         }
 
         private void CreateDoor()
         {
+            var entity = _world.NewEntity();
+            entity.Get<Door>();
+            entity.Get<Health>().Init(_sceneData.doorHealth, _sceneData.doorHealth);
+            _gameService.doorTarget = new CharacterTarget { entity = entity, transform = _sceneData.door };
+            _gameService.colliders[_sceneData.door.GetComponent<Collider>()] = entity;
+            _gameService.levelDoorCount++;
         }
 
         private void DebugButtonShow()
         {
+            _gameService.DebugButtonActive = true;
+            _gameService.TopUiButtonState(true);
+            _gameService.gameDebugWindow.Init(_sceneData.cameraConfig, _world, _canvas.GetComponent<Canvas>(), _sceneData);
         }
 
         private void SpecialUnitButtonTutorialCreate()
         {
+            if (_specUnitConfig.HasSpecialUnitButton) _world.NewEntity().Get<SpecialUnitButtonTutorial>().state = 1;
         }
 
         private void SpecialUnitButtonShow()
         {
+            if (_specUnitConfig.HasSpecialUnitButton) _world.NewEntity().Get<Components.Ui.SpecialUnitButton.Show>().flyToPoint = new[] { _sceneData.door.position };
         }
 
         private void TapToStartTutorialCreate()
         {
+            _world.NewEntity().Get<TapToStartTutorial>();
         }
     }
 }

@@ -31,6 +31,17 @@ namespace Client.Systems
                 var entity = _filter.GetEntity(idx);
                 _canvas.gameScreen.ViewportBlur.gameObject.SetActive(true);
                 _canvas.gameScreen.ButtonContinue.gameObject.SetActive(true);
+                _filter.Get1(idx).SetState(Game.State.None);
+
+                // The win screen's bar fills from the won level's place in its group to the next.
+                var task = UIManager.Instance.task;
+                task.total = _config.maxLevel;
+                task.beforeCurrent = _levelSaves.level % _config.maxLevel;
+                task.current = task.beforeCurrent + 1;
+                _canvas.winScreen.gameObject.SetActive(true);
+                _canvas.winScreen.SetRewardText(_filter.Get2(idx).reward.ToString());
+                _canvas.winScreen.BarProcessStart();
+                _canvas.PlayWinFx();
 
                 // Saved index is zero-based while analytics is one-based: index 4 reports level 6
                 // started.

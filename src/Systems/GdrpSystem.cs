@@ -12,6 +12,7 @@ namespace Client.Systems {
         readonly EcsWorld _world;
         
         readonly NetServiceSaves _netServiceSaves;
+        readonly SaveService _saveService;
         readonly AppLovin _appLovin;
 
         readonly CanvasView _canvasView;
@@ -34,11 +35,11 @@ namespace Client.Systems {
                     _world.NewEntity().Get<GdrpScreenInitCmd>();
                 }
                 else {
-                    if (!_appLovin.GdprUserConsentRequired) {
+                    // Consent accepted once is kept in the saves and not asked again.
+                    if (!_appLovin.GdprUserConsentRequired || _netServiceSaves.isGdrpFirstShow) {
                         _world.NewEntity().Get<GdrpScreenInitCmd>();
                     }
-
-                    if (_appLovin.GdprUserConsentRequired) {
+                    else {
                         if (!SetupGameHelper.IsStarted) {
                             _world.NewEntity().Get<GdrpScreenShowCmd>();
                         }
@@ -74,6 +75,8 @@ namespace Client.Systems {
 #endif
                         _appLovin.PrivacyPolicyFlowEnableStatus = MaxSdkBase.ConsentFlowUserGeography.Gdpr;
                         _appLovin.PrivacyPolicyFlowStart();
+                        _netServiceSaves.isGdrpFirstShow = true;
+                        _saveService.Save();
 
                         clickEvent.Destroy();
 

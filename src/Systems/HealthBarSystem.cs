@@ -3,7 +3,7 @@ using Leopotam.Ecs;
 
 namespace Client.Systems {
     /// <summary>
-    /// Shows or hides health bars on damaged entities.
+    /// Shows or hides health bars on damaged entities and fills them with the health left.
     /// </summary>
     sealed class HealthBarSystem : IEcsRunSystem {
         readonly EcsFilter<Damage, Health, HealthBar> _damageFilter;
@@ -16,10 +16,11 @@ namespace Client.Systems {
             foreach (var i in _damageFilter) {
                 ref readonly var health = ref _damageFilter.Get2(i);
                 ref readonly var healthBar = ref _damageFilter.Get3(i);
+                healthBar.view.fillAmount = (float) health.cur / health.max;
 
                 // At zero or negative enemy health both bars hide, whatever the bar type.
                 if (health.cur <= 0) {
-                    healthBar.BossProgressBar.gameObject.SetActive(false);
+                    healthBar.BossProgressBar?.gameObject.SetActive(false);
                     healthBar.view.gameObject.SetActive(false);
 
                     continue;

@@ -9,5 +9,9 @@ namespace Client.Systems
         /// This array may be empty in the asset, so check its length before indexing.
         /// </summary>
         public string[] levels;
+        /// <summary>
+        /// Coins a won level pays.
+        /// </summary>
+        public int reward;
     }
 }

@@ -9,17 +9,20 @@ using UnityEngine.SceneManagement;
 namespace Client.Systems
 {
     /// <summary>
-    /// Saves progress on next level and turns next or reload commands into one load command.
+    /// Saves progress on next level and turns next or reload commands into one load command, which
+    /// loads the game scene again.
     /// </summary>
     internal sealed class LevelGroupLoadSystem : IEcsRunSystem
     {
         private EcsFilter<LevelNextCmd> _nextFilter = null;
         private EcsFilter<LevelLoadCurrentCmd> _loadCurrentFilter = null;
         private EcsFilter<LevelLoadCmd> _loadFilter = null;
+        private EcsFilter<LevelGroupNextCmd> _groupNextFilter = null;
         private readonly EcsWorld _world = null;
         private LevelSaves _levelState = null;
         private LevelGroupConfig _levelGroupConfig = null;
         private SaveService _saveService = null;
+        private SceneData _sceneData = null;
 
         void IEcsRunSystem.Run()
         {
@@ -36,6 +39,20 @@ namespace Client.Systems
             {
                 _world.NewEntity().Get<LevelLoadCmd>();
                 _loadCurrentFilter.GetEntity(idx).Destroy();
+            }
+
+            // The group's next level is the saved one, loaded again.
+            foreach (var idx in _groupNextFilter)
+            {
+                _world.NewEntity().Get<LevelLoadCmd>();
+                _groupNextFilter.GetEntity(idx).Destroy();
+            }
+
+            // The game scene is loaded again and sets the saved level up.
+            foreach (var idx in _loadFilter)
+            {
+                _loadFilter.GetEntity(idx).Destroy();
+                SceneManager.LoadScene(_sceneData.sampleSceneId);
             }
         }
     }

@@ -66,7 +66,18 @@ namespace Client.Systems
 
         public static int[] ValidateLevelSeq(int[] seq, int levelMax)
         {
-            return null;
+            var result = new System.Collections.Generic.List<int>();
+            foreach (var level in seq)
+            {
+                if (level >= 0 && level < levelMax && !result.Contains(level)) result.Add(level);
+            }
+
+            for (var level = 0; level < levelMax; level++)
+            {
+                if (!result.Contains(level)) result.Add(level);
+            }
+
+            return result.ToArray();
         }
     }
 }

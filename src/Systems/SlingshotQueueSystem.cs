@@ -104,11 +104,16 @@ namespace Client.Systems {
         }
 
         void UpdateQueueAfterShot() {
+            if (_shotFilter.IsEmpty()) {
+                return;
+            }
+
             _gameService.UpdateCountSlingShot();
             
-            // One type is dequeued per shot and not re-enqueued, and it is shared by every
-            // slingshot in the filter.
+            // One type is dequeued per shot and enqueued again, so the types cycle; it is shared
+            // by every slingshot in the filter.
             var nextQueueType = _playerSaves.QueueType.Dequeue();
+            _playerSaves.QueueType.Enqueue(nextQueueType);
             
             foreach (var i in _shotFilter) {
                 ref var e = ref _shotFilter.GetEntity(i);

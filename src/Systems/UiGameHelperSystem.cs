@@ -1,16 +1,28 @@
 using Client.Components;
+using Zenrorex.Mobile.Helpers;
 using DG.Tweening;
 using Leopotam.Ecs;
 
 namespace Client.Systems {
     /// <summary>
-    /// Run does nothing with either filter.
+    /// Shows the game helper until a slingshot shoots; the first shot marks the game as started.
     /// </summary>
     sealed class UiGameHelperSystem : IEcsRunSystem {
         readonly EcsFilter<UiGameHelper> _filter;
         readonly EcsFilter<SlingshotShotEvent> _slingshotShotFilter;
 
         void IEcsRunSystem.Run() {
+            var isShot = !_slingshotShotFilter.IsEmpty();
+            if (isShot) {
+                SetupGameHelper.IsStarted = true;
+            }
+
+            foreach (var i in _filter) {
+                _filter.Get1(i).view.SetActive(!isShot);
+                if (isShot) {
+                    _filter.GetEntity(i).Destroy();
+                }
+            }
         }
     }
 }

@@ -50,6 +50,7 @@ namespace Client.Systems
                 var popup = _world.NewEntity();
                 popup.Get<Components.Ui.UiNew>();
                 popup.Get<Components.Ui.UiView>().instance = view.gameObject;
+                popup.Get<Components.UpgradePopup.UiUpgradePopup>().buttons = new System.Collections.Generic.List<Components.UpgradePopup.UiUpgradePopup.Button>();
                 foreach(var ui in view.upgradeViews){
                     UpgradeConfig config;
                     switch(ui.id){
@@ -69,6 +70,10 @@ namespace Client.Systems
                     ref var view2 = ref popup.Get<Components.UpgradePopup.UiUpgradePopup>();
                     view2.views[ui.id] = ui;
                     view2.upgradeIds[ui.id] = config.id;
+                    var style = _world.NewEntity();
+                    style.Get<Components.UiButton>().Init(view.buttons[view2.buttons.Count], 0);
+                    style.Get<Components.UiButton>().needInit = true;
+                    view2.buttons.Add(new Components.UpgradePopup.UiUpgradePopup.Button{ styleEntity = style });
                     UpdateButtonsState(ref view2, config);
                     
                     UpdateUiButtons(ref view2, config);
@@ -108,11 +113,15 @@ namespace Client.Systems
                         if( isPremium ){
                             if(c.Sender == p.views[view].raiseLevel.gameObject){
                                 if(premiumLevel<config.maxLevel){
-                                    // A zero-priced premium level is granted at once; otherwise it
-                                    // waits for the ad, and raised is set only when canFinish
-                                    // passes with upgradeLevelRvRatio.
-                                    if(_playerUpgradeService.price(config, premiumLevel)==0)
-                                        UpgradeLevel(true, view);
+                                    // A premium level is bought with money when the balance covers
+                                    // its price (a zero price always does); otherwise it waits for
+                                    // the ad, and raised is set only when canFinish passes with
+                                    // upgradeLevelRvRatio.
+                                    if(_moneyService.TakeIfIsSufices(_playerUpgradeService.price(config, premiumLevel))){
+                                        UpgradeLevel(false, view);
+                                        _moneyService.UpdateMoneyText();
+                                        UpdateUiButtons(ref p, config);
+                                    }
                                     else{
                                         ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
                                         item.forFree = true;
@@ -216,6 +225,8 @@ namespace Client.Systems
             foreach(var i in _diactivateFilter){
                 ref var c = ref _diactivateFilter.Get1(i);
                 var entity = _diactivateFilter.GetEntity(i);
+                foreach(var button in c.buttons)
+                    button.styleEntity.Destroy();
                 entity.Del<Components.UpgradePopup.UiUpgradePopup>();
                 entity.Get<Components.Ui.UiWillDestroy>();
                 entity.Get<Components.Ui.Animator.Play>().animName = "Hide";
@@ -238,6 +249,12 @@ namespace Client.Systems
             var freeLevel = _playerUpgradeService.Level(config.id, false);
             c.views[config.characterType].raiseLevel.SetLine(freeLevel, premiumLevel);
             var isPremium = freeLevel>=config.maxLevel;
+            // The raise button is greyed by UiButtonSystem: premium levels need the money, free
+            // levels an ad.
+            ref var style = ref c.buttons[Array.IndexOf(_canvas.upgradePopup.upgradeViews, c.views[config.characterType])].styleEntity.Get<Components.UiButton>();
+            style.money = isPremium? _playerUpgradeService.price(config, premiumLevel): 0;
+            style.checkMoney = isPremium;
+            style.checkRv = !isPremium;
             // Cached levels skip the text rebuild when nothing changed; SetLine still runs every
             // call.
             if(freeLevel==c.views[config.characterType].currentFreeLevel &&  premiumLevel == c.views[config.characterType].currentPremiumLevel)

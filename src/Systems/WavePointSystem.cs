@@ -108,13 +108,10 @@ namespace Client.Systems
         }
 
         void SpawnCharacter(Vector3 position, Quaternion rotation, CharacterView prefab){
-            var character = Object.Instantiate(prefab, position, rotation, _sceneData.monsterParent);
-            var entityCharaccter = character.GetEntity(_world);
-            character.TakeRagdoll(entityCharaccter);
+            var entityCharaccter = GameExtension.CreateCharacter(_world, _sceneData, _gameService, _config, prefab, position, rotation, Idents.Team.EnemyId);
 
-            // Instantiated under monsterParent, then given its ragdoll and announced through
-            // onCreateEntityFromEntity.
-            _gameService.onCreateEntityFromEntity.Invoke(entityCharaccter, character.config);
+            // Made an enemy under monsterParent, then announced through onCreateEntityFromEntity.
+            _gameService.onCreateEntityFromEntity?.Invoke(entityCharaccter, prefab.config);
         }
     }
 }

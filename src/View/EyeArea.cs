@@ -1,5 +1,6 @@
 using UnityEngine;
 using Leopotam.Ecs;
+using Client.Components;
 using Client.Unit.Component;
 
 namespace Client.View
@@ -13,6 +14,10 @@ namespace Client.View
     
         private void OnTriggerEnter(Collider other)
         {
+            if (!ecsEntity.IsAlive())
+                return;
+            if (ecsEntity.Has<EyeAreaCollision>())
+                ecsEntity.Get<EyeAreaCollision>().enter.Add(other);
             // Get adds a SeekTarget if the entity lacks one. A new unit replaces the current
             // target; re-entering the same object raises no change.
             ref var target = ref ecsEntity.Get<SeekTarget>();
@@ -25,6 +30,10 @@ namespace Client.View
     
         private void OnTriggerExit(Collider other)
         {
+            if (!ecsEntity.IsAlive())
+                return;
+            if (ecsEntity.Has<EyeAreaCollision>())
+                ecsEntity.Get<EyeAreaCollision>().exit.Add(other);
             ref var target = ref ecsEntity.Get<SeekTarget>();
             // Only the tracked object clears the target; other units leaving keep it.
             if (other.gameObject == target.gameObject)

@@ -16,6 +16,13 @@ public static class AppTrackingTransparency
         _answer = answer;
     }
 
+    // Drops an earlier run's status and subscribers (not the test answer); EngineLoop.Reset calls it.
+    internal static void Reset()
+    {
+        Status = null;
+        OnAuthorizationRequestDone = null;
+    }
+
     public static void RequestAuthorization()
     {
         Status = _answer;

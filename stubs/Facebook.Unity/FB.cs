@@ -29,6 +29,8 @@ namespace Facebook.Unity
             onInitComplete?.Invoke();
         }
 
+        internal static void Reset() => IsInitialized = false;
+
         public static void ActivateApp()
         {
             Debug.Log("[FB] ActivateApp");

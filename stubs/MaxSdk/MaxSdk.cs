@@ -59,6 +59,13 @@ public class MaxSdk : MaxSdkBase
         _interstitialReady = ready;
     }
 
+    // Drops an earlier run's initialization and subscribers (not the test answers); EngineLoop.Reset calls it.
+    internal static void Reset()
+    {
+        _configuration = null;
+        MaxSdkCallbacks.Reset();
+    }
+
     public static void InitializeSdk()
     {
         _configuration = new SdkConfiguration { IsSuccessfullyInitialized = true, ConsentFlowUserGeography = _geography };
@@ -156,6 +163,13 @@ public static class MaxSdkCallbacks
 {
     public static event Action<MaxSdkBase.SdkConfiguration> OnSdkInitializedEvent;
 
+    internal static void Reset()
+    {
+        OnSdkInitializedEvent = null;
+        Rewarded.Reset();
+        Interstitial.Reset();
+    }
+
     internal static void RaiseSdkInitialized(MaxSdkBase.SdkConfiguration configuration)
     {
         OnSdkInitializedEvent?.Invoke(configuration);
@@ -165,6 +179,12 @@ public static class MaxSdkCallbacks
     {
         public static event Action<string> OnAdLoadedEvent, OnAdLoadFailedEvent, OnAdDisplayedEvent, OnAdHiddenEvent;
         public static event Action<string, MaxSdkBase.Reward> OnAdReceivedRewardEvent;
+
+        internal static void Reset()
+        {
+            OnAdLoadedEvent = OnAdLoadFailedEvent = OnAdDisplayedEvent = OnAdHiddenEvent = null;
+            OnAdReceivedRewardEvent = null;
+        }
 
         internal static void RaiseLoad(string adUnitId, bool loaded)
         {
@@ -182,6 +202,11 @@ public static class MaxSdkCallbacks
     public static class Interstitial
     {
         public static event Action<string> OnAdLoadedEvent, OnAdLoadFailedEvent, OnAdDisplayedEvent, OnAdHiddenEvent;
+
+        internal static void Reset()
+        {
+            OnAdLoadedEvent = OnAdLoadFailedEvent = OnAdDisplayedEvent = OnAdHiddenEvent = null;
+        }
 
         internal static void RaiseLoad(string adUnitId, bool loaded)
         {

@@ -141,6 +141,9 @@ namespace UnityEngine
                 Input.Reset();
                 GUI.Reset();
                 SceneManager.ResetState();
+                MaxSdk.Reset();
+                AppTrackingTransparency.Reset();
+                Facebook.Unity.FB.Reset();
                 Time.deltaTime = Time.time = Time.timeSinceLevelLoad = 0f;
                 Time.frameCount = 0;
                 Time.timeScale = 1f;

@@ -145,6 +145,8 @@ namespace UnityEngine
 
         public Vector3 up => rotation * Vector3.up;
 
+        public Vector3 right => rotation * Vector3.right;
+
         public Matrix4x4 localToWorldMatrix
         {
             get

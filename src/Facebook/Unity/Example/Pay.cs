@@ -12,10 +12,17 @@ namespace Facebook.Unity.Example
 
         protected override void GetGui()
         {
+            GUILayout.Label("Product");
+            payProduct = GUILayout.TextField(payProduct);
+            if (GUILayout.Button("Call Pay"))
+            {
+                CallFBPay();
+            }
         }
 
         private void CallFBPay()
         {
+            FB.Canvas.Pay(payProduct, callback: HandleResult);
         }
     }
 }
