@@ -53,7 +53,12 @@ namespace Example
             switch (verb)
             {
                 case "click":
-                    Emitter().Click(Find(arg));
+                    var target = Find(arg);
+                    Emitter().Click(target);
+                    foreach (var handler in target.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
+                    {
+                        handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { pointerPress = target });
+                    }
                     Frames(1);
                     break;
                 case "down":
@@ -61,7 +66,9 @@ namespace Example
                     Frames(1);
                     break;
                 case "gui":
-                    GUI.PressButton(arg);
+                    var eq = arg.IndexOf('=');
+                    if (eq < 0) GUI.PressButton(arg);
+                    else GUI.SetText(arg.Substring(0, eq), arg.Substring(eq + 1));
                     Frames(1);
                     break;
                 case "tap":

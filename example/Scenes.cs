@@ -72,6 +72,22 @@ namespace Example
             game.config = _config;
             game.canvasView = canvas;
             game.uiEmitter = canvas.GetComponent<EcsUiEmitter>();
+            Tools(game.sceneData.fullSceneRoot);
+        }
+
+        /// <summary>
+        /// The scene's test tools: a ragdoll thrower and the Facebook pay page.
+        /// </summary>
+        private static void Tools(Transform level)
+        {
+            var thrower = Add<TestThrowRagdoll>("TestThrowRagdoll", level);
+            thrower.point1 = Point("ThrowFrom", thrower.transform, -6, 0, 10);
+            thrower.point2 = Point("ThrowTo", thrower.transform, 6, 0, 10);
+            thrower.speed = 6;
+            thrower.throwHeight = 1;
+            thrower.throwTorque = 5;
+            thrower.characterRagdolls = new[] { Object.Instantiate(_config.CharacterPrefabs[0].characterRagdollPrefab.ragdoll1, thrower.transform) };
+            Obj("Pay", level).AddComponent(typeof(GameStartup).Assembly.GetType("Facebook.Unity.Example.Pay"));
         }
 
         private static SceneData BuildSceneData(Camera camera, CanvasView canvas)
@@ -86,6 +102,9 @@ namespace Example
             data.fullSceneRoot = level;
             data.slingshotView = Slingshot(level);
             data.door = Door(level);
+            var ground = Obj("Ground", level).AddComponent<BoxCollider>();
+            ground.center = new Vector3(0, -0.5f, 15);
+            ground.size = new Vector3(60, 1, 60);
             data.doorHealth = 100;
             data.enemyWavePoints = new[]
             {
@@ -277,6 +296,7 @@ namespace Example
             s.closeButton = Btn("S_CloseButton", s.transform);
             Btn("S_ToMenuButton", s.transform);
             s.privacyLabelClickAction = Text("PrivacyLabel", s.transform, "Privacy policy").gameObject.AddComponent<UiClickAction>();
+            s.privacyLabelClickAction.gameObject.AddComponent<TextUrlLink>().url = "https://studio.example/privacy-policy/";
             s.ScreenType = ScreenType.Settings;
             return s;
         }
@@ -345,7 +365,7 @@ namespace Example
 
         private static SpecialUnitButton SpecialUnitButton(Transform parent)
         {
-            var b = Add<SpecialUnitButton>("SpecialUnitButton", parent, false);
+            var b = Add<SpecialUnitButton>("SpecialUnitButton", parent);
             var t = b.transform;
             b.instace = b;
             b.no = Obj("No", t);
@@ -452,7 +472,7 @@ namespace Example
             };
             _enemies = new[]
             {
-                Character("Orc", UnitAttackType.Melee, 60, 8, null),
+                Character("Orc", UnitAttackType.Melee, 60, 8, null, attackOnlyDoor: true),
                 Character("OrcArcher", UnitAttackType.Remote, 40, 6, null)
             };
             c.StonePpefab = _stone.prefab;
@@ -464,7 +484,7 @@ namespace Example
             c.enemy = new EnemyConfig { canExitOfAttackDoorIfSelfHit = true };
             c.characters = new CharactersConfig();
             c.upgrade = Upgrade(PlayerUpgradeService.unitsId, CharacterConfig.Type.Knight);
-            c.level = new LevelConfig { levels = new[] { "Level 1", "Level 2", "Level 3" } };
+            c.level = new LevelConfig { levels = new[] { "Level 1", "Level 2", "Level 3" }, reward = 25 };
             c.maxLevel = c.level.levels.Length;
             c.playerExperience = Experience(c.CharacterPrefabs[0]);
             c.levelGroupConfig = LevelGroups(c.level.levels);
@@ -559,7 +579,7 @@ namespace Example
             return new AdsConfig { applovin = (AdsConfig.AppLovin)applovin, interstitialCooldownInSeconds = 30, minLevelForRewardedVideos = 1 };
         }
 
-        private static CharacterView Character(string name, UnitAttackType attack, int health, int damage, CharacterConfig config)
+        private static CharacterView Character(string name, UnitAttackType attack, int health, int damage, CharacterConfig config, bool attackOnlyDoor = false)
         {
             var v = Add<CharacterView>(name, _assets);
             var go = v.gameObject;
@@ -574,6 +594,7 @@ namespace Example
             go.AddComponent<TargetView>();
             go.AddComponent<ContainerCharacterResfForFx>();
             go.AddComponent<CharacterAnim>().characterView = v;
+            go.AddComponent<FocusPointHolder>().focusPoint = Point("FocusPoint", v.transform, 0, 1, 0);
             v.bodyMeshRenderer = Add<SkinnedMeshRenderer>("Body", v.transform);
             v.bodyMeshRenderer.sharedMaterial = Mat(name);
             v.blowPoint = Point("BlowPoint", v.transform, 0, 1, 0.5f);
@@ -591,6 +612,7 @@ namespace Example
             v.projectile = attack == UnitAttackType.Remote ? _arrow : null;
             v.health = health;
             v.damage = damage;
+            v.attackOnlyDoor = attackOnlyDoor;
             v.config = config;
             v.deadMaterial = Mat("Dead");
             v.characterRagdollPrefab = Ragdoll(name + "Ragdoll");
@@ -607,6 +629,9 @@ namespace Example
             w.ragdoll1.blendBones = w.ragdoll1.rbBones.Select(b => b.transform).ToArray();
             w.ragdoll1.standUpDuration = 0.5f;
             w.checkVelocityBody = w.ragdoll1.rbBones[0];
+            w.gameObject.AddComponent<RayData>().Rigidbody = w.checkVelocityBody;
+            w.gameObject.AddComponent<RayDataView>().Speed = 12;
+            w.gameObject.AddComponent<RayDataBigBossView>();
             w.ragdoll2 = Add<CharacterRagdoll2>("Ragdoll2", w.transform);
             w.ragdoll2.gameObject.AddComponent<Animator>();
             w.ragdoll2.blendBones = w.ragdoll2.blendPosition = Rig(w.ragdoll2.transform, out w.ragdoll2.hipsForward).Select(b => b.transform).ToArray();

@@ -32,9 +32,13 @@ namespace Example
                 if (go != null && go.activeInHierarchy && go != canvas.gameObject) shown.Add(field.Name);
             }
 
-            return $"screens: {string.Join(",", shown)} | coins: {Label(canvas.coinLabels)} | level: {Label(canvas.levelLabels)}"
+            var grey = Object.FindObjectsOfType<Client.UIButtonStyle>()
+                .Where(b => b.graphics.Length > 0 && b.graphics[0].material == b.grayscaleMaterial).Select(b => b.name).ToList();
+            var screens = canvas.GetComponent<Canvas>().enabled ? string.Join(",", shown) : "none (canvas off)";
+            return $"screens: {screens} | coins: {Label(canvas.coinLabels)} | level: {Label(canvas.levelLabels)}"
                 + $" | bars: slingshot {Fill(canvas.slingshotBarImage)} progress {Fill(canvas.gameScreen?.progressBar?.barImage)}"
-                + $" | teams: {Teams()}";
+                + $" | teams: {Teams()}" + (grey.Count > 0 ? $" | grey: {string.Join(",", grey)}" : "")
+                + (canvas.winScreen.gameObject.activeInHierarchy ? $" | win: reward {Label(canvas.winScreen.rewardsLabel)} bar {canvas.winScreen.transform.Find("UnlockPercent").GetComponent<TMPro.TextMeshProUGUI>().text}%" : "");
         }
 
         public static Dictionary<int, int> LivingPerTeam()

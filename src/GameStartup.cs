@@ -132,6 +132,9 @@ namespace Client {
             _systems.OneFrame<Damage>();
             _systems.OneFrame<CharacterNavMeshReboot>();
             _systems.OneFrame<CoinsAddOfWorldCmd>();
+            _systems.OneFrame<SlingshotShotEvent>();
+            _systems.OneFrame<SlingshotBulbSpawnRandomCmd>();
+            _systems.OneFrame<SlingshotCreateProjectileCmd>();
 
             _systems.Init();
 

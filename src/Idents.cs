@@ -26,9 +26,20 @@ namespace Client
         public static class Anim
         {
             /// <summary>
-            /// Static, not readonly, so these hold 0 until something assigns them.
+            /// Animator parameter hashes, each of the parameter named as its field.
             /// </summary>
             public static int arrowHit, fall, reset, isAttack, isWalk, playMusic, die;
+
+            static Anim()
+            {
+                arrowHit = UnityEngine.Animator.StringToHash("arrowHit");
+                fall = UnityEngine.Animator.StringToHash("fall");
+                reset = UnityEngine.Animator.StringToHash("reset");
+                isAttack = UnityEngine.Animator.StringToHash("isAttack");
+                isWalk = UnityEngine.Animator.StringToHash("isWalk");
+                playMusic = UnityEngine.Animator.StringToHash("playMusic");
+                die = UnityEngine.Animator.StringToHash("die");
+            }
         }
     }
 }

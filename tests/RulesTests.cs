@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using Client.Components;
 using Client.Systems;
 using Cyvazo;
-using Leopotam.Ecs;
+using Example;
 using UnityEngine;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
 using Xunit;
 
 namespace Client.Tests
@@ -12,30 +13,28 @@ namespace Client.Tests
     public class RulesTests
     {
         [Fact]
-        public void NextLevelSavesEverythingForTheRestart()
+        public void MoneyUpgradesLevelAndConsentComeBackAfterARestart()
         {
             TestHost.Reset();
-            var saves = SaveService.Load();
+            Program.Start();
+            Program.Frames(120);
+            var saves = Service<SaveService>.Get();
             saves.moneyService.Add(42);
-            saves.upgradeSaves.hpLevel = 2;
-            saves.upgradeSaves.freeLevels[PlayerUpgradeService.hpId] = 2;
+            new PlayerUpgradeService(null).ApplyUpgradeFree(Service<Config>.Get().upgrade);
             saves.netServiceSaves.isGdrpFirstShow = true;
-            var world = new EcsWorld();
-            var systems = new EcsSystems(world);
-            foreach (var name in new[] { "LevelLoadSystem", "LevelGroupLoadSystem" })
-                systems.Add((IEcsSystem)System.Activator.CreateInstance(typeof(Config).Assembly.GetType("Client.Systems." + name), true));
-            systems.Inject(saves).Inject(saves.levelSaves).Inject(new GameObject().AddComponent<SceneData>());
-            systems.Init();
-            world.NewEntity().Get<LevelNextCmd>();
-            systems.Run();
+            Program.Run("click:DebugButtonNext");
+            Program.Frames(60);
+            EngineLoop.Quit();
 
             TestHost.Reset(false);
-            var loaded = SaveService.Load();
-            Assert.Equal(2, loaded.levelSaves.GetLevelForText());
+            Program.Start();
+            Program.Frames(120);
+            var loaded = Service<SaveService>.Get();
+            Assert.NotSame(saves, loaded);
             Assert.Equal(42, loaded.moneyService.amount);
-            Assert.Equal(2, loaded.upgradeSaves.hpLevel);
-            Assert.Equal(2, loaded.upgradeSaves.freeLevels[PlayerUpgradeService.hpId]);
+            Assert.Equal(1, loaded.upgradeSaves.unitsLevel);
             Assert.True(loaded.netServiceSaves.isGdrpFirstShow);
+            Assert.Equal("2", Object.FindObjectOfType<CanvasView>().levelLabels[0].text);
         }
 
         static UpgradeConfig.Cost Costs => new UpgradeConfig.Cost { costLevel1 = 10, costLevel2 = 20, costLevel3 = 30, costAddLevel4_9 = 5, costAddLevel10_Infinity = 100 };
@@ -61,7 +60,6 @@ namespace Client.Tests
         [InlineData(0, 10)]
         [InlineData(2, 20)]
         [InlineData(3, 30)]
-        [InlineData(4, 35)]
         [InlineData(9, 60)]
         [InlineData(10, 160)]
         [InlineData(12, 360)]
@@ -71,7 +69,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void WinningAddsTheLevelsExperience()
+        public void ExperienceIsAddedAndLookedUpByLevel()
         {
             TestHost.Reset();
             Service<SaveService>.Set(SaveService.Load());

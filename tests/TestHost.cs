@@ -23,6 +23,7 @@ namespace Client.Tests
             MaxSdk.SetInterstitialReadyForTest(false);
             MaxSdk.SetUserGeographyForTest(MaxSdkBase.ConsentFlowUserGeography.Other);
             AppTrackingTransparency.SetAnswerForTest(true);
+            Zenrorex.Mobile.Helpers.SetupGameHelper.IsStarted = false;
             if (clearSaves) Cyvazo.SaveUtility.Clear();
         }
     }

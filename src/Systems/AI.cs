@@ -47,36 +47,40 @@ namespace Client.Systems {
             }
 
             ch.view.navAgent.ResetPath();
-            if(entity.Has<AiRemouteAttack>() == false) {
-                Hit(_world, ref ch, ref eye, entity);
-            }
-        }
-
-        /// <summary>
-        /// Hits the eye target once per attack period with the character's damage.
-        /// </summary>
-        internal static void Hit(EcsWorld world, ref Character ch, ref EyeArea2 eye, EcsEntity entity) {
-            ref var timer = ref entity.Get<Components.Timer>();
-            if(timer.isFinish == false) {
+            if(entity.Has<AiRemouteAttack>() || IsAttackReady(ref ch, entity) == false) {
                 return;
             }
-
-            timer.value = Time.time + attackPeriod;
-            ch.view.SetTrigger(Idents.Anim.isAttack);
 
             ref var damage = ref eye.targetEntity.Get<Damage>();
             damage.target = eye.targetEntity;
             damage.amount += ch.damage;
 
             if(eye.targetEntity.Has<Character>()) {
-                world.NewEntity().Get<CharacterDamagePrepare>().Init(eye.targetEntity, eye.target, entity, ch.damage);
+                _world.NewEntity().Get<CharacterDamagePrepare>().Init(eye.targetEntity, eye.target, entity, ch.damage);
             }
+        }
+
+        /// <summary>
+        /// A character attacks once per attack period.
+        /// </summary>
+        internal static bool IsAttackReady(ref Character ch, EcsEntity entity) {
+            ref var timer = ref entity.Get<Components.Timer>();
+            if(timer.isFinish == false) {
+                return false;
+            }
+
+            timer.value = Time.time + attackPeriod;
+            ch.view.SetTrigger(Idents.Anim.isAttack);
+            return true;
         }
     }
     
     internal sealed class AiRemouteAttackSystem : IEcsRunSystem {
         private EcsFilter<Character, EyeArea2, AiRemouteAttack> _filter;
         private EcsWorld _world;
+        private Config _config;
+        private PoolService _poolService;
+        private TrailService _trailService;
 
         void IEcsRunSystem.Run() {
             foreach (var idx in _filter) {
@@ -90,10 +94,31 @@ namespace Client.Systems {
                 lookDirection.y = 0;
                 ch.forward = lookDirection == Vector3.zero ? Vector3.forward : lookDirection.normalized;
 
-                if(eye.targetDistance <= ch.view.meeleAttackDistance) {
-                    AiAttackSystem.Hit(_world, ref ch, ref eye, _filter.GetEntity(idx));
+                if(eye.targetDistance <= ch.view.meeleAttackDistance && AiAttackSystem.IsAttackReady(ref ch, _filter.GetEntity(idx))) {
+                    Shoot(ref ch, ref eye);
                 }
             }
+        }
+
+        /// <summary>
+        /// Shoots the character's projectile from its arrow parent straight at the target, at the
+        /// speed arrows fly; its body and trail are taken together.
+        /// </summary>
+        void Shoot(ref Character ch, ref EyeArea2 eye) {
+            var config = ch.view.projectile;
+            var start = ch.view.GetArrowParent().position;
+            var aim = eye.target.position + Vector3.up * (start.y - ch.position.y);
+            var body = _poolService.GetObject(config.prefab, _poolService.projectile).transform;
+            body.position = start;
+
+            var entity = _world.NewEntity();
+            ref var arrow = ref entity.Get<Arrow>();
+            arrow.Init(start, (aim - start).normalized * _config.arrowConfig.stepLength, ch.teamId, config);
+            arrow.transform = body;
+            arrow.entity = entity;
+            arrow.damage = ch.damage;
+            arrow.hitLayerTag.arrowLayer = _config.enemyMask[ch.teamId];
+            entity.Get<BodyOriginHolder>() = new BodyOriginHolder { body = body.gameObject, bodyPrefab = body, originPrefab = config.prefab, originTrail = config.trailPrefab, trail = _trailService.GetTrail(config.trailPrefab, body), trailRoot = body };
         }
     }
 
@@ -167,6 +192,7 @@ namespace Client.Systems {
             var i = _filter.GetEntitiesCount() - 1;
             while(i >= 0) {
                 ref var arrow = ref _filter.GetEntity(i).Get<ArrowRemove>();
+                arrow.delay -= deltaTime;
                 if(arrow.delay <= 0) {
                     var bodyOriginVisitor = arrow.entity.Get<BodyOriginHolder>();
 
@@ -210,8 +236,14 @@ namespace Client.Systems {
             var i = _filter.GetEntitiesCount() - 1;
             while(i >= 0) {
                 ref var arrow = ref _filter.GetEntity(i).Get<Arrow>();
+                arrow.lifetime -= deltaTime;
+                arrow.velocity += arrow.useGravity ? Physics.gravity * deltaTime : Vector3.zero;
+                arrow.position += arrow.velocity * deltaTime;
+                arrow.forward = arrow.velocity.normalized;
+                arrow.transform.position = arrow.position;
+                arrow.transform.forward = arrow.forward;
                 // Expired arrows get an ArrowRemove with a 3 second delay and stop emitting
-                // trails, so existing trail segments fade out before pooling.
+                // trails, so existing trail segments fade out before pooling; they fly no more.
                 if(arrow.lifetime <= 0) {
                     var pt = _filter.GetEntity(i);
 
@@ -228,6 +260,7 @@ namespace Client.Systems {
 
                     ref var particleHolder = ref pt.Get<ParticleHolder>();
                     particleHolder.autodetroyTime = 3f;
+                    pt.Del<Arrow>();
                 }
 
                 i -= 1;

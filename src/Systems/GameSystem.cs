@@ -31,6 +31,7 @@ namespace Client.Systems
         private IYandexAppMetrica _yandexAppMetrica = null;
         private AnalyticsService _analyticsService = null;
         private SpecialUnitButtonConfig _specUnitConfig = null;
+        private PoolService _poolService = null;
 
         /// <summary>
         /// UI must exist before the level reloads, and the debug button is shown last.
@@ -106,6 +107,7 @@ namespace Client.Systems
                             _canvas.lobbyScreen.gameObject.SetActive(false);
                             _canvas.gameScreen.gameObject.SetActive(true);
                             Zenrorex.Mobile.Helpers.SetupGameHelper.IsStarted = true;
+                            _world.NewEntity().Get<UiGameHelper>().Init(_canvas.gameHelpPopup);
                             SlingshotShow();
                         }
                         break;
@@ -269,11 +271,26 @@ namespace Client.Systems
             ref var queue = ref entity.Get<SlingshotQueue>();
             queue._list = new System.Collections.Generic.List<SlingshotQueue.Item>();
             queue.ids = new System.Collections.Generic.List<int>();
-            entity.Get<SlingshotProjectiles>().Views = new System.Collections.Generic.List<SlingshotProjectile>();
+            entity.Get<SlingshotProjectiles>().Views = new System.Collections.Generic.List<SlingshotProjectile>
+            {
+                ProjectileCreate(BulletTypes.Boomerang, _config.Boomerang),
+                ProjectileCreate(BulletTypes.Character, _sceneData.slingshotView.characterRagdollPrefab.gameObject),
+                ProjectileCreate(BulletTypes.Rock, _config.StonePpefab)
+            };
             entity.Get<SlingshotQueueCreate>().View = _sceneData.slingshotView;
             entity.Get<Charged>();
             game.slingshotEntity = entity;
             return entity;
+        }
+
+        /// <summary>
+        /// A hidden projectile of the slingshot, from the pool its flight ends in.
+        /// </summary>
+        private SlingshotProjectile ProjectileCreate(BulletTypes type, GameObject prefab)
+        {
+            var view = _poolService.projectile.Instantiate(prefab);
+            view.SetActive(false);
+            return new SlingshotProjectile { Type = type, View = view };
         }
 
         private void InitUi()
@@ -284,6 +301,7 @@ namespace Client.Systems
             _canvas.winScreen.gameObject.SetActive(false);
             _canvas.failScreen.SetActive(false);
             _world.NewEntity().Get<UILevelGroupPopup>();
+            _world.NewEntity().Get<GdrpCheckShowCmd>();
         }
         
         /// <summary>

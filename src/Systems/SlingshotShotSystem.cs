@@ -39,6 +39,7 @@ namespace Client.Systems {
                 var usedProjectileSpinAnimObj = projectileObj.GetComponent<SpinAnimationObject>();
                 
                 Debug.Log("Shoot");
+                slingshotEntity.Get<SlingshotShotEvent>();
 
                 switch (usedProjectileType) {
                     case BulletTypes.Boomerang: {
@@ -102,6 +103,7 @@ namespace Client.Systems {
                     var data = c.view.BulletsOrdered.Dequeue();
 
                     Debug.LogError($"Projectile launched, type: [{data.Type}]");
+                    Fly(c, data);
 
                     switch (data.Type) {
                         case BulletTypes.Character: {

@@ -1,9 +1,12 @@
 using Client.Components;
-using Client.View;
+using Leopotam.Ecs;
 using UnityEngine;
 
 namespace Client.Systems {
     sealed partial class SlingshotShotSystem {
+        readonly SceneData _sceneData;
+        readonly Config _config;
+
         /// <summary>
         /// Clears the trails the used projectile drew, so its next flight starts a fresh one.
         /// </summary>
@@ -32,19 +35,13 @@ namespace Client.Systems {
             return Strike(c, create);
         }
 
-        /// <summary>
-        /// Strikes the character, which becomes the character of the shot in flight.
-        /// </summary>
         Transform StrikeStickman(Slingshot c, SlingshotProjectile create) {
-            var stickman = Strike(c, create);
-
-            BulletCollision.Instance.Character = create.View.GetComponent<CharacterView>();
-
-            return stickman;
+            return Strike(c, create);
         }
 
         /// <summary>
-        /// Puts the projectile at the spawn position facing the current target and orders its launch.
+        /// Puts the projectile at the spawn position facing the current target; the one of the
+        /// active slot's type is ordered for launch, once however often it is struck.
         /// </summary>
         Transform Strike(Slingshot c, SlingshotProjectile create) {
             var projectile = create.Transform;
@@ -56,9 +53,33 @@ namespace Client.Systems {
                 projectile.LookAt(c.view.CurrentTarget.transform);
             }
 
-            c.view.BulletsOrdered.Enqueue(create);
+            if (create.Type == _sceneData.GetCurrentProjectileType(ref c) && !c.view.BulletsOrdered.Contains(create)) {
+                c.view.BulletsOrdered.Enqueue(create);
+            }
 
             return projectile;
+        }
+
+        /// <summary>
+        /// A launched character flies on as a ragdoll that lands and joins the player's team; an
+        /// arrow or a stone flies as an arrow of the slingshot's config and damages what it hits.
+        /// </summary>
+        void Fly(Slingshot c, SlingshotProjectile data) {
+            if (data.Type == BulletTypes.Character) {
+                _world.NewEntity().Get<CharacterOfSlingshotCreate>().Init(c.characterRagdoll, c.stretchedCharacterViewPrefab, _sceneData.projectileTrailPrefab.gameObject);
+                return;
+            }
+
+            var config = data.Type == BulletTypes.Rock ? c.view.stoneConfig : c.view.arrowConfig;
+            var entity = _world.NewEntity();
+            ref var arrow = ref entity.Get<Arrow>();
+            arrow.Init(data.Transform.position, data.Transform.forward * c.view.throwForce, Idents.Team.PlayerId, config);
+            arrow.transform = data.Transform;
+            arrow.entity = entity;
+            arrow.damage = config.damage;
+            arrow.useGravity = config.useParabolicTrajectory;
+            arrow.hitLayerTag.arrowLayer = _config.enemyMask[Idents.Team.PlayerId];
+            entity.Get<BodyOriginHolder>() = new BodyOriginHolder { body = data.View, bodyPrefab = data.Transform, originPrefab = config.prefab, originTrail = config.trailPrefab, trailRoot = data.Transform };
         }
     }
 }

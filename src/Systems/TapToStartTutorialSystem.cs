@@ -19,6 +19,8 @@ namespace Client.Systems {
 
                 if (SetupGameHelper.IsStarted) {
                     e.Destroy();
+
+                    _canvas.TapToStartTutorial.SetActive(false);
                     
                     // Breaking here stops processing of any other tutorial entities this frame.
                     break;

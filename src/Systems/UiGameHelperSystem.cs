@@ -1,11 +1,10 @@
 using Client.Components;
-using Zenrorex.Mobile.Helpers;
 using DG.Tweening;
 using Leopotam.Ecs;
 
 namespace Client.Systems {
     /// <summary>
-    /// Shows the game helper until a slingshot shoots; the first shot marks the game as started.
+    /// Shows the game helper until a slingshot shoots.
     /// </summary>
     sealed class UiGameHelperSystem : IEcsRunSystem {
         readonly EcsFilter<UiGameHelper> _filter;
@@ -13,10 +12,6 @@ namespace Client.Systems {
 
         void IEcsRunSystem.Run() {
             var isShot = !_slingshotShotFilter.IsEmpty();
-            if (isShot) {
-                SetupGameHelper.IsStarted = true;
-            }
-
             foreach (var i in _filter) {
                 _filter.Get1(i).view.SetActive(!isShot);
                 if (isShot) {

@@ -11,6 +11,7 @@ namespace Client.Systems
     sealed class UiSpecialUnitButtonSystem : IEcsRunSystem
     {
         readonly EcsFilter<Components.Ui.SpecialUnitButton.Show> _showCmd;
+        readonly EcsFilter<Components.Ui.SpecialUnitButton.Button> _buttonFilter;
         readonly EcsFilter<Components.Ui.SpecialUnitButton.Button, Components.Ui.SpecialUnitButton.WaitClick> _previewWaitClickFilter;
         readonly EcsFilter<Components.Ui.SpecialUnitButton.Button, Components.Ui.SpecialUnitButton.WaitRv> _previewWaitRvFilter;
         readonly EcsFilter<Components.Ui.SpecialUnitButton.Button, Components.Ui.SpecialUnitButton.Hide> _hideFilter;
@@ -30,6 +31,7 @@ namespace Client.Systems
         /// </summary>
         void IEcsRunSystem.Run(){
             Show();
+            Click();
             UpdateActiveView();
             WaitClick();
             WaitRv();
@@ -54,6 +56,20 @@ namespace Client.Systems
                 e.Get<Components.Ui.SpecialUnitButton.UpdateViewActive>();
                 e.Get<Components.Ui.SpecialUnitButton.WaitClick>()
                     .until = Time.time + _config.waitClickTime;
+            }
+        }
+
+        /// <summary>
+        /// A tap on the button's click object marks it pressed and has its view applied this frame.
+        /// </summary>
+        void Click(){
+            foreach(var i in _buttonFilter){
+                foreach(var j in _clickEvent){
+                    if(_clickEvent.Get1(j).Sender == _buttonFilter.Get1(i).ui.click.gameObject){
+                        _buttonFilter.GetEntity(i).Get<Components.Ui.SpecialUnitButton.NeedClick>();
+                        _buttonFilter.GetEntity(i).Get<Components.Ui.SpecialUnitButton.UpdateViewActive>();
+                    }
+                }
             }
         }
 
@@ -166,6 +182,7 @@ namespace Client.Systems
                 entity.Del<Components.Ui.SpecialUnitButton.WaitClick>();
                 entity.Del<Components.Ui.SpecialUnitButton.WaitRv>();
                 entity.Del<Components.Ui.SpecialUnitButton.Button>();
+                entity.Get<Components.Ui.SpecialUnitButton.Button>();
                 entity.Get<Components.Ui.SpecialUnitButton.Hide>();
                 // In ad mode the fly command is created only from the ad success handler; in free
                 // mode it is created right away and logged as a free bonus.

@@ -13,6 +13,7 @@ namespace Client.Systems
     {
         readonly EcsFilter<WavePoint> _filter;
         readonly EcsFilter<WavePointSkipTimerCmd> _skipTimerFilter;
+        readonly EcsFilter<Game> _gameFilter;
         readonly EcsWorld _world;
         readonly SceneData _sceneData;
         readonly GameService _gameService;
@@ -27,6 +28,9 @@ namespace Client.Systems
         void IEcsRunSystem.Run(){
             foreach(var i in _filter){
                 ref var c = ref _filter.Get1(i);
+                if(c.needInit && _gameFilter.Get1(0).IsState(Game.State.Game)){
+                    InitWave(ref c, _filter.GetEntity(i));
+                }
                 if(c.isGaveUp){
                     c.isGaveUp = false;
                     if(c.bonusItem == EnemyWavePoint.BonusTypes.Many){
@@ -96,6 +100,27 @@ namespace Client.Systems
                     );
                 }
             }
+        }
+
+        /// <summary>
+        /// Once the game starts, the point waits its items' shortest delay, then brings the count
+        /// the shared config makes of its items' spawn counts; progress runs over a level group.
+        /// </summary>
+        void InitWave(ref WavePoint c, EcsEntity entity){
+            c.needInit = false;
+            c.startWave = c.levelRound;
+            c.startAfterWave = _config.maxLevel;
+            c.multFloat = _config.maxLevel;
+            c.offset = c.view.transform.position - _sceneData.inGameSpawnSlot.position;
+
+            var startCount = 0;
+            var delay = float.MaxValue;
+            foreach(var item in c.subItems){
+                startCount += GetSpawnCount(ref c, item);
+                delay = Mathf.Min(delay, item.delay);
+            }
+            c.remaining = _wavePointSharedConfig.getWaveUnitsCountConfig.Get(startCount, _upgradeSaves.unitsLevel);
+            entity.Get<WavePointSkipTimerCmd>().timer.value = Time.time + delay;
         }
 
         /// <summary>

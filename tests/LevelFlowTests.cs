@@ -1,0 +1,160 @@
+using System.Linq;
+using System.Reflection;
+using Client.Components;
+using Client.Systems;
+using Client.View;
+using Cyvazo;
+using Example;
+using Leopotam.Ecs;
+using UnityEngine;
+using Xunit;
+
+namespace Client.Tests
+{
+    public class LevelFlowTests
+    {
+        static CanvasView Canvas => Object.FindObjectOfType<CanvasView>();
+
+        static string LevelLabel => Canvas.levelLabels[0].text;
+
+        static EcsWorld World => (EcsWorld)typeof(GameStartup).GetField("_world", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(Object.FindObjectOfType<GameStartup>());
+
+        /// <summary>
+        /// The saved level, then the app started and the level begun with the start button.
+        /// </summary>
+        static void StartLevel(int savedLevel = 0, int money = 0)
+        {
+            TestHost.Reset();
+            var saves = SaveService.Load();
+            saves.levelSaves.level = savedLevel;
+            saves.moneyService.amount = money;
+            saves.Save();
+            Program.Start();
+            Program.Frames(120);
+            Program.Run("click:InitButton");
+        }
+
+        static void Kill(int teamId)
+        {
+            foreach (var view in Object.FindObjectsOfType<CharacterView>().Where(v => v.ecsEntity.Has<Character>() && v.ecsEntity.Get<Character>().teamId == teamId))
+            {
+                ref var damage = ref World.NewEntity().Get<Damage>();
+                damage.target = view.ecsEntity;
+                damage.amount = 100000;
+            }
+        }
+
+        /// <summary>
+        /// The enemies are killed as the waves bring them, until the level is won.
+        /// </summary>
+        static void WinLevel()
+        {
+            for (var i = 0; i < 1800 && !Canvas.winScreen.gameObject.activeSelf; i++)
+            {
+                if (i % 30 == 0) Kill(Idents.Team.EnemyId);
+                Program.Frames(1);
+            }
+        }
+
+        [Fact]
+        public void ALevelStartsInTheLobbyAndNextLoadsTheFollowingOneOnce()
+        {
+            StartLevel();
+            Assert.Equal("1", LevelLabel);
+            Assert.Contains("level_start {\"level\":1}", AppMetrica.ReportedEvents);
+            var slingshot = Object.FindObjectOfType<SceneData>().slingshotView.gameObject;
+            Assert.True(Canvas.gameScreen.gameObject.activeSelf && !Canvas.lobbyScreen.gameObject.activeSelf);
+            Assert.True(slingshot.activeSelf);
+
+            Program.Run("click:DebugButtonNext");
+            Program.Frames(2);
+            var canvas = Canvas;
+            Assert.Equal("2", LevelLabel);
+            Assert.True(canvas.lobbyScreen.gameObject.activeSelf && !canvas.gameScreen.gameObject.activeSelf);
+            Assert.False(Object.FindObjectOfType<SceneData>().slingshotView.gameObject.activeSelf);
+            Assert.Equal(1, SaveService.Load().levelSaves.level);
+            Program.Frames(60);
+            Assert.Same(canvas, Canvas);
+        }
+
+        [Fact]
+        public void KillingEveryEnemyWinsWithTheRewardAndTheLevelsPlaceInItsGroup()
+        {
+            StartLevel(1);
+            WinLevel();
+
+            Assert.True(Canvas.winScreen.gameObject.activeSelf);
+            Assert.Equal("25", Canvas.winScreen.rewardsLabel[0].text);
+            Assert.False(Canvas.failScreen.activeSelf);
+            Program.Frames(60);
+            Assert.Equal("66", GameObject.Find("UnlockPercent").GetComponent<TMPro.TextMeshProUGUI>().text);
+            Assert.StartsWith("level_finish {\"level\":2,\"result\":\"win\"", AppMetrica.ReportedEvents.Last(e => e.StartsWith("level_finish")));
+        }
+
+        [Fact]
+        public void LosingThePlayersLastCharacterFailsAndRestartPlaysTheSameLevelAgain()
+        {
+            StartLevel(1);
+            for (var i = 0; i < 10 && !Status.LivingPerTeam().ContainsKey(Idents.Team.PlayerId); i++)
+            {
+                Program.Run("down:Down");
+                Program.Frames(90);
+            }
+
+            Kill(Idents.Team.PlayerId);
+            Program.Frames(2);
+            Assert.True(Canvas.failScreen.activeSelf);
+            Assert.False(Canvas.winScreen.gameObject.activeSelf);
+            Assert.StartsWith("level_finish {\"level\":2,\"result\":\"lose\"", AppMetrica.ReportedEvents.Last(e => e.StartsWith("level_finish")));
+
+            Program.Run("click:BestRestartButton");
+            Program.Frames(2);
+            Assert.Equal("2", LevelLabel);
+            Assert.False(Canvas.failScreen.activeSelf);
+            Assert.Equal(1, Service<SaveService>.Get().levelSaves.level);
+        }
+
+        [Fact]
+        public void TheWinsCoinsFlyToTheCounterAndTheLabelsFollowTheBalance()
+        {
+            StartLevel(0, 7);
+            Assert.Equal("7", Canvas.coinLabels[0].text);
+            WinLevel();
+            Assert.Equal("7", Canvas.coinLabels[0].text);
+
+            Program.Frames(70);
+            Assert.Equal("32", Canvas.coinLabels[0].text);
+            Assert.Equal(32, Service<SaveService>.Get().moneyService.amount);
+        }
+
+        [Fact]
+        public void AWinPaysItsRewardOnceEvenIfTheLastEnemiesFallTwice()
+        {
+            StartLevel();
+            WinLevel();
+            World.NewEntity().Get<EnemyAllDeadEvent>();
+            Program.Frames(90);
+            Assert.Equal(25, Service<SaveService>.Get().moneyService.amount);
+            Assert.Equal("25", Canvas.coinLabels[0].text);
+        }
+
+        [Fact]
+        public void NextPastTheLastLevelGoesOnCountingWhileTheDebugNextReloadsIt()
+        {
+            StartLevel(2);
+            Program.Run("click:DebugButtonNext");
+            Program.Frames(2);
+            Assert.Equal("3", LevelLabel);
+            Assert.Equal(2, Service<SaveService>.Get().levelSaves.level);
+
+            Program.Run("click:InitButton");
+            WinLevel();
+            Program.Run("click:BestClaimButtonNoThanks");
+            Program.Frames(2);
+            Assert.Equal("4", LevelLabel);
+            Assert.Equal(3, SaveService.Load().levelSaves.level);
+            Assert.True(Canvas.lobbyScreen.gameObject.activeSelf);
+        }
+    }
+}

@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using System.Linq;
+using Client.Components;
+using Client.Systems;
+using Client.View;
+using Example;
+using Leopotam.Ecs;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace Client.Tests
+{
+    public class SlingshotTests
+    {
+        static SlingshotView View => Object.FindObjectOfType<SceneData>().slingshotView;
+        static BulletTypes Queued => View.IsLeftQueue ? View.QueueLeft.Type : View.QueueRight.Type;
+        static float Bar => Object.FindObjectOfType<CanvasView>().slingshotBarImage.fillAmount;
+        static int PlayerUnits => Status.LivingPerTeam().TryGetValue(Idents.Team.PlayerId, out var count) ? count : 0;
+
+        static void Play()
+        {
+            TestHost.Reset();
+            Program.Start();
+            Program.Frames(120);
+            Program.Run("click:InitButton");
+        }
+
+        /// <summary>
+        /// A press on the play area, and the pointer let go the next frame.
+        /// </summary>
+        static BulletTypes Shoot()
+        {
+            var type = Queued;
+            Program.Run("down:Down");
+            Program.Frames(1);
+            return type;
+        }
+
+        static void ShootUntil(BulletTypes type)
+        {
+            while (Queued != type)
+            {
+                Shoot();
+                Program.Frames(130);
+            }
+        }
+
+        [Fact]
+        public void APressChargesAndLettingGoShootsThenTheBarFillsWhileReloading()
+        {
+            Play();
+            var first = Queued;
+            Assert.Equal(1f, Bar);
+
+            Program.Run("down:Down");
+            Program.Run("tap:540,1200");
+            Assert.Equal(first, Queued);
+            Program.Frames(1);
+            Assert.NotEqual(first, Queued);
+            Assert.True(Bar < 0.05f);
+
+            Program.Frames(60);
+            Assert.InRange(Bar, 0.45f, 0.55f);
+            Program.Frames(70);
+            Assert.Equal(1f, Bar);
+        }
+
+        [Fact]
+        public void ACharacterShotFliesAsARagdollWithItsTrailAndJoinsThePlayersTeam()
+        {
+            Play();
+            ShootUntil(BulletTypes.Character);
+            var units = PlayerUnits;
+
+            Shoot();
+            Program.Frames(2);
+            var ragdoll = Object.FindObjectsOfType<CharacterRagdollWrapper>().Single(r => r.GetComponentInChildren<TrailRenderer>() != null);
+            Assert.True(ragdoll.checkVelocityBody.velocity.magnitude > 5);
+
+            Program.Frames(120);
+            Assert.True(ragdoll == null);
+            Assert.Equal(units + 1, PlayerUnits);
+        }
+
+        [Theory]
+        [InlineData(BulletTypes.Boomerang, 10)]
+        [InlineData(BulletTypes.Rock, 20)]
+        public void AnArrowOrStoneThatHitsAnEnemyDamagesIt(BulletTypes type, int damage)
+        {
+            Play();
+            ShootUntil(type);
+            Program.Frames(60);
+            var enemy = Object.FindObjectsOfType<CharacterView>().First(v => v.ecsEntity.IsAlive() && v.ecsEntity.Get<Character>().teamId == Idents.Team.EnemyId);
+            enemy.transform.position = new Vector3(0, 0, 5);
+            var health = enemy.ecsEntity.Get<Health>().cur;
+
+            Shoot();
+            Program.Frames(20);
+            Assert.Equal(health - damage, enemy.ecsEntity.Get<Health>().cur);
+        }
+
+        [Fact]
+        public void APressWhileReloadingShootsNothingAndTheQueueWrapsAround()
+        {
+            Play();
+            var shot = new List<BulletTypes> { Shoot() };
+            Program.Frames(30);
+            var queued = Queued;
+            Program.Run("down:Down");
+            Program.Frames(1);
+            Assert.Equal(queued, Queued);
+            Assert.InRange(Bar, 0.25f, 0.3f);
+
+            for (var i = 0; i < 3; i++)
+            {
+                Program.Frames(120);
+                shot.Add(Shoot());
+            }
+            Assert.Equal(3, shot.Take(3).Distinct().Count());
+            Assert.Equal(shot[0], shot[3]);
+        }
+
+        [Fact]
+        public void AnArrowWhoseLifetimeEndsGoesBackToThePool()
+        {
+            Play();
+            ShootUntil(BulletTypes.Boomerang);
+            Shoot();
+            var pool = Object.FindObjectsOfType<PoolContainer>().Single(p => p.name == "Boomerang pool");
+            Assert.Equal(0, pool.transform.childCount);
+
+            Program.Frames(60 * 6 + 10);
+            Assert.Equal(1, pool.transform.childCount);
+            Assert.False(pool.transform.GetChild(0).gameObject.activeSelf);
+        }
+    }
+}
