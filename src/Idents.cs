@@ -26,7 +26,7 @@ namespace Client
         public static class Anim
         {
             /// <summary>
-            /// Animator parameter hashes, each of the parameter named as its field.
+            /// The animator parameters' hashes, each parameter named as its field.
             /// </summary>
             public static int arrowHit, fall, reset, isAttack, isWalk, playMusic, die;
 
