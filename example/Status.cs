@@ -38,7 +38,7 @@ namespace Example
             return $"screens: {screens} | coins: {Label(canvas.coinLabels)} | level: {Label(canvas.levelLabels)}"
                 + $" | bars: slingshot {Fill(canvas.slingshotBarImage)} progress {Fill(canvas.gameScreen?.progressBar?.barImage)}"
                 + $" | teams: {Teams()}" + (grey.Count > 0 ? $" | grey: {string.Join(",", grey)}" : "")
-                + (canvas.winScreen.gameObject.activeInHierarchy ? $" | win: reward {Label(canvas.winScreen.rewardsLabel)} bar {canvas.winScreen.transform.Find("UnlockPercent").GetComponent<TMPro.TextMeshProUGUI>().text}%" : "");
+                + (canvas.winScreen.gameObject.activeInHierarchy ? $" | win: reward {Label(canvas.winScreen.rewardsLabel)} bar {WinText(canvas, "UnlockPercent")}% unlock {WinText(canvas, "UnitLabel")}" : "");
         }
 
         public static Dictionary<int, int> LivingPerTeam()
@@ -59,6 +59,8 @@ namespace Example
             var teams = LivingPerTeam();
             return teams.Count == 0 ? "none" : string.Join(" ", teams.OrderBy(t => t.Key).Select(t => $"{t.Key}:{t.Value}"));
         }
+
+        private static string WinText(CanvasView canvas, string label) => canvas.winScreen.transform.Find(label).GetComponent<TMPro.TextMeshProUGUI>().text;
 
         private static string SceneName() => Scenes.Current;
 

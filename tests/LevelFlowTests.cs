@@ -93,6 +93,19 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void WinningAddsTheLevelsExperienceAndTheWinScreenShowsTheItemItUnlocks()
+        {
+            StartLevel();
+            WinLevel();
+
+            var player = Service<SaveService>.Get().playerSaves;
+            Assert.Equal(10, player.experience);
+            Assert.Equal(1, player.experienceLevel);
+            Assert.Equal(new[] { true, false, false }, player.unlockPosMask);
+            Assert.Equal("Unit", GameObject.Find("UnitLabel").GetComponent<TMPro.TextMeshProUGUI>().text);
+        }
+
+        [Fact]
         public void LosingThePlayersLastCharacterFailsAndRestartPlaysTheSameLevelAgain()
         {
             StartLevel(1);
@@ -116,7 +129,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void TheWinsCoinsFlyToTheCounterAndTheLabelsFollowTheBalance()
+        public void TheWinsCoinsFlyToTheCounterTheLabelsFollowAndLeavingTheAppSavesThem()
         {
             StartLevel(0, 7);
             Assert.Equal("7", Canvas.coinLabels[0].text);
@@ -126,6 +139,8 @@ namespace Client.Tests
             Program.Frames(70);
             Assert.Equal("32", Canvas.coinLabels[0].text);
             Assert.Equal(32, Service<SaveService>.Get().moneyService.amount);
+            EngineLoop.Focus(false);
+            Assert.Equal(32, SaveService.Load().moneyService.amount);
         }
 
         [Fact]

@@ -41,6 +41,7 @@ namespace Client.Systems
                 _canvas.winScreen.gameObject.SetActive(true);
                 _canvas.winScreen.SetRewardText(_filter.Get2(idx).reward.ToString());
                 _canvas.winScreen.BarProcessStart();
+                ShowUnlock(_levelSaves.level + 1);
                 _canvas.PlayWinFx();
 
                 // Saved index is zero-based while analytics is one-based: index 4 reports level 6
@@ -51,6 +52,30 @@ namespace Client.Systems
                 // remove component
                 entity.Del<GameWin>();
             }
+        }
+
+        /// <summary>
+        /// The won level's experience goes to the saves; once it is enough, the level's lock item
+        /// unlocks. The win screen shows that item.
+        /// </summary>
+        private void ShowUnlock(int level)
+        {
+            var experienceConfig = _config.playerExperience;
+            if (level > experienceConfig.experiencePerLevel.Length) return;
+
+            _playerSaves.unlockPosMask ??= new bool[experienceConfig.lockItems.Length];
+            var result = PlayerSavesExtension.AddPlayerExperience(_playerSaves, experienceConfig, level);
+
+            if (result.isSuccess)
+            {
+                _playerSaves.unlockPosMask[result.currentUnlockItemId] = true;
+                _playerSaves.experienceLevel++;
+            }
+
+            var item = experienceConfig.lockItems[result.currentUnlockItemId];
+            _canvas.winScreen.unitSprite = item.sprite;
+            _canvas.winScreen.unitSpriteBackground = item.spriteBackground;
+            _canvas.winScreen.unitLabelText = item.textForWinScreen;
         }
     }
 }
