@@ -17,8 +17,8 @@ namespace Client
         private GameService _gameService;
 
         /// <summary>
-        /// Allies that came into the character's eye area get its damage as a buff; those that
-        /// left lose it.
+        /// Allies that came into the character's eye area get its damage as a buff, shown by its
+        /// fx for allies on top of them; those that left lose both.
         /// </summary>
         public void Run()
         {
@@ -30,18 +30,39 @@ namespace Client
                 foreach (var collider in collision.enter)
                 {
                     if (_gameService.colliders.TryGetValue(collider, out var ally) && ally.Has<Character>() && ally.Get<Character>().teamId == character.teamId)
-                        ally.Get<CharacterIncreaseDamageBuff>().amount = character.damage;
+                    {
+                        ref var buff = ref ally.Get<CharacterIncreaseDamageBuff>();
+                        buff.amount = character.damage;
+                        if (buff.fx.IsAlive() || character.view.bardFxForAlly == null)
+                            continue;
+
+                        buff.fx = _world.NewEntity();
+                        buff.fx.Get<EntityHolder>().character = ally.Get<Character>().view;
+                        buff.fx.Get<CharacterTopFxShow>().Init(character.view.bardFxForAlly, ally);
+                    }
                 }
 
                 foreach (var collider in collision.exit)
                 {
                     if (_gameService.colliders.TryGetValue(collider, out var ally))
+                    {
+                        HideFx(ally);
                         ally.Del<CharacterIncreaseDamageBuff>();
+                    }
                 }
 
                 collision.enter.Clear();
                 collision.exit.Clear();
             }
+        }
+
+        /// <summary>
+        /// Asks to hide the buff's effect on the character, if one is shown.
+        /// </summary>
+        public static void HideFx(EcsEntity character)
+        {
+            if (character.Has<CharacterIncreaseDamageBuff>() && character.Get<CharacterIncreaseDamageBuff>().fx.IsAlive())
+                character.Get<CharacterIncreaseDamageBuff>().fx.Get<CharacterTopFxHide>();
         }
     }
 }

@@ -27,11 +27,6 @@ namespace Client
         /// Seconds a slingshot takes to charge a projectile.
         /// </summary>
         public const float ProjectileChargingTime = 10f;
-        /// <summary>
-        /// The projectile types created in turn in the slingshot's placeholders.
-        /// </summary>
-        public Queue<BulletTypes> ArrowsForDestroy =
-            new Queue<BulletTypes>((BulletTypes[])System.Enum.GetValues(typeof(BulletTypes)));
         [Space]
         public GameDebugWindow debugWindow;
 

@@ -139,6 +139,7 @@ namespace Client.Tests
             prefab.aiType = CharacterAiType.Bard;
             prefab.useIncreaseDamageAbility = true;
             prefab.damage = 5;
+            prefab.bardFxForAlly = new GameObject("BardFx").AddComponent<ParticleSystem>().gameObject;
             var bard = Spawn(prefab, 0, 0, Idents.Team.PlayerId);
             var ally = Spawn(Stickman, 3, 0, Idents.Team.PlayerId);
             var enemy = Dummy(-3, 0);
@@ -147,10 +148,22 @@ namespace Client.Tests
             Assert.True(bard.navAgent.hasPath);
             Assert.Equal(5, ally.ecsEntity.Get<CharacterIncreaseDamageBuff>().amount);
             Assert.False(enemy.ecsEntity.Has<CharacterIncreaseDamageBuff>());
+            Assert.True(Assert.Single(ally.topFxPoint.GetComponentsInChildren<ParticleSystem>()).isPlaying);
 
             ally.navAgent.Warp(new Vector3(40, 0, 0));
             Program.Frames(2);
             Assert.False(ally.ecsEntity.Has<CharacterIncreaseDamageBuff>());
+            Assert.Empty(ally.topFxPoint.GetComponentsInChildren<ParticleSystem>());
+
+            // Once at its point the bard idles until it picks the next one, about once a second.
+            var changes = 0;
+            for (var i = 0; i < 120; i++)
+            {
+                var wasRun = bard.ecsEntity.Get<Character>().isRun;
+                Program.Frames(1);
+                if (bard.ecsEntity.Get<Character>().isRun != wasRun) changes++;
+            }
+            Assert.InRange(changes, 0, 8);
         }
 
         [Fact]
@@ -160,11 +173,15 @@ namespace Client.Tests
             var player = Spawn(Stickman, 0, 0, Idents.Team.PlayerId);
             player.ecsEntity.Get<CharacterIncreaseDamageBuff>().amount = 7;
             var enemy = Dummy(0, 1);
+            var archer = Spawn(Ninja, -20, 0, Idents.Team.PlayerId);
+            archer.ecsEntity.Get<CharacterIncreaseDamageBuff>().amount = 7;
+            var archerTarget = Dummy(-20, 6);
 
             Program.Frames(2);
             Assert.Equal(83, Health(enemy));
             Program.Frames(60);
             Assert.Equal(66, Health(enemy));
+            Assert.Equal(83, Health(archerTarget));
         }
 
         [Fact]

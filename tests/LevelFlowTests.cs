@@ -82,6 +82,7 @@ namespace Client.Tests
         public void KillingEveryEnemyWinsWithTheRewardAndTheLevelsPlaceInItsGroup()
         {
             StartLevel(1);
+            var reported = AppMetrica.ReportedEvents.Count;
             WinLevel();
 
             Assert.True(Canvas.winScreen.gameObject.activeSelf);
@@ -90,6 +91,10 @@ namespace Client.Tests
             Program.Frames(60);
             Assert.Equal("66", GameObject.Find("UnlockPercent").GetComponent<TMPro.TextMeshProUGUI>().text);
             Assert.StartsWith("level_finish {\"level\":2,\"result\":\"win\"", AppMetrica.ReportedEvents.Last(e => e.StartsWith("level_finish")));
+
+            Program.Run("click:BestClaimButtonNoThanks");
+            Program.Frames(2);
+            Assert.Equal(new[] { "level_start {\"level\":3}" }, AppMetrica.ReportedEvents.Skip(reported).Where(e => e.StartsWith("level_start")));
         }
 
         [Fact]

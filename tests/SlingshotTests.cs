@@ -17,6 +17,14 @@ namespace Client.Tests
         static BulletTypes Queued => View.IsLeftQueue ? View.QueueLeft.Type : View.QueueRight.Type;
         static float Bar => Object.FindObjectOfType<CanvasView>().slingshotBarImage.fillAmount;
         static int PlayerUnits => Status.LivingPerTeam().TryGetValue(Idents.Team.PlayerId, out var count) ? count : 0;
+        static GameObject[] SolidRoots => Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.GetComponentInChildren<Collider>() != null).Select(t => t.gameObject).ToArray();
+
+        static int Placeholders(BulletTypes type) => type switch
+        {
+            BulletTypes.Rock => View.Stones.Count(t => t != null),
+            BulletTypes.Character => View.StickmanTransforms.Count(t => t != null),
+            _ => View.ArrowBulletsTransforms.Count(t => t != null)
+        };
 
         static void Play()
         {
@@ -51,13 +59,18 @@ namespace Client.Tests
         {
             Play();
             var first = Queued;
+            var placeholders = Placeholders(first);
+            var roots = SolidRoots;
             Assert.Equal(1f, Bar);
 
             Program.Run("down:Down");
+            var held = Assert.Single(SolidRoots.Except(roots));
+            Assert.Equal(placeholders - 1, Placeholders(first));
             Program.Run("tap:540,1200");
             Assert.Equal(first, Queued);
             Program.Frames(1);
             Assert.NotEqual(first, Queued);
+            Assert.False(held.activeSelf);
             Assert.True(Bar < 0.05f);
 
             Program.Frames(60);
@@ -67,11 +80,14 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void ACharacterShotFliesAsARagdollWithItsTrailAndJoinsThePlayersTeam()
+        public void ACharacterShotFliesAsARagdollWithItsTrailAndJoinsThePlayersTeamWithItsUpgrades()
         {
             Play();
             ShootUntil(BulletTypes.Character);
             var units = PlayerUnits;
+            var upgrades = Cyvazo.Service<SaveService>.Get().upgradeSaves;
+            upgrades.hpLevel = 2;
+            upgrades.damageLevel = 3;
 
             Shoot();
             Program.Frames(2);
@@ -81,23 +97,32 @@ namespace Client.Tests
             Program.Frames(120);
             Assert.True(ragdoll == null);
             Assert.Equal(units + 1, PlayerUnits);
+            var unit = Object.FindObjectsOfType<CharacterView>().Last(v => v.ecsEntity.IsAlive() && v.ecsEntity.Get<Character>().teamId == Idents.Team.PlayerId);
+            var prefab = Object.FindObjectOfType<GameStartup>().config.CharacterPrefabs[0];
+            var upgrade = Cyvazo.Service<Config>.Get().upgrade;
+            Assert.Equal(0f, unit.transform.position.y, 3);
+            Assert.Equal(prefab.health + 2 * upgrade.hp.multiplier, unit.ecsEntity.Get<Health>().max);
+            Assert.Equal(prefab.damage + 3 * upgrade.damage.multipler, unit.ecsEntity.Get<Character>().damage);
         }
 
         [Theory]
-        [InlineData(BulletTypes.Boomerang, 10)]
-        [InlineData(BulletTypes.Rock, 20)]
-        public void AnArrowOrStoneThatHitsAnEnemyDamagesIt(BulletTypes type, int damage)
+        [InlineData(BulletTypes.Boomerang, 10, 2.5f)]
+        [InlineData(BulletTypes.Rock, 20, 5)]
+        public void AnArrowOrStoneThatHitsAnEnemyDamagesItAndGoesBackToThePool(BulletTypes type, int damage, float distance)
         {
             Play();
             ShootUntil(type);
             Program.Frames(60);
             var enemy = Object.FindObjectsOfType<CharacterView>().First(v => v.ecsEntity.IsAlive() && v.ecsEntity.Get<Character>().teamId == Idents.Team.EnemyId);
-            enemy.transform.position = new Vector3(0, 0, 5);
+            enemy.transform.position = new Vector3(0, 0, distance);
             var health = enemy.ecsEntity.Get<Health>().cur;
 
             Shoot();
             Program.Frames(20);
             Assert.Equal(health - damage, enemy.ecsEntity.Get<Health>().cur);
+            Program.Frames(200);
+            var pool = Object.FindObjectsOfType<PoolContainer>().Single(p => p.name == (type == BulletTypes.Rock ? "Stone" : "Boomerang") + " pool");
+            Assert.Equal(1, pool.transform.childCount);
         }
 
         [Fact]

@@ -51,16 +51,26 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void PremiumLevelWithTooLittleMoneyIsGreyAndBuysNothing()
+        public void PremiumLevelWithTooLittleMoneyIsGreyAndIsBoughtOnlyByAnAd()
         {
             var saves = StartOnUpgradeLevel(5, 5);
+            var price = Canvas.upgradePopup.upgradeViews[0].unlock.priceText;
             Assert.True(IsGrey(Canvas.upgradePopup.buttons[0]));
+            Assert.StartsWith("10 ", price.text);
 
             Program.Run("click:RaiseKnight");
             Assert.Equal(5, saves.moneyService.amount);
             Assert.Equal(0, new PlayerUpgradeService(null).Level(PlayerUpgradeService.unitsId, true));
             Assert.Equal(0, saves.upgradeSaves.unitsLevel);
             Assert.True(Canvas.upgradePopup.gameObject.activeSelf);
+
+            MaxSdk.SetRewardedAdReadyForTest(true);
+            Program.Run("click:RaiseKnight");
+            Program.Frames(1);
+            Assert.Equal(1, new PlayerUpgradeService(null).Level(PlayerUpgradeService.unitsId, true));
+            Assert.Equal(5, saves.upgradeSaves.freeLevels[PlayerUpgradeService.unitsId]);
+            Assert.Equal(5, saves.moneyService.amount);
+            Assert.StartsWith("20 ", price.text);
         }
 
         [Fact]
@@ -75,6 +85,8 @@ namespace Client.Tests
 
             Program.Run("click:Special");
             Assert.True(canvas.specialUnitButton == null);
+            Program.Frames(1);
+            Assert.Equal(1, Status.LivingPerTeam()[Idents.Team.PlayerId]);
 
             Program.Run("click:InitButton");
             Program.Frames(1);

@@ -9,9 +9,14 @@ namespace Client.Components
         /// Reset to 0, so a reused component adds no old buff.
         /// </summary>
         public int amount;
+        /// <summary>
+        /// The effect shown on top of the buffed character, if its giver has one.
+        /// </summary>
+        public EcsEntity fx;
 
         public void AutoReset (ref CharacterIncreaseDamageBuff c) {
             c.amount = 0;
+            c.fx = EcsEntity.Null;
         }
     }
 }

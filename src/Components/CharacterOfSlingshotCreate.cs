@@ -32,6 +32,10 @@ namespace Client.Components
         
         public Transform trail;
         public float     lifetime;
+        /// <summary>
+        /// The ground point the ragdoll came down on, where its character stands.
+        /// </summary>
+        public Vector3   landPoint;
 
         /// <summary>
         /// Copies the ragdoll and view from the create request; the trail prefab is not copied

@@ -31,14 +31,15 @@ namespace Client.Components
         }
 
         /// <summary>
-        /// Copies the prefab references and rubber offset from the view; it does not touch
-        /// needInit.
+        /// Copies the prefab references and rubber offset from the view and holds no projectile yet;
+        /// it does not touch needInit.
         /// </summary>
         public void Init(SlingshotView view){
             this.view = view;
             this.characterRagdoll = view.characterRagdollPrefab;
             this.rabberOffset = view.characterrRabberOffset;
             this.stretchedCharacterViewPrefab = view.stretchCharacterViewPrefab;
+            this.projectlineTransforms = new List<Transform>();
         }
     }
 }

@@ -95,16 +95,17 @@ namespace Client.Systems {
                 ch.forward = lookDirection == Vector3.zero ? Vector3.forward : lookDirection.normalized;
 
                 if(eye.targetDistance <= ch.view.meeleAttackDistance && AiAttackSystem.IsAttackReady(ref ch, _filter.GetEntity(idx))) {
-                    Shoot(ref ch, ref eye);
+                    Shoot(ref ch, ref eye, _filter.GetEntity(idx));
                 }
             }
         }
 
         /// <summary>
         /// Shoots the character's projectile from its arrow parent straight at the target, at the
-        /// speed arrows fly; its body and trail are taken together.
+        /// speed arrows fly; its body and trail are taken together. The arrow carries the
+        /// shooter's damage buff to its hit.
         /// </summary>
-        void Shoot(ref Character ch, ref EyeArea2 eye) {
+        void Shoot(ref Character ch, ref EyeArea2 eye, EcsEntity shooter) {
             var config = ch.view.projectile;
             var start = ch.view.GetArrowParent().position;
             var aim = eye.target.position + Vector3.up * (start.y - ch.position.y);
@@ -119,6 +120,9 @@ namespace Client.Systems {
             arrow.damage = ch.damage;
             arrow.hitLayerTag.arrowLayer = _config.enemyMask[ch.teamId];
             entity.Get<BodyOriginHolder>() = new BodyOriginHolder { body = body.gameObject, bodyPrefab = body, originPrefab = config.prefab, originTrail = config.trailPrefab, trail = _trailService.GetTrail(config.trailPrefab, body), trailRoot = body };
+            if(shooter.Has<CharacterIncreaseDamageBuff>()) {
+                entity.Get<CharacterIncreaseDamageBuff>().amount = shooter.Get<CharacterIncreaseDamageBuff>().amount;
+            }
         }
     }
 
@@ -197,10 +201,13 @@ namespace Client.Systems {
                     var bodyOriginVisitor = arrow.entity.Get<BodyOriginHolder>();
 
                     var prefab = bodyOriginVisitor.body == null ? bodyOriginVisitor.originPrefab : bodyOriginVisitor.bodyPrefab.gameObject;
-                    var trail = bodyOriginVisitor.body == null ? bodyOriginVisitor.originTrail : bodyOriginVisitor.trail.gameObject;
+                    // An arrow that hit on its first raycast took no trail.
+                    var trail = bodyOriginVisitor.body == null ? bodyOriginVisitor.originTrail : bodyOriginVisitor.trail == null ? null : bodyOriginVisitor.trail.gameObject;
 
                     _poolService.RestoteArrow(prefab);
-                    _poolService.RestoteTrail(trail);
+                    if(trail != null) {
+                        _poolService.RestoteTrail(trail);
+                    }
 
                     // Get adds CharacterHasArrow to the owner if it is missing, which marks it as
                     // holding an arrow again.
@@ -410,7 +417,10 @@ namespace Client.Systems {
                     return;
                 }
 
-                Move(ref ch, ref ai);
+                // A bard that has arrived waits for the shared timer, then heads for a new point.
+                if(_canDestinationUpdate) {
+                    ai.isMove = false;
+                }
                 return;
             }
 

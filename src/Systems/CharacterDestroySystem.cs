@@ -33,6 +33,7 @@ namespace Client.Systems
                 _gameService.GetCharacterTransforms(character.teamId).Remove(character.view.transform);
                 character.view.navAgent.ResetPath();
                 _world.NewEntity().Get<CharacterDeadRemove>().Init(character.view, _config.characters.ragdollLieDownDuration);
+                CharacterIncreaseDamageAbilitySystem.HideFx(entity);
                 // The character component is copied before this, as its view and team are used
                 // after the entity is destroyed.
                 entity.Destroy();

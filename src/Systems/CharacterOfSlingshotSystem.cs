@@ -19,8 +19,10 @@ namespace Client.Systems
         private PoolService _poolService;
         private TrailService _trailService;
         private PlayerUpgradeService _playerUpgradeService;
+        private UpgradeSaves _upgradeSaves;
         private EcsFilter<CharacterOfSlingshotCreate> _createFilter;
         private EcsFilter<CharacterOfSlingshot> _filter;
+        private EcsFilter<Components.Cmd.SpecialMultiFly> _specialFlyFilter;
         
         void IEcsRunSystem.Run()
         {
@@ -28,6 +30,13 @@ namespace Client.Systems
             // frame.
             Create();
             Update();
+            foreach (var idx in _specialFlyFilter)
+            {
+                ref var fly = ref _specialFlyFilter.Get1(idx);
+                foreach (var point in fly.points)
+                    SpawnCharacter(fly.item.characterPrefab, point, Quaternion.identity);
+                _specialFlyFilter.GetEntity(idx).Destroy();
+            }
         }
 
         /// <summary>
@@ -69,8 +78,9 @@ namespace Client.Systems
                 switch (c.subState)
                 {
                     case 0:
-                        if (body.velocity.y < 0 && Physics.Raycast(body.position, Vector3.down, out _, 0.5f, 1 << Idents.Layers.GroundId))
+                        if (body.velocity.y < 0 && Physics.Raycast(body.position, Vector3.down, out var hit, 0.5f, 1 << Idents.Layers.GroundId))
                         {
+                            c.landPoint = hit.point;
                             c.characterRagdoll.SetStateStandUp();
                             c.characterRagdoll.ragdoll1.SetRigidbodyActive(false);
                             c.subState = 1;
@@ -82,7 +92,7 @@ namespace Client.Systems
                         if (c.stateTime >= c.characterRagdoll.ragdoll1.standUpDuration)
                         {
                             var root = c.characterRagdoll.ragdoll1.transform;
-                            SpawnCharacter(c.prefab, root.position, root.rotation);
+                            SpawnCharacter(c.prefab, c.landPoint, root.rotation);
                             _trailService.Destroy(c.trail.gameObject);
                             Object.Destroy(c.characterRagdoll.gameObject);
                             _filter.GetEntity(idx).Destroy();
@@ -92,9 +102,15 @@ namespace Client.Systems
             }
         }
         
+        /// <summary>
+        /// The player's unit gets the health and damage bonuses of the upgrade levels bought.
+        /// </summary>
         private void SpawnCharacter(CharacterView prefab, in Vector3 position, in Quaternion rotation)
         {
-            GameExtension.CreateCharacter(_world, _sceneData, _gameService, _config, prefab, position, rotation, Idents.Team.PlayerId);
+            var entity = GameExtension.CreateCharacter(_world, _sceneData, _gameService, _config, prefab, position, rotation, Idents.Team.PlayerId);
+            var health = entity.Get<Health>().max + _playerUpgradeService.GetHpAdd() * _upgradeSaves.hpLevel;
+            entity.Get<Health>().Init(health, health);
+            entity.Get<Character>().damage += _playerUpgradeService.GetDamageAdd() * _upgradeSaves.damageLevel;
         }
     }
 }

@@ -67,6 +67,7 @@ namespace Client.Systems {
 
                 resFx.AddFx(entity.GetInternalId(), fx);
                 fx.transform.parent = character.topFxPoint;
+                entity.Del<CharacterTopFxShow>();
             }
         }
 

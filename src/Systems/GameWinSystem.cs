@@ -44,10 +44,7 @@ namespace Client.Systems
                 ShowUnlock(_levelSaves.level + 1);
                 _canvas.PlayWinFx();
 
-                // Saved index is zero-based while analytics is one-based: index 4 reports level 6
-                // started.
                 _analyticsService.LevelFinish(true, Time.time - _filter.Get1(idx).startTime);
-                _analyticsService.LevelStart(_levelSaves.level + 2);
 
                 // remove component
                 entity.Del<GameWin>();

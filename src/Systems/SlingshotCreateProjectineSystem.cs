@@ -26,11 +26,7 @@ namespace Client.Systems {
 
                 projectileId = queue.QueuePos;
 
-                // Dequeue followed by Enqueue rotates the shared order, so types cycle and the
-                // queue never empties.
-                var projectileType = _sceneData.ArrowsForDestroy.Dequeue();
-                
-                _sceneData.ArrowsForDestroy.Enqueue(projectileType);
+                var projectileType = _sceneData.GetCurrentProjectileType(ref c);
 
                 switch (projectileType) {
                     case BulletTypes.Boomerang: {
@@ -83,6 +79,7 @@ namespace Client.Systems {
             arrowTransform.transform.LookAt(target);
             // A solid collider is required for hits; pooled objects may come back as triggers.
             arrowTransform.GetComponent<Collider>().isTrigger = false;
+            c.projectlineTransforms.Add(arrowTransform.transform);
                         
             SingletonGameObject<BulletCollision>.Instance.Slingshot = c.view;
                         
@@ -106,6 +103,7 @@ namespace Client.Systems {
             view.transform.localScale = Vector3.one;
 
             view.bodyMeshRenderer.transform.rotation = Quaternion.Euler(0, 0, 0);
+            c.projectlineTransforms.Add(view.transform);
             
             BulletCollision.Instance.Slingshot = c.view;
             BulletCollision.Instance.Character = view;
@@ -148,6 +146,7 @@ namespace Client.Systems {
             view.transform.position = c.view.ArrowSpawnPosition.position;
 
             view.GetComponent<Collider>().isTrigger = false;
+            c.projectlineTransforms.Add(view.transform);
             
             BulletCollision.Instance.Slingshot = c.view;
                         

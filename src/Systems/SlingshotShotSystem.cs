@@ -33,6 +33,7 @@ namespace Client.Systems {
                 var projectileObj = usedProjectileView.View.gameObject;
                 
                 ResetTrail(c, ref queue);
+                ReleaseHeld(c, usedProjectileType);
 
                 var id = queue.QueuePos;
 

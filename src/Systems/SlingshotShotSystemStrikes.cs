@@ -17,6 +17,22 @@ namespace Client.Systems {
         }
 
         /// <summary>
+        /// The projectiles held in the slingshot while charging go back to their pools as the shot
+        /// leaves.
+        /// </summary>
+        void ReleaseHeld(Slingshot c, BulletTypes type) {
+            foreach (var held in c.projectlineTransforms) {
+                held.gameObject.SetActive(false);
+                if (type == BulletTypes.Character) {
+                    _poolService.CharacterPool.Enqueue(held.GetComponent<View.CharacterView>());
+                } else {
+                    _poolService.BulletPool[type].Enqueue(held.gameObject);
+                }
+            }
+            c.projectlineTransforms.Clear();
+        }
+
+        /// <summary>
         /// Strikes the arrow and spins it once, as the pop of a projectile does.
         /// </summary>
         Transform StrikeArrow(Slingshot c, SlingshotProjectile create, SpinAnimationObject spin) {

@@ -44,7 +44,7 @@ namespace Client.Systems
         /// </summary>
         void Show(){
             foreach(var i in _showCmd){
-                ref var c = ref _showCmd.Get1(i);
+                var c = _showCmd.Get1(i);
                 var entity = _showCmd.GetEntity(i);
                 entity.Del<Components.Ui.SpecialUnitButton.Show>();
                 var item = _canvas.specialUnitButton;
@@ -53,6 +53,8 @@ namespace Client.Systems
                 e.Get<Components.Ui.UiNew>();
                 e.Get<Components.Ui.SpecialUnitButton.Button>().ui = item.instace;
                 e.Get<Components.Ui.SpecialUnitButton.Button>().points = c.flyToPoint;
+                e.Get<Components.Ui.SpecialUnitButton.Button>().item = _config.GetItemWithLevel(_levelSaves.level).availableItems[0];
+                item.instace.unitSprite = e.Get<Components.Ui.SpecialUnitButton.Button>().item.sprite;
                 e.Get<Components.Ui.SpecialUnitButton.UpdateViewActive>();
                 e.Get<Components.Ui.SpecialUnitButton.WaitClick>()
                     .until = Time.time + _config.waitClickTime;
@@ -172,13 +174,14 @@ namespace Client.Systems
         }
 
         /// <summary>
-        /// Any click event this frame counts as pressing the button. Points and process type are
-        /// read before Button is deleted, because deleting it resets the component.
+        /// Any click event this frame counts as pressing the button. Points, process type and item
+        /// are read before Button is deleted, because deleting it resets the component.
         /// </summary>
         void ApplyUnit(EcsEntity entity, ref Components.Ui.SpecialUnitButton.Button button){
             if(_clickEvent.GetEntitiesCount()>0){
                 var points = button.points;
                 var processType = button.processType;
+                var item = button.item;
                 entity.Del<Components.Ui.SpecialUnitButton.WaitClick>();
                 entity.Del<Components.Ui.SpecialUnitButton.WaitRv>();
                 entity.Del<Components.Ui.SpecialUnitButton.Button>();
@@ -188,13 +191,13 @@ namespace Client.Systems
                 // mode it is created right away and logged as a free bonus.
                 if(processType == Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv){
                     _appLovin.AddOnSuccessHandler(()=>{
-                        _world.NewEntity().Get<Components.Cmd.SpecialMultiFly>().points = points;
+                        _world.NewEntity().Get<Components.Cmd.SpecialMultiFly>() = new Components.Cmd.SpecialMultiFly { points = points, item = item };
                     });
                     _appLovin.RequestRewardedInterstitial(true);
                 }
                 else{
                     _gameService.AnalyticResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, _config.purchase, 1, "bonus", "free");
-                    _world.NewEntity().Get<Components.Cmd.SpecialMultiFly>().points = points;
+                    _world.NewEntity().Get<Components.Cmd.SpecialMultiFly>() = new Components.Cmd.SpecialMultiFly { points = points, item = item };
                 }
             }
         }

@@ -264,21 +264,22 @@ namespace Client.Systems
             if(c.views[config.characterType].unlock.premiumSwitch!=isPremium){
                 c.views[config.characterType].unlock.premiumSwitch = isPremium;
             }
-            // In premium mode the price depends on the current free level; otherwise the default
+            // In premium mode the price of the next premium level is shown; otherwise the default
             // price is shown.
             if(isPremium)
-                c.views[config.characterType].unlock.priceText.text = Transliteration.Front(_playerUpgradeService.price(config, freeLevel).ToString(), TransliterationType.Generic) + " " +  Transliteration.Front("за уровень", TransliterationType.Generic);
+                c.views[config.characterType].unlock.priceText.text = Transliteration.Front(_playerUpgradeService.price(config, premiumLevel).ToString(), TransliterationType.Generic) + " " +  Transliteration.Front("за уровень", TransliterationType.Generic);
             else
                 c.views[config.characterType].unlock.priceText.text = Transliteration.Front(_playerUpgradeService.price(config).ToString(), TransliterationType.Generic) + " " +  Transliteration.Front("за уровень", TransliterationType.Generic);
         }
 
         /// <summary>
-        /// Only the forFree path does anything. Premium mode is taken to be on when the switch
-        /// object is the popup's current object.
+        /// Only the forFree path does anything: its level goes to the free track until that is
+        /// full, then to the premium one. Premium mode is taken to be on when the switch object
+        /// is the popup's current object.
         /// </summary>
         void UpgradeWidthId(ref Components.UpgradePopup.UiUpgradePopup c, UpgradeConfig config, bool forFree, CharacterConfig.Type id){
             if(forFree){
-                UpgradeLevel(forFree, id);
+                UpgradeLevel(_playerUpgradeService.Level(config.id, false) < config.maxLevel, id);
                 _playerUpgradeService.UpdateUpgrade(c.views[id].switchTo.gameObject == c.current? _config.premium: _config.free, config.id);
                 if(c.views[id].unlock.premiumSwitch!=(c.views[id].switchTo.gameObject == c.current)){
                     c.views[id].unlock.premiumSwitch = c.views[id].switchTo.gameObject == c.current;
