@@ -27,7 +27,6 @@ namespace Example
             {
                 Run(step);
                 Console.WriteLine($"[{step}] {Status.Line()}");
-                if (EngineLoop.HasQuit) break;
             }
 
             EngineLoop.Quit();
@@ -57,7 +56,7 @@ namespace Example
                     Emitter().Click(target);
                     foreach (var handler in target.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
                     {
-                        handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { pointerPress = target });
+                        handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
                     }
                     Frames(1);
                     break;
@@ -85,7 +84,7 @@ namespace Example
 
         public static void Frames(int count)
         {
-            for (var i = 0; i < count && !EngineLoop.HasQuit; i++)
+            for (var i = 0; i < count; i++)
             {
                 EngineLoop.Step(FrameTime);
                 EngineLoop.Gui();

@@ -18,7 +18,7 @@ namespace Example
         public static string Line()
         {
             var canvas = Object.FindObjectOfType<CanvasView>();
-            if (canvas == null) return "scene: " + SceneName();
+            if (canvas == null) return "scene: " + Scenes.Current;
 
             var shown = new List<string>();
             foreach (var field in typeof(CanvasView).GetFields())
@@ -61,8 +61,6 @@ namespace Example
         }
 
         private static string WinText(CanvasView canvas, string label) => canvas.winScreen.transform.Find(label).GetComponent<TMPro.TextMeshProUGUI>().text;
-
-        private static string SceneName() => Scenes.Current;
 
         private static string Label(TMPro.TextMeshProUGUI[] labels)
         {

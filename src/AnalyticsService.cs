@@ -17,7 +17,7 @@ namespace Client {
         /// </summary>
         public void LevelFinish(bool isWin, float time)
         {
-            _yandexAppMetrica?.ReportEvent("level_finish", new Dictionary<string, object> { { "level", _levelSaves.level + 1 }, { "result", isWin ? "win" : "lose" }, { "time", time } });
+            _yandexAppMetrica.ReportEvent("level_finish", new Dictionary<string, object> { { "level", _levelSaves.level + 1 }, { "result", isWin ? "win" : "lose" }, { "time", time } });
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace Client {
         /// </summary>
         public void LevelStart(int level)
         {
-            _yandexAppMetrica?.ReportEvent("level_start", new Dictionary<string, object> { { "level", level } });
+            _yandexAppMetrica.ReportEvent("level_start", new Dictionary<string, object> { { "level", level } });
         }
     }
 }

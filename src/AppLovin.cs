@@ -58,9 +58,9 @@ namespace Client
         /// </summary>
         public void RequestRewardedInterstitial(bool orInterstitial = false)
         {
-            if (MaxSdk.IsRewardedAdReady(_keys.rewardedKey))
+            if (RewardedAdVideoLoaded)
             {
-                MaxSdk.ShowRewardedAd(_keys.rewardedKey);
+                ShowRewarded();
             }
             else if (orInterstitial && MaxSdk.IsInterstitialReady(_keys.interstitialKey))
             {

@@ -32,7 +32,6 @@ namespace Client
         {
             var view = Object.Instantiate(prefab, position, rotation, sceneData.monsterParent);
             var entity = view.GetEntity(world);
-            view.TakeRagdoll(entity);
             view.SetLayer(config.selfLayer[teamId]);
 
             ref var character = ref entity.Get<Character>();

@@ -9,7 +9,7 @@ namespace Client
         /// </summary>
         public static float Lerp(float a, float b, float t)
         {
-            return a + (b - a) * Mathf.Clamp01(t);
+            return Mathf.Lerp(a, b, t);
         }
 
         /// <summary>

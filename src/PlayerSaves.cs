@@ -34,7 +34,7 @@ namespace Client
         /// </summary>
         public float LinearRemap(float min, float max)
         {
-            return min + (max - min) * PointerHeight / 100f;
+            return Mathf.LerpUnclamped(min, max, PointerHeight / 100f);
         }
 
         /// <summary>

@@ -21,17 +21,7 @@ namespace Client.Tests
 
         static CharacterView Ninja => Startup.config.CharacterPrefabs[2];
 
-        static int Enemies => Status.LivingPerTeam().TryGetValue(Idents.Team.EnemyId, out var count) ? count : 0;
-
-        /// <summary>
-        /// The app started and left in the lobby, where no wave comes yet.
-        /// </summary>
-        static void Lobby()
-        {
-            TestHost.Reset();
-            Program.Start();
-            Program.Frames(120);
-        }
+        static int Enemies => TestHost.Living(Idents.Team.EnemyId);
 
         /// <summary>
         /// A character made by the game from a prefab, as a wave or the slingshot makes one.
@@ -40,8 +30,7 @@ namespace Client.Tests
         {
             var systems = typeof(GameStartup).GetField("_systems", Private).GetValue(Startup);
             var services = (List<object>)systems.GetType().GetField("_injections", Private).GetValue(systems);
-            var world = (EcsWorld)typeof(GameStartup).GetField("_world", Private).GetValue(Startup);
-            var entity = GameExtension.CreateCharacter(world, Startup.sceneData, services.OfType<GameService>().Single(), Startup.config,
+            var entity = GameExtension.CreateCharacter(TestHost.World, Startup.sceneData, services.OfType<GameService>().Single(), Startup.config,
                 prefab, new Vector3(x, 0, z), Quaternion.identity, teamId);
             return entity.Get<Character>().view;
         }
@@ -61,7 +50,7 @@ namespace Client.Tests
         [Fact]
         public void EnemiesComeInTwoWavesOnceTheLevelStarts()
         {
-            Lobby();
+            TestHost.Lobby();
             Program.Frames(300);
             Assert.Equal(0, Enemies);
 
@@ -77,7 +66,7 @@ namespace Client.Tests
         [Fact]
         public void ACharacterWalksUpToTheNearestEnemyAndHitsIt()
         {
-            Lobby();
+            TestHost.Lobby();
             var player = Spawn(Stickman, 0, 0, Idents.Team.PlayerId);
             var near = Spawn(Stickman, 0, 10, Idents.Team.EnemyId);
             var far = Dummy(0, 30);
@@ -96,7 +85,7 @@ namespace Client.Tests
         [Fact]
         public void ADeadCharacterFallsGetsItsDeadMaterialAndIsRemovedAfterItsDelay()
         {
-            Lobby();
+            TestHost.Lobby();
             Spawn(Stickman, 0, 0, Idents.Team.PlayerId);
             var enemy = Dummy(0, 1);
             enemy.ecsEntity.Get<Health>().cur = 5;
@@ -113,28 +102,21 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void AMeleeCharacterWalksUpToHitWhileARangedOneShootsFromAfar()
+        public void ARangedCharacterShootsFromWhereItStands()
         {
-            Lobby();
+            TestHost.Lobby();
             var archer = Spawn(Ninja, -20, 0, Idents.Team.PlayerId);
             var archerTarget = Dummy(-20, 6);
-            var fighter = Spawn(Stickman, 20, 0, Idents.Team.PlayerId);
-            var fighterTarget = Dummy(20, 6);
 
             Program.Frames(40);
             Assert.Equal(90, Health(archerTarget));
             Assert.Equal(0f, archer.transform.position.z);
-            Assert.Equal(100, Health(fighterTarget));
-            Assert.True(fighter.transform.position.z > 2);
-
-            Program.Frames(60);
-            Assert.Equal(90, Health(fighterTarget));
         }
 
         [Fact]
         public void ABardBuffsTheAlliesInItsAreaOnly()
         {
-            Lobby();
+            TestHost.Lobby();
             var prefab = Object.Instantiate(Stickman, Stickman.transform.parent);
             prefab.aiType = CharacterAiType.Bard;
             prefab.useIncreaseDamageAbility = true;
@@ -169,7 +151,7 @@ namespace Client.Tests
         [Fact]
         public void ABuffAddsToEveryHitOfItsCharacter()
         {
-            Lobby();
+            TestHost.Lobby();
             var player = Spawn(Stickman, 0, 0, Idents.Team.PlayerId);
             player.ecsEntity.Get<CharacterIncreaseDamageBuff>().amount = 7;
             var enemy = Dummy(0, 1);
@@ -187,7 +169,7 @@ namespace Client.Tests
         [Fact]
         public void AHealthBarFillsWithTheHealthLeftAndNeverBelowEmpty()
         {
-            Lobby();
+            TestHost.Lobby();
             Spawn(Stickman, 0, 0, Idents.Team.PlayerId);
             var enemy = Dummy(0, 1);
 

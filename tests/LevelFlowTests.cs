@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Client.Components;
 using Client.Systems;
 using Client.View;
@@ -17,21 +16,16 @@ namespace Client.Tests
 
         static string LevelLabel => Canvas.levelLabels[0].text;
 
-        static EcsWorld World => (EcsWorld)typeof(GameStartup).GetField("_world", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(Object.FindObjectOfType<GameStartup>());
-
         /// <summary>
         /// The saved level, then the app started and the level begun with the start button.
         /// </summary>
         static void StartLevel(int savedLevel = 0, int money = 0)
         {
-            TestHost.Reset();
-            var saves = SaveService.Load();
-            saves.levelSaves.level = savedLevel;
-            saves.moneyService.amount = money;
-            saves.Save();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby(saves =>
+            {
+                saves.levelSaves.level = savedLevel;
+                saves.moneyService.amount = money;
+            });
             Program.Run("click:InitButton");
         }
 
@@ -39,7 +33,7 @@ namespace Client.Tests
         {
             foreach (var view in Object.FindObjectsOfType<CharacterView>().Where(v => v.ecsEntity.Has<Character>() && v.ecsEntity.Get<Character>().teamId == teamId))
             {
-                ref var damage = ref World.NewEntity().Get<Damage>();
+                ref var damage = ref TestHost.World.NewEntity().Get<Damage>();
                 damage.target = view.ecsEntity;
                 damage.amount = 100000;
             }
@@ -153,7 +147,7 @@ namespace Client.Tests
         {
             StartLevel();
             WinLevel();
-            World.NewEntity().Get<EnemyAllDeadEvent>();
+            TestHost.World.NewEntity().Get<EnemyAllDeadEvent>();
             Program.Frames(90);
             Assert.Equal(25, Service<SaveService>.Get().moneyService.amount);
             Assert.Equal("25", Canvas.coinLabels[0].text);

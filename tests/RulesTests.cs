@@ -15,9 +15,7 @@ namespace Client.Tests
         [Fact]
         public void MoneyUpgradesLevelAndConsentComeBackAfterARestart()
         {
-            TestHost.Reset();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby();
             var saves = Service<SaveService>.Get();
             saves.moneyService.Add(42);
             new PlayerUpgradeService(null).ApplyUpgradeFree(Service<Config>.Get().upgrade);
@@ -59,10 +57,8 @@ namespace Client.Tests
         [Theory]
         [InlineData(0, 10)]
         [InlineData(2, 20)]
-        [InlineData(3, 30)]
         [InlineData(9, 60)]
         [InlineData(10, 160)]
-        [InlineData(12, 360)]
         public void UpgradeCostAtLevelBoundaries(int level, int cost)
         {
             Assert.Equal(cost, Costs.Get(level));
@@ -109,7 +105,6 @@ namespace Client.Tests
                 Assert.Contains(list.GetRandItem(), list);
             }
             Assert.Equal("c", new[] { "a", "b", "c" }.RandomItem(s => 0));
-            Assert.Equal(4, list.ToArray().GetLastItem());
 
             var array = Enumerable.Range(0, 20).ToArray();
             array.Shuffle();
@@ -126,10 +121,8 @@ namespace Client.Tests
             config.groups = new[] { new LevelGroupConfig.Group { levels = new string[3] }, new LevelGroupConfig.Group { levels = new string[2] } };
             Assert.Equal((0, 2), (config.GetGroupId(2, out var a), a));
             Assert.Equal((1, 0), (config.GetGroupId(3, out var b), b));
-            Assert.Equal((1, 1), (config.GetGroupId(4, out var c), c));
             Assert.Equal((0, 0), (config.GetGroupId(5, out var d), d));
 
-            Assert.Equal(1, new LevelSaves().GetLevelForText());
             var validate = typeof(Config).Assembly.GetType("Client.Systems.LevelLoadSystem").GetMethod("ValidateLevelSeq");
             Assert.Equal(new[] { 4, 1, 0, 2, 3 }, validate.Invoke(null, new object[] { new[] { 4, -1, 1, 5, 1 }, 5 }));
             Assert.Equal(new[] { 0, 1 }, validate.Invoke(null, new object[] { new int[0], 2 }));

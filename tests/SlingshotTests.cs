@@ -16,7 +16,7 @@ namespace Client.Tests
         static SlingshotView View => Object.FindObjectOfType<SceneData>().slingshotView;
         static BulletTypes Queued => View.IsLeftQueue ? View.QueueLeft.Type : View.QueueRight.Type;
         static float Bar => Object.FindObjectOfType<CanvasView>().slingshotBarImage.fillAmount;
-        static int PlayerUnits => Status.LivingPerTeam().TryGetValue(Idents.Team.PlayerId, out var count) ? count : 0;
+        static int PlayerUnits => TestHost.Living(Idents.Team.PlayerId);
         static GameObject[] SolidRoots => Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.GetComponentInChildren<Collider>() != null).Select(t => t.gameObject).ToArray();
 
         static int Placeholders(BulletTypes type) => type switch
@@ -28,9 +28,7 @@ namespace Client.Tests
 
         static void Play()
         {
-            TestHost.Reset();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby();
             Program.Run("click:InitButton");
         }
 

@@ -35,9 +35,7 @@ namespace Client.Tests
         [Fact]
         public void GameSceneRunsItsSystemsOnTheUiAndAReloadBuildsAFreshWorld()
         {
-            TestHost.Reset();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby();
             var canvas = UnityEngine.Object.FindObjectOfType<CanvasView>();
             var emitter = canvas.GetComponent<EcsUiEmitter>();
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using Leopotam.Ecs;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,11 +22,30 @@ namespace Client.Tests
             UnityEngine.EngineLoop.Reset();
             UnityEngine.EngineLoop.RethrowExceptions = true;
             MaxSdk.SetRewardedAdReadyForTest(false);
-            MaxSdk.SetInterstitialReadyForTest(false);
             MaxSdk.SetUserGeographyForTest(MaxSdkBase.ConsentFlowUserGeography.Other);
-            AppTrackingTransparency.SetAnswerForTest(true);
             Zenrorex.Mobile.Helpers.SetupGameHelper.IsStarted = false;
             if (clearSaves) Cyvazo.SaveUtility.Clear();
         }
+
+        /// <summary>
+        /// The app started from the saves as setUp leaves them and left in the lobby.
+        /// </summary>
+        public static void Lobby(Action<SaveService> setUp = null)
+        {
+            Reset();
+            if (setUp != null)
+            {
+                var saves = SaveService.Load();
+                setUp(saves);
+                saves.Save();
+            }
+            Example.Program.Start();
+            Example.Program.Frames(120);
+        }
+
+        public static EcsWorld World => (EcsWorld)typeof(GameStartup).GetField("_world", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(UnityEngine.Object.FindObjectOfType<GameStartup>());
+
+        public static int Living(int teamId) => Example.Status.LivingPerTeam().TryGetValue(teamId, out var count) ? count : 0;
     }
 }

@@ -15,14 +15,12 @@ namespace Client.Tests
 
         private static SaveService StartOnUpgradeLevel(int money, int freeUnitsLevel)
         {
-            TestHost.Reset();
-            var saves = SaveService.Load();
-            saves.levelSaves.level = 2;
-            saves.moneyService.amount = money;
-            saves.upgradeSaves.freeLevels[PlayerUpgradeService.unitsId] = freeUnitsLevel;
-            saves.Save();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby(saves =>
+            {
+                saves.levelSaves.level = 2;
+                saves.moneyService.amount = money;
+                saves.upgradeSaves.freeLevels[PlayerUpgradeService.unitsId] = freeUnitsLevel;
+            });
             Assert.True(Canvas.upgradePopup.gameObject.activeSelf);
             return Service<SaveService>.Get();
         }
@@ -76,9 +74,7 @@ namespace Client.Tests
         [Fact]
         public void SpecialUnitOfferIsTakenFreeAndTapToStartGivesWayToTheGameHelper()
         {
-            TestHost.Reset();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby();
             var canvas = Canvas;
             Assert.True(canvas.specialUnitButton.click.gameObject.activeInHierarchy);
             Assert.True(canvas.TapToStartTutorial.activeSelf);
@@ -105,14 +101,12 @@ namespace Client.Tests
 
         private static void StartAsGdprUser(bool consentGiven)
         {
-            TestHost.Reset();
-            var saves = SaveService.Load();
-            saves.netServiceSaves.IsGdrpEnable = true;
-            saves.netServiceSaves.isGdrpFirstShow = consentGiven;
-            saves.Save();
-            MaxSdk.SetUserGeographyForTest(MaxSdkBase.ConsentFlowUserGeography.Gdpr);
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby(saves =>
+            {
+                saves.netServiceSaves.IsGdrpEnable = true;
+                saves.netServiceSaves.isGdrpFirstShow = consentGiven;
+                MaxSdk.SetUserGeographyForTest(MaxSdkBase.ConsentFlowUserGeography.Gdpr);
+            });
         }
 
         [Fact]
@@ -143,9 +137,7 @@ namespace Client.Tests
         [Fact]
         public void DebugWindowAddsMoneyDestroysTheDoorRaisesThePlayerLevelHidesTheCanvasAndLoadsALevel()
         {
-            TestHost.Reset();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby();
             var canvas = Canvas;
             var saves = Service<SaveService>.Get();
 
@@ -171,9 +163,7 @@ namespace Client.Tests
         [Fact]
         public void DebugMoneyFieldLeftEmptyAddsNothing()
         {
-            TestHost.Reset();
-            Program.Start();
-            Program.Frames(120);
+            TestHost.Lobby();
             Program.Run("gui:Money=100");
             Program.Run("gui:Add money");
 

@@ -14,7 +14,6 @@ namespace Client.Components
         public int damage;
         public bool aggressive;
         private bool _isRun;
-        private int _animationSetClip;
 
         /// <summary>
         /// The view's place in the scene.
@@ -48,12 +47,7 @@ namespace Client.Components
         /// </summary>
         public int animationSetClip
         {
-            get => _animationSetClip;
-            set
-            {
-                _animationSetClip = value;
-                view.animator.Play(value);
-            }
+            set => view.animator.Play(value);
         }
     }
 }

@@ -26,21 +26,13 @@ namespace Cyvazo
 
         public static int ChooseId<T>(this T[] probs) where T : IPropability<T>
         {
-            var total = 0f;
+            var weights = new List<float>();
             for (var i = 0; i < probs.Length; i++)
             {
-                total += probs[i].Get(ref probs[i]);
+                weights.Add(probs[i].Get(ref probs[i]));
             }
 
-            var point = Random.value * total;
-            for (var i = 0; i < probs.Length; i++)
-            {
-                var weight = probs[i].Get(ref probs[i]);
-                if (weight > 0 && point <= weight) return i;
-                point -= weight;
-            }
-
-            return probs.Length - 1;
+            return weights.ChooseId();
         }
 
         public static int ChooseId(this List<float> probs)
@@ -66,14 +58,8 @@ namespace Cyvazo
         /// </summary>
         public static T RandomItem<T>(this IEnumerable<T> items, Func<T, float> weight)
         {
-            var weights = new List<float>();
             var list = new List<T>(items);
-            foreach (var item in list)
-            {
-                weights.Add(weight(item));
-            }
-
-            return list[weights.ChooseId()];
+            return list[list.ConvertAll(item => weight(item)).ChooseId()];
         }
 
         public static T GetLastItem<T>(this T[] a)

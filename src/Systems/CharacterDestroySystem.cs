@@ -29,7 +29,6 @@ namespace Client.Systems
             {
                 var entity = _filter.GetEntity(idx);
                 var character = _filter.Get1(idx);
-                // The body stops, leaves its team's targets and is removed once it has lain down.
                 _gameService.GetCharacterTransforms(character.teamId).Remove(character.view.transform);
                 character.view.navAgent.ResetPath();
                 _world.NewEntity().Get<CharacterDeadRemove>().Init(character.view, _config.characters.ragdollLieDownDuration);

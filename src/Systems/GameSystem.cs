@@ -98,7 +98,7 @@ namespace Client.Systems
                         break;
 
                     case "InitButton":
-                        // Starts the intro animation only in the Init state with showGame set.
+                        // Starts the intro animation only in the Lobby state with showGame set.
                         if (_filter.GetEntity(0).Get<Game>().IsState(Game.State.Lobby) &&
                         _filter.GetEntity(0).Get<Game>().showGame)
                         {

@@ -41,7 +41,6 @@ namespace Client.View
         // Crosslinks
         public EcsEntity ecsEntity;
         public bool isAttached;
-        public CharacterRagdollWrapper characterRagdoll;
 
         private void OnDrawGizmosSelected()
         {
@@ -62,16 +61,6 @@ namespace Client.View
                 ecsEntity.Get<Character>().view = this;
             }
             return ecsEntity;
-        }
-
-        /// <summary>
-        /// Binds the view to entity and gives it its own hidden copy of the ragdoll beside it.
-        /// </summary>
-        public void TakeRagdoll(EcsEntity entity)
-        {
-            ecsEntity = entity;
-            characterRagdoll = Instantiate(characterRagdollPrefab, transform.position, transform.rotation, transform.parent);
-            characterRagdoll.gameObject.SetActive(false);
         }
 
         public void SetTrigger(int id)

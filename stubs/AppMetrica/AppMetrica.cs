@@ -24,10 +24,20 @@ public class AppMetrica : MonoBehaviour, IYandexAppMetrica
         DontDestroyOnLoad(gameObject);
     }
 
+    public void Init(string apiKey)
+    {
+        Instance = this;
+        ActivationConfig = new YandexAppMetricaConfig(apiKey);
+        Debug.Log("[AppMetrica] Activate " + apiKey);
+    }
+
+    // Location, sessions, errors, profiles, revenue and the rest only reach the native plugin, which is not here.
+    public void SetTrackLocationEnabled(bool enabled)
+    {
+    }
+
     public void ActivateWithConfiguration(YandexAppMetricaConfig config)
     {
-        ActivationConfig = config;
-        OnActivation?.Invoke(config);
     }
 
     public void ResumeSession()
@@ -38,26 +48,37 @@ public class AppMetrica : MonoBehaviour, IYandexAppMetrica
     {
     }
 
-    public void ReportError(string condition, string stackTrace) => ReportError(null, condition, stackTrace);
+    public void ReportError(string condition, string stackTrace)
+    {
+    }
 
-    public void ReportError(string groupIdentifier, string condition, string stackTrace) => ReportEvent("error", $"{{\"group\":{ToJson(groupIdentifier)},\"condition\":{ToJson(condition)}}}");
+    public void ReportError(string groupIdentifier, string condition, string stackTrace)
+    {
+    }
 
-    public void ReportError(string groupIdentifier, string condition, Exception exception) => ReportError(groupIdentifier, condition, exception?.ToString());
+    public void ReportError(string groupIdentifier, string condition, Exception exception)
+    {
+    }
 
-    public void SetLocationTracking(bool enabled) => SetTrackLocationEnabled(enabled);
+    public void SetLocationTracking(bool enabled)
+    {
+    }
 
     public void SetLocation(YandexAppMetricaConfig.Coordinates? coordinates)
     {
-        var config = ActivationConfig ?? new YandexAppMetricaConfig(null);
-        config.Location = coordinates;
-        ActivationConfig = config;
     }
 
-    public void SetUserProfileID(string userProfileID) => ReportEvent("user_profile_id", $"{{\"id\":{ToJson(userProfileID)}}}");
+    public void SetUserProfileID(string userProfileID)
+    {
+    }
 
-    public void ReportUserProfile(YandexAppMetricaUserProfile userProfile) => ReportEvent("user_profile", userProfile.Attributes);
+    public void ReportUserProfile(YandexAppMetricaUserProfile userProfile)
+    {
+    }
 
-    public void ReportRevenue(YandexAppMetricaRevenue revenue) => ReportEvent("revenue", new Dictionary<string, object> { { "price", revenue.Price }, { "currency", revenue.Currency } });
+    public void ReportRevenue(YandexAppMetricaRevenue revenue)
+    {
+    }
 
     public void SetStatisticsSending(bool enabled)
     {
@@ -67,28 +88,20 @@ public class AppMetrica : MonoBehaviour, IYandexAppMetrica
     {
     }
 
-    public void RequestAppMetricaDeviceID(Action<string, YandexAppMetricaRequestDeviceIDError?> action) => action(Environment.MachineName, null);
+    public void RequestAppMetricaDeviceID(Action<string, YandexAppMetricaRequestDeviceIDError?> action)
+    {
+    }
 
-    public void ReportReferralUrl(string referralUrl) => ReportEvent("referral", $"{{\"url\":{ToJson(referralUrl)}}}");
+    public void ReportReferralUrl(string referralUrl)
+    {
+    }
 
-    public void ReportAppOpen(string deeplink) => ReportEvent("app_open", $"{{\"deeplink\":{ToJson(deeplink)}}}");
+    public void ReportAppOpen(string deeplink)
+    {
+    }
 
     public void PutErrorEnvironmentValue(string key, string value)
     {
-    }
-
-    public void Init(string apiKey)
-    {
-        Instance = this;
-        ActivationConfig = new YandexAppMetricaConfig(apiKey);
-        Debug.Log("[AppMetrica] Activate " + apiKey);
-    }
-
-    public void SetTrackLocationEnabled(bool enabled)
-    {
-        var config = ActivationConfig ?? new YandexAppMetricaConfig(null);
-        config.LocationTracking = enabled;
-        ActivationConfig = config;
     }
 
     public void ReportEvent(string message)
@@ -125,36 +138,21 @@ public class AppMetrica : MonoBehaviour, IYandexAppMetrica
 public struct YandexAppMetricaConfig
 {
     public string ApiKey;
-    public bool? LocationTracking;
-    public Coordinates? Location;
 
     public YandexAppMetricaConfig(string apiKey)
     {
         ApiKey = apiKey;
-        LocationTracking = null;
-        Location = null;
     }
 
     public struct Coordinates
     {
-        public double Latitude;
-        public double Longitude;
     }
 }
 
 public class YandexAppMetricaRevenue
 {
-    public readonly decimal Price;
-    public readonly string Currency;
-
-    public YandexAppMetricaRevenue(decimal price, string currency)
-    {
-        Price = price;
-        Currency = currency;
-    }
 }
 
 public class YandexAppMetricaUserProfile
 {
-    public readonly Dictionary<string, object> Attributes = new Dictionary<string, object>();
 }

@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening, not on this machine): value tweens advanced each frame by a [DOTween] object's Update, with OnComplete and Kill.
+// Stand-in for DOTween (DG.Tweening, not on this machine): value tweens advanced each frame by a [DOTween] object's Update, with OnComplete.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -117,29 +117,6 @@ namespace DG.Tweening
         {
             t.onComplete = action;
             return t;
-        }
-    }
-
-    public static class TweenExtensions
-    {
-        public static bool IsActive(this Tween t) => t != null && t.active;
-
-        public static void Kill(this Tween t, bool complete = false)
-        {
-            if (!t.active)
-            {
-                return;
-            }
-            t.active = false;
-            if (complete)
-            {
-                if (!t.started)
-                {
-                    t.Begin();
-                }
-                t.Apply(1f);
-                t.onComplete?.Invoke();
-            }
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Facebook Unity SDK: Init calls its callback, tracking flags are only stored, Canvas.Pay always answers unpaid.
+// Stand-in for the Facebook Unity SDK: Init calls its callback, tracking flags go nowhere, Canvas.Pay always answers unpaid.
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -38,23 +38,16 @@ namespace Facebook.Unity
 
         public static class Mobile
         {
-            public static bool AdvertiserTrackingEnabled { get; private set; }
-            public static bool AdvertiserIDCollectionEnabled { get; private set; }
-            public static bool AutoLogAppEventsEnabled { get; private set; }
-
             public static void SetAdvertiserTrackingEnabled(bool enabled)
             {
-                AdvertiserTrackingEnabled = enabled;
             }
 
             public static void SetAdvertiserIDCollectionEnabled(bool enabled)
             {
-                AdvertiserIDCollectionEnabled = enabled;
             }
 
             public static void SetAutoLogAppEventsEnabled(bool enabled)
             {
-                AutoLogAppEventsEnabled = enabled;
             }
         }
 
@@ -87,17 +80,14 @@ namespace Facebook.Unity.Example
 {
     public abstract class MenuBase : MonoBehaviour
     {
-        protected string LastResponse { get; private set; } = string.Empty;
-
         protected abstract void GetGui();
 
         protected void HandleResult(IResult result)
         {
-            LastResponse = result == null ? "Null Response"
+            Debug.Log("[FB] " + (result == null ? "Null Response"
                 : !string.IsNullOrEmpty(result.Error) ? "Error Response: " + result.Error
                 : result.Cancelled ? "Cancelled Response: " + result.RawResult
-                : "Success Response: " + result.RawResult;
-            Debug.Log("[FB] " + LastResponse);
+                : "Success Response: " + result.RawResult));
         }
 
         private void OnGUI()

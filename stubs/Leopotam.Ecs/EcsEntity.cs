@@ -18,10 +18,6 @@ namespace Leopotam.Ecs
             Gen = gen;
         }
 
-        public static bool operator ==(EcsEntity a, EcsEntity b) => a.Equals(b);
-
-        public static bool operator !=(EcsEntity a, EcsEntity b) => !a.Equals(b);
-
         public bool Equals(EcsEntity other) => Id == other.Id && Gen == other.Gen && Owner == other.Owner;
 
         public override bool Equals(object obj) => obj is EcsEntity other && Equals(other);
@@ -60,8 +56,6 @@ namespace Leopotam.Ecs
         }
 
         public static bool IsAlive(in this EcsEntity entity) => entity.Owner != null && entity.Owner.IsEntityAlive(entity.Id, entity.Gen);
-
-        public static bool IsNull(in this EcsEntity entity) => entity == EcsEntity.Null;
 
         public static int GetInternalId(in this EcsEntity entity) => entity.Id;
 

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.EventSystems (Unity is not on this machine): the pointer handler interfaces and their event data; the host calls the handlers itself to tap an object.
-using UnityEngine;
 
 namespace UnityEngine.EventSystems
 {
@@ -12,16 +11,6 @@ namespace UnityEngine.EventSystems
         void OnPointerClick(PointerEventData eventData);
     }
 
-    public interface IPointerDownHandler : IEventSystemHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
-
-    public interface IPointerUpHandler : IEventSystemHandler
-    {
-        void OnPointerUp(PointerEventData eventData);
-    }
-
     public abstract class UIBehaviour : MonoBehaviour
     {
         public bool IsActive() => isActiveAndEnabled;
@@ -29,7 +18,6 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
     }
 
     public class BaseEventData
@@ -44,8 +32,5 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
         }
-
-        public Vector2 position { get; set; }
-        public GameObject pointerPress { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI's Selectable and Button (Unity is not on this machine): a click, fed by the host through IPointerClickHandler, invokes onClick while the button is active and interactable.
+// Stand-in for UnityEngine.UI's Selectable and Button (Unity is not on this machine): a click, fed by the host through IPointerClickHandler, invokes onClick while the button is active.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -6,9 +6,6 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        public bool interactable { get; set; } = true;
-
-        public bool IsInteractable() => interactable;
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -17,11 +14,11 @@ namespace UnityEngine.UI
         {
         }
 
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (IsActive() && IsInteractable())
+            if (IsActive())
             {
                 onClick.Invoke();
             }

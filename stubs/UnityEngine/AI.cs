@@ -1,35 +1,16 @@
-// Stand-in for UnityEngine.AI's NavMeshAgent (Unity is not on this machine): with no navmesh here, the agent walks straight to its destination at its speed and turns to face where it goes.
+// Stand-in for UnityEngine.AI's NavMeshAgent (Unity is not on this machine): with no navmesh here, the agent walks straight to its destination at Unity's default speed and turns to face where it goes.
 using System;
 
 namespace UnityEngine.AI
 {
     public sealed class NavMeshAgent : Behaviour
     {
+        private const float Speed = 3.5f, AngularSpeed = 120f;
         private Vector3 _destination;
-
-        public float speed { get; set; } = 3.5f;
-
-        public float angularSpeed { get; set; } = 120f;
-
-        public float stoppingDistance { get; set; }
-
-        public bool isStopped { get; set; }
-
-        public bool updateRotation { get; set; } = true;
 
         public bool hasPath { get; private set; }
 
-        public Vector3 velocity { get; set; }
-
         public bool isOnNavMesh => isActiveAndEnabled;
-
-        public Vector3 destination
-        {
-            get => _destination;
-            set => SetDestination(value);
-        }
-
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, _destination) : 0f;
 
         public bool SetDestination(Vector3 target)
         {
@@ -43,11 +24,7 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath()
-        {
-            hasPath = false;
-            velocity = Vector3.zero;
-        }
+        public void ResetPath() => hasPath = false;
 
         public bool Warp(Vector3 newPosition)
         {
@@ -59,9 +36,8 @@ namespace UnityEngine.AI
         private void Update()
         {
             var dt = Time.deltaTime;
-            if (!hasPath || isStopped || dt <= 0f)
+            if (!hasPath || dt <= 0f)
             {
-                velocity = Vector3.zero;
                 return;
             }
             var position = transform.position;
@@ -70,20 +46,14 @@ namespace UnityEngine.AI
             if (distance < 1e-4f)
             {
                 hasPath = false;
-            }
-            if (distance <= Math.Max(stoppingDistance, 1e-4f))
-            {
-                velocity = Vector3.zero;
                 return;
             }
             var direction = to / distance;
-            var step = Math.Min(speed * dt, distance - stoppingDistance);
-            transform.position = position + direction * step;
-            velocity = direction * (step / dt);
+            transform.position = position + direction * Math.Min(Speed * dt, distance);
             var flat = new Vector3(direction.x, 0f, direction.z);
-            if (updateRotation && flat.sqrMagnitude > 1e-8f)
+            if (flat.sqrMagnitude > 1e-8f)
             {
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), angularSpeed * dt);
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), AngularSpeed * dt);
             }
         }
     }

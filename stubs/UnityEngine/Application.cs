@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Application (Unity is not on this machine): the data folder comes from GAME_DATA_PATH; OpenURL is recorded and logged; Quit ends the run after the frame.
+// Stand-in for UnityEngine's Application (Unity is not on this machine): the data folder comes from GAME_DATA_PATH; OpenURL is recorded and logged.
 using System;
 using System.IO;
 
@@ -28,7 +28,5 @@ namespace UnityEngine
             lastOpenedURL = url;
             Debug.Log("OpenURL: " + url);
         }
-
-        public static void Quit() => EngineLoop.quitRequested = true;
     }
 }

@@ -5,16 +5,16 @@ namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
+        public static int width => 1080;
 
-        public static int height { get; set; } = 1920;
+        public static int height => 1920;
     }
 
     public sealed class Camera : Behaviour
     {
-        public float fieldOfView { get; set; } = 60f;
+        public float fieldOfView => 60f;
 
-        public float nearClipPlane { get; set; } = 0.3f;
+        public float nearClipPlane => 0.3f;
 
         public float aspect => (float)Screen.width / Screen.height;
 

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (Unity is not on this machine): lookups through the owning GameObject, enabled state, Awake/OnEnable/OnDisable and coroutines.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -31,8 +30,6 @@ namespace UnityEngine
                 base.SetName(value);
             }
         }
-
-        public Component GetComponent(Type type) => owner.GetComponent(type);
 
         public T GetComponent<T>() => owner.GetComponent<T>();
 
@@ -105,15 +102,5 @@ namespace UnityEngine
             }
             return EngineLoop.StartCoroutine(this, routine);
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                EngineLoop.StopCoroutine(routine);
-            }
-        }
-
-        public void StopAllCoroutines() => EngineLoop.StopCoroutines(this);
     }
 }

@@ -91,12 +91,9 @@ namespace UnityEngine
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
         private static readonly List<KeyValuePair<Object, float>> _pendingDestroy = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<Type, int> _orders = new Dictionary<Type, int>();
-        internal static bool quitRequested;
 
         // When set, an exception thrown by game code propagates to the host; otherwise it is logged and the frame goes on, as in Unity.
         public static bool RethrowExceptions { get; set; }
-
-        public static bool HasQuit { get; private set; }
 
         public static void Step(float deltaTime)
         {
@@ -104,7 +101,6 @@ namespace UnityEngine
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
-            Input.BeginFrame();
             RunStarts();
             // One fixed step per frame, of the frame's scaled length; none while time is stopped.
             if (Time.deltaTime > 0f)
@@ -119,10 +115,6 @@ namespace UnityEngine
             ResumeCoroutines(true);
             ProcessDestroys();
             SceneManager.ProcessPendingLoad();
-            if (quitRequested)
-            {
-                Quit();
-            }
         }
 
         public static void Reset()
@@ -147,16 +139,12 @@ namespace UnityEngine
                 Time.deltaTime = Time.time = Time.timeSinceLevelLoad = 0f;
                 Time.frameCount = 0;
                 Time.timeScale = 1f;
-                quitRequested = false;
-                HasQuit = false;
             }
         }
 
         public static void Quit()
         {
             SendToAll(Msg.OnApplicationQuit, b => b.awoken && b.gameObject.activeInHierarchy);
-            quitRequested = false;
-            HasQuit = true;
             DestroyRoots(false);
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's IMGUI (GUI, GUILayout, GUIStyle...; Unity is not on this machine): nothing is drawn; controls record their labels and answer the presses and text the host fed in.
+// Stand-in for UnityEngine's IMGUI (GUI, GUILayout, GUIStyle...; Unity is not on this machine): nothing is drawn; controls answer the presses and text the host fed in.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -28,45 +28,25 @@ namespace UnityEngine
 
     public sealed class GUISkin
     {
-        public GUIStyle label { get; set; } = new GUIStyle();
-        public GUIStyle button { get; set; } = new GUIStyle();
-        public GUIStyle textField { get; set; } = new GUIStyle();
-        public GUIStyle toggle { get; set; } = new GUIStyle();
-    }
-
-    public class GUIContent
-    {
-        public string text;
-
-        public GUIContent(string text)
-        {
-            this.text = text;
-        }
+        public GUIStyle label { get; } = new GUIStyle();
+        public GUIStyle button { get; } = new GUIStyle();
+        public GUIStyle textField { get; } = new GUIStyle();
     }
 
     // Sizes only matter on screen, so an option carries nothing here.
     public sealed class GUILayoutOption
     {
-        internal GUILayoutOption()
-        {
-        }
     }
 
     public static class GUI
     {
-        public delegate void WindowFunction(int id);
-
         private static readonly HashSet<string> _pressed = new HashSet<string>();
         private static readonly HashSet<string> _armed = new HashSet<string>();
         private static readonly Dictionary<string, string> _texts = new Dictionary<string, string>();
-        private static List<string> _drawn = new List<string>();
         private static int _passFrame = -1;
         private static string _lastLabel;
 
-        public static GUISkin skin { get; set; } = new GUISkin();
-
-        // A pass is every IMGUI control drawn during one frame: this lists this frame's labels in order.
-        public static List<string> drawnLabels => _passFrame == Time.frameCount ? _drawn : new List<string>();
+        public static GUISkin skin { get; } = new GUISkin();
 
         // Host side: the button (or toggle) with this label answers "pressed" once in the next pass.
         public static void PressButton(string label) => _pressed.Add(label);
@@ -80,7 +60,6 @@ namespace UnityEngine
             _pressed.Clear();
             _armed.Clear();
             _texts.Clear();
-            _drawn = new List<string>();
             _passFrame = -1;
             _lastLabel = null;
         }
@@ -92,7 +71,6 @@ namespace UnityEngine
                 return;
             }
             _passFrame = Time.frameCount;
-            _drawn = new List<string>();
             _armed.Clear();
             _armed.UnionWith(_pressed);
             _pressed.Clear();
@@ -102,7 +80,6 @@ namespace UnityEngine
         internal static void Draw(string label)
         {
             EnterPass();
-            _drawn.Add(label);
             _lastLabel = label;
         }
 
@@ -117,30 +94,17 @@ namespace UnityEngine
             EnterPass();
             return _lastLabel != null && _texts.Remove(_lastLabel, out var value) ? value : current;
         }
-
-        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
-        {
-            Draw(text);
-            func(id);
-            return clientRect;
-        }
     }
 
     public static class GUILayout
     {
-        public static GUILayoutOption Width(float width) => new GUILayoutOption();
-        public static GUILayoutOption Height(float height) => new GUILayoutOption();
-
         public static bool Button(string text, params GUILayoutOption[] options) => Button(text, GUI.skin.button, options);
-        public static bool Button(GUIContent content, params GUILayoutOption[] options) => Button(content.text, GUI.skin.button, options);
 
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options)
         {
             GUI.Draw(text);
             return GUI.TakePress(text);
         }
-
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) => Toggle(value, text, GUI.skin.toggle, options);
 
         public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] options)
         {
@@ -156,20 +120,7 @@ namespace UnityEngine
 
         public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.TakeText(text);
 
-        public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options)
-        {
-            return GUI.Window(id, screenRect, func, text);
-        }
-
         // Layout groups only arrange on screen; with nothing drawn they have no effect.
-        public static void BeginArea(Rect screenRect)
-        {
-        }
-
-        public static void EndArea()
-        {
-        }
-
         public static void BeginHorizontal(params GUILayoutOption[] options)
         {
         }
@@ -186,8 +137,5 @@ namespace UnityEngine
         {
         }
 
-        public static void Space(float pixels)
-        {
-        }
     }
 }

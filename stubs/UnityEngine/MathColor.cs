@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Color (Unity is not on this machine): an RGBA value with Unity's named colours and arithmetic.
+// Stand-in for UnityEngine's Color (Unity is not on this machine): an RGBA value with Unity's named colours.
 using System;
 
 namespace UnityEngine
@@ -25,29 +25,13 @@ namespace UnityEngine
 
         public static Color white => new Color(1f, 1f, 1f, 1f);
         public static Color black => new Color(0f, 0f, 0f, 1f);
-        public static Color red => new Color(1f, 0f, 0f, 1f);
         public static Color green => new Color(0f, 1f, 0f, 1f);
-        public static Color blue => new Color(0f, 0f, 1f, 1f);
         public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
-        public static Color cyan => new Color(0f, 1f, 1f, 1f);
-        public static Color magenta => new Color(1f, 0f, 1f, 1f);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-        public static Color grey => gray;
-        public static Color clear => new Color(0f, 0f, 0f, 0f);
-
-        public static Color Lerp(Color a, Color b, float t) => Vector4.Lerp(a, b, t);
-
-        public static Color operator +(Color a, Color b) => (Vector4)a + (Vector4)b;
-        public static Color operator -(Color a, Color b) => (Vector4)a - (Vector4)b;
-        public static Color operator *(Color a, Color b) => Vector4.Scale(a, b);
-        public static Color operator *(Color a, float f) => (Vector4)a * f;
-        public static Color operator *(float f, Color a) => (Vector4)a * f;
-        public static Color operator /(Color a, float f) => (Vector4)a / f;
         public static bool operator ==(Color a, Color b) => (Vector4)a == (Vector4)b;
         public static bool operator !=(Color a, Color b) => !(a == b);
 
         public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
-        public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
 
         public override bool Equals(object other) => other is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);

@@ -10,17 +10,10 @@ namespace UnityEngine.SceneManagement
         // Set by the host: builds the named scene's objects.
         public static Action<string> sceneBuilder;
 
-        // Optional names by build index; index i loads the name sceneNames[i], else i.ToString().
+        // Set by the host: the scene names by build index.
         public static string[] sceneNames;
 
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            _pending = sceneNames != null && sceneBuildIndex >= 0 && sceneBuildIndex < sceneNames.Length
-                ? sceneNames[sceneBuildIndex]
-                : sceneBuildIndex.ToString();
-        }
-
-        public static void LoadScene(string sceneName) => _pending = sceneName;
+        public static void LoadScene(int sceneBuildIndex) => _pending = sceneNames[sceneBuildIndex];
 
         internal static void ProcessPendingLoad()
         {

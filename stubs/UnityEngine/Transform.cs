@@ -119,17 +119,8 @@ namespace UnityEngine
         // The product of the scales up the chain; exact while no rotated parent is scaled unevenly.
         public Vector3 lossyScale => _parent == null ? localScl : Vector3.Scale(_parent.lossyScale, localScl);
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
 
-        public Vector3 localEulerAngles
-        {
-            get => localRot.eulerAngles;
-            set => localRotation = Quaternion.Euler(value);
-        }
+        public Vector3 localEulerAngles => localRot.eulerAngles;
 
         public Vector3 forward
         {
@@ -147,14 +138,6 @@ namespace UnityEngine
 
         public Vector3 right => rotation * Vector3.right;
 
-        public Matrix4x4 localToWorldMatrix
-        {
-            get
-            {
-                var local = Matrix4x4.TRS(localPos, localRot, localScl);
-                return _parent == null ? local : _parent.localToWorldMatrix * local;
-            }
-        }
 
         public Vector3 TransformPoint(Vector3 p)
         {
