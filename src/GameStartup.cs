@@ -28,8 +28,6 @@ namespace Client {
             _systems = new EcsSystems (_world);
             var data = sceneData;
             var saves = Service<SaveService>.Get();
-            poolService?.PoolInDestroy();
-            trailService?.PoolInDestroy();
             poolService = new PoolService { ragdollPool = new Pool(), projectile = new Pool(), fx = new Pool(), tempItemsObjectPool = new Pool() };
             trailService = new TrailService();
             var gameService = new GameService {
