@@ -39,13 +39,19 @@ namespace Client
         }
 
         /// <summary>
-        /// Starts the ads SDK and the tracking prompt once NetServicesInit listens for them, waits
-        /// for the analytics the SDK chain brings up, then loads the game scene.
+        /// Starts the ads SDK, then the tracking prompt once the SDK has initialized and
+        /// NetServicesInit listens for it, waits for the analytics the SDK chain brings up, then
+        /// loads the game scene.
         /// </summary>
         private IEnumerator LevelLoadProcess()
         {
             yield return null;
             MaxSdk.InitializeSdk();
+            while (!MaxSdk.IsInitialized())
+            {
+                yield return null;
+            }
+
             AppTrackingTransparency.RequestAuthorization();
             while (AppMetrica.Instance == null)
             {

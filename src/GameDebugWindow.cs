@@ -91,11 +91,16 @@ namespace Client {
         }
 
         /// <summary>
-        /// Counts the scene's door as destroyed, as its health running out would.
+        /// Deals each standing door its remaining health, so it falls and counts as damage would.
         /// </summary>
         private void Door() {
             if (_window.Button("Destroy door")) {
-                _world.NewEntity().Get<DoorDestroyEvent>().door = _sceneData.door;
+                var doors = (EcsFilter<Door, Health>)_world.GetFilter(typeof(EcsFilter<Door, Health>));
+                foreach (var i in doors) {
+                    ref var damage = ref _world.NewEntity().Get<Damage>();
+                    damage.target = doors.GetEntity(i);
+                    damage.amount = doors.Get2(i).cur;
+                }
             }
         }
 

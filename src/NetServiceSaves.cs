@@ -10,8 +10,8 @@ namespace Client
         /// </summary>
         public bool isGdrpFirstShow;
         /// <summary>
-        /// With the consent flow off, the ad SDK is set up without asking.
+        /// The consent flow is on unless turned off; with it off, the ad SDK is set up without asking.
         /// </summary>
-        public bool IsGdrpEnable;
+        public bool IsGdrpEnable = true;
     }
 }

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Client.Components;
 using Client.Systems;
 using Client.View;
@@ -143,7 +145,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void AWinPaysItsRewardOnceEvenIfTheLastEnemiesFallTwice()
+        public void AWinPaysItsRewardOnceEvenIfTheLastEnemiesFallTwiceAndAgainWhenReplayedAfterARelaunch()
         {
             StartLevel();
             WinLevel();
@@ -151,23 +153,36 @@ namespace Client.Tests
             Program.Frames(90);
             Assert.Equal(25, Service<SaveService>.Get().moneyService.amount);
             Assert.Equal("25", Canvas.coinLabels[0].text);
+
+            EngineLoop.Quit();
+            Program.Start();
+            Program.Frames(120);
+            Program.Run("click:InitButton");
+            WinLevel();
+            Program.Frames(90);
+            Assert.Equal(50, Service<SaveService>.Get().moneyService.amount);
         }
 
         [Fact]
-        public void NextPastTheLastLevelGoesOnCountingWhileTheDebugNextReloadsIt()
+        public void NextPastTheLastLevelGoesOnCountingByDebugNextAsByAWinWithOneLoadEach()
         {
             StartLevel(2);
+            var output = new StringWriter();
+            var stdout = System.Console.Out;
+            System.Console.SetOut(output);
             Program.Run("click:DebugButtonNext");
             Program.Frames(2);
-            Assert.Equal("3", LevelLabel);
-            Assert.Equal(2, Service<SaveService>.Get().levelSaves.level);
+            System.Console.SetOut(stdout);
+            Assert.Single(Regex.Matches(output.ToString(), "LoadScene"));
+            Assert.Equal("4", LevelLabel);
+            Assert.Equal(3, Service<SaveService>.Get().levelSaves.level);
 
             Program.Run("click:InitButton");
             WinLevel();
             Program.Run("click:BestClaimButtonNoThanks");
             Program.Frames(2);
-            Assert.Equal("4", LevelLabel);
-            Assert.Equal(3, SaveService.Load().levelSaves.level);
+            Assert.Equal("5", LevelLabel);
+            Assert.Equal(4, SaveService.Load().levelSaves.level);
             Assert.True(Canvas.lobbyScreen.gameObject.activeSelf);
         }
     }

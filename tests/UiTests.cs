@@ -1,7 +1,9 @@
 using System.IO;
+using Client.Components;
 using Client.Systems;
 using Cyvazo;
 using Example;
+using Leopotam.Ecs;
 using UnityEngine;
 using Xunit;
 
@@ -103,7 +105,6 @@ namespace Client.Tests
         {
             TestHost.Lobby(saves =>
             {
-                saves.netServiceSaves.IsGdrpEnable = true;
                 saves.netServiceSaves.isGdrpFirstShow = consentGiven;
                 MaxSdk.SetUserGeographyForTest(MaxSdkBase.ConsentFlowUserGeography.Gdpr);
             });
@@ -120,7 +121,10 @@ namespace Client.Tests
             Assert.False(canvas.gdrpScreen.gameObject.activeSelf);
             Assert.True(SaveService.Load().netServiceSaves.isGdrpFirstShow);
 
-            canvas.settingsScreen.gameObject.SetActive(true);
+            Program.Run("click:Show");
+            Program.Run("click:Settings");
+            Assert.True(canvas.settingsScreen.gameObject.activeSelf);
+            Assert.False(canvas.debugButton.activeSelf);
             Program.Run("click:PrivacyLabel");
             Assert.Equal("https://studio.example/privacy-policy/", Application.lastOpenedURL);
             Program.Run("click:S_CloseButton");
@@ -146,8 +150,9 @@ namespace Client.Tests
             Assert.Equal(250, saves.moneyService.amount);
             Assert.Equal("250", canvas.coinLabels[0].text);
             Program.Run("gui:Destroy door");
-            Program.Frames(1);
+            Program.Frames(2);
             Assert.Equal(1, saves.levelSaves.DestroyedDoorCount);
+            Assert.True(((EcsFilter<Door>)TestHost.World.GetFilter(typeof(EcsFilter<Door>))).IsEmpty());
             Program.Run("gui:Player level +1");
             Assert.Equal(1, saves.playerSaves.experienceLevel);
             Program.Run("gui:Canvas");

@@ -314,6 +314,7 @@ namespace Client.Systems
             game.SetState(Game.State.Lobby);
             game.showGame = true;
             game.startTime = Time.time;
+            _levelSaves.itemReward = false;
             CreateDoor();
             WavePointsCreate();
             SlingshotCreate();

@@ -26,6 +26,7 @@ namespace Client.Systems
 
         void IEcsRunSystem.Run()
         {
+            var levelNext = !_nextFilter.IsEmpty();
             foreach (var idx in _nextFilter)
             {
                 // The index is saved before loading so a restart resumes on the new level.
@@ -41,10 +42,11 @@ namespace Client.Systems
                 _loadCurrentFilter.GetEntity(idx).Destroy();
             }
 
-            // The group's next level is the saved one, loaded again.
+            // A next level's group next is loaded above; one raised alone (the debug next on the
+            // group's last level) goes on to the following level as a next does.
             foreach (var idx in _groupNextFilter)
             {
-                _world.NewEntity().Get<LevelLoadCmd>();
+                if (!levelNext) _world.NewEntity().Get<LevelNextCmd>();
                 _groupNextFilter.GetEntity(idx).Destroy();
             }
 

@@ -29,6 +29,8 @@ namespace Client.Systems
                     case "Settings":
                         _canvasView.settingButtonAnimation.StartAnimation();
                         _gameService.MuteClick();
+                        _canvasView.settingsScreen.gameObject.SetActive(true);
+                        _gameService.TopUiButtonState(false);
                         break;
                     case "Show":
                         // Show toggles the settings panel: it treats any alpha below 1 as hidden

@@ -111,7 +111,7 @@ namespace Leopotam.Ecs
             _freeIds.Enqueue(id);
         }
 
-        internal EcsFilter GetFilter(Type filterType)
+        public EcsFilter GetFilter(Type filterType)
         {
             if (!_filters.TryGetValue(filterType, out var filter))
             {

@@ -1,4 +1,4 @@
-// Stand-in for AppLovin MAX (MaxSdk, MaxSdkBase, MaxSdkCallbacks): init fires its event; ads have no fill (not ready, no reward); a rewarded ad only when a test says so.
+// Stand-in for AppLovin MAX (MaxSdk, MaxSdkBase, MaxSdkCallbacks): init fires its event on the next frame, as the native SDK answers later; ads have no fill (not ready, no reward); a rewarded ad only when a test says so.
 using System;
 using UnityEngine;
 
@@ -31,6 +31,7 @@ public class MaxSdk : MaxSdkBase
     private static SdkConfiguration _configuration;
     private static ConsentFlowUserGeography _geography = ConsentFlowUserGeography.Other;
     private static bool _rewardedReady;
+    private static bool _initializing;
 
     public static void SetUserGeographyForTest(ConsentFlowUserGeography geography)
     {
@@ -46,14 +47,31 @@ public class MaxSdk : MaxSdkBase
     internal static void Reset()
     {
         _configuration = null;
+        _initializing = false;
         MaxSdkCallbacks.Reset();
     }
 
     public static void InitializeSdk()
     {
+        _initializing = true;
+    }
+
+    // EngineLoop.Step calls it at the start of each frame: an initialization asked for on an earlier frame is answered.
+    internal static void Step()
+    {
+        if (!_initializing)
+        {
+            return;
+        }
+        _initializing = false;
         _configuration = new SdkConfiguration { ConsentFlowUserGeography = _geography };
         Debug.Log("[MaxSdk] initialized");
         MaxSdkCallbacks.RaiseSdkInitialized(_configuration);
+    }
+
+    public static bool IsInitialized()
+    {
+        return _configuration != null;
     }
 
     public static SdkConfiguration GetSdkConfiguration()

@@ -101,6 +101,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
+            MaxSdk.Step();
             RunStarts();
             // One fixed step per frame, of the frame's scaled length; none while time is stopped.
             if (Time.deltaTime > 0f)

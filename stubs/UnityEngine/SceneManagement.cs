@@ -13,7 +13,11 @@ namespace UnityEngine.SceneManagement
         // Set by the host: the scene names by build index.
         public static string[] sceneNames;
 
-        public static void LoadScene(int sceneBuildIndex) => _pending = sceneNames[sceneBuildIndex];
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            _pending = sceneNames[sceneBuildIndex];
+            Debug.Log("[SceneManager] LoadScene " + _pending);
+        }
 
         internal static void ProcessPendingLoad()
         {
