@@ -1,4 +1,5 @@
-// Stand-in for AppLovin MAX (MaxSdk, MaxSdkBase, MaxSdkCallbacks): init fires its event; ads have no fill (not ready, no reward); a rewarded ad only when a test says so.
+// Stand-in for AppLovin MAX (MaxSdk, MaxSdkBase, MaxSdkCallbacks): init fires its event; once initialized a rewarded ad is
+// always ready and showing it raises the reward (a test may set it not ready); interstitials have no fill.
 using System;
 using UnityEngine;
 
@@ -30,7 +31,7 @@ public class MaxSdk : MaxSdkBase
 {
     private static SdkConfiguration _configuration;
     private static ConsentFlowUserGeography _geography = ConsentFlowUserGeography.Other;
-    private static bool _rewardedReady;
+    private static bool _rewardedReady = true;
 
     public static void SetUserGeographyForTest(ConsentFlowUserGeography geography)
     {
@@ -80,13 +81,13 @@ public class MaxSdk : MaxSdkBase
 
     public static bool IsRewardedAdReady(string adUnitId)
     {
-        return _rewardedReady;
+        return _configuration != null && _rewardedReady;
     }
 
     public static void ShowRewardedAd(string adUnitId)
     {
-        Debug.Log("[MaxSdk] ShowRewardedAd " + adUnitId + (_rewardedReady ? ": rewarded" : ": not loaded"));
-        if (!_rewardedReady)
+        Debug.Log("[MaxSdk] ShowRewardedAd " + adUnitId + (IsRewardedAdReady(adUnitId) ? ": rewarded" : ": not loaded"));
+        if (!IsRewardedAdReady(adUnitId))
         {
             return;
         }
