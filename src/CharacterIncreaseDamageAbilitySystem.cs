@@ -29,7 +29,7 @@ namespace Client
 
                 foreach (var collider in collision.enter)
                 {
-                    if (_gameService.colliders.TryGetValue(collider, out var ally) && ally.Has<Character>() && ally.Get<Character>().teamId == character.teamId)
+                    if (_gameService.colliders.TryGetValue(collider, out var ally) && !ally.Equals(_filter.GetEntity(i)) && ally.Has<Character>() && ally.Get<Character>().teamId == character.teamId)
                     {
                         ref var buff = ref ally.Get<CharacterIncreaseDamageBuff>();
                         buff.amount = character.damage;

@@ -130,6 +130,7 @@ namespace Client.Tests
             Assert.True(bard.navAgent.hasPath);
             Assert.Equal(5, ally.ecsEntity.Get<CharacterIncreaseDamageBuff>().amount);
             Assert.False(enemy.ecsEntity.Has<CharacterIncreaseDamageBuff>());
+            Assert.False(bard.ecsEntity.Has<CharacterIncreaseDamageBuff>());
             Assert.True(Assert.Single(ally.topFxPoint.GetComponentsInChildren<ParticleSystem>()).isPlaying);
 
             ally.navAgent.Warp(new Vector3(40, 0, 0));
