@@ -99,6 +99,13 @@ namespace Client.Tests
             Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(hider.GetComponentsInChildren<UnityEngine.UI.Image>(true), m => m.gameObject.activeSelf));
         }
 
+        [Fact]
+        public void NoSpecialUnitOfferOnALevelBeforeTheConfigsFirstEntry()
+        {
+            TestHost.Lobby(saves => saves.levelSaves.level = -1);
+            Assert.False(Canvas.specialUnitButton.gameObject.activeSelf);
+        }
+
         private static void StartAsGdprUser(bool consentGiven)
         {
             TestHost.Lobby(saves =>

@@ -48,12 +48,17 @@ namespace Client.Systems
                 var entity = _showCmd.GetEntity(i);
                 entity.Del<Components.Ui.SpecialUnitButton.Show>();
                 var item = _canvas.specialUnitButton;
+                var items = _config.GetItemWithLevel(_levelSaves.level).availableItems;
+                if(items == null){
+                    item.instace.gameObject.SetActive(false);
+                    continue;
+                }
                 var e = _world.NewEntity();
                 e.Get<Components.Ui.UiView>().instance = item.instace.gameObject;
                 e.Get<Components.Ui.UiNew>();
                 e.Get<Components.Ui.SpecialUnitButton.Button>().ui = item.instace;
                 e.Get<Components.Ui.SpecialUnitButton.Button>().points = c.flyToPoint;
-                e.Get<Components.Ui.SpecialUnitButton.Button>().item = _config.GetItemWithLevel(_levelSaves.level).availableItems[0];
+                e.Get<Components.Ui.SpecialUnitButton.Button>().item = items[0];
                 item.instace.unitSprite = e.Get<Components.Ui.SpecialUnitButton.Button>().item.sprite;
                 e.Get<Components.Ui.SpecialUnitButton.UpdateViewActive>();
                 e.Get<Components.Ui.SpecialUnitButton.WaitClick>()
