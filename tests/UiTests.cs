@@ -26,7 +26,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void UpgradePopupRaisesFreeLevelsByAdThenBuysPremiumLevelsWithMoney()
+        public void UpgradePopupRaisesFreeLevelsByAdUpToTheUnitsCap()
         {
             var saves = StartOnUpgradeLevel(100, 0);
             var raise = Canvas.upgradePopup.buttons[0];
@@ -41,11 +41,27 @@ namespace Client.Tests
 
             MaxSdk.SetRewardedAdReadyForTest(false);
             Program.Run("click:RaiseKnight");
+            Assert.Equal(0, new PlayerUpgradeService(null).Level(PlayerUpgradeService.unitsId, true));
+            Assert.Equal(5, saves.upgradeSaves.unitsLevel);
+            Assert.Equal(100, saves.moneyService.amount);
+        }
+
+        [Fact]
+        public void APanelIsRaisedWhileAnotherIsOnItsPremiumTrackWhichBuysWithMoney()
+        {
+            var saves = StartOnUpgradeLevel(100, 5);
+            MaxSdk.SetRewardedAdReadyForTest(true);
+            Program.Run("click:RaiseWarrior");
+            Assert.Equal(1, saves.upgradeSaves.hpLevel);
+            Assert.True(Canvas.upgradePopup.gameObject.activeSelf);
+
+            MaxSdk.SetRewardedAdReadyForTest(false);
+            Program.Run("click:RaiseKnight");
             Assert.Equal(1, saves.upgradeSaves.premiumLevels[PlayerUpgradeService.unitsId]);
-            Assert.Equal(6, saves.upgradeSaves.unitsLevel);
+            Assert.Equal(1, saves.upgradeSaves.unitsLevel);
             Assert.Equal(90, saves.moneyService.amount);
             Assert.Equal("90", Canvas.coinLabels[0].text);
-            Assert.False(IsGrey(raise));
+            Assert.False(IsGrey(Canvas.upgradePopup.buttons[0]));
         }
 
         [Fact]

@@ -13,6 +13,7 @@ namespace Client.Systems
         readonly EcsWorld _world;
         readonly MoneyService _moneyService;
         readonly LevelSaves _levelSaves;
+        readonly UpgradeSaves _upgradeSaves;
         readonly CanvasView _canvas;
         readonly Config _config;
         readonly AppLovin _appLovin;
@@ -107,12 +108,13 @@ namespace Client.Systems
                         }
                         var premiumLevel = _playerUpgradeService.Level(config.id, true);
                         var freeLevel = _playerUpgradeService.Level(config.id, false);
+                        var isUnitsMax = config.id == PlayerUpgradeService.unitsId && _upgradePopupConfig.IsUnitsMaxLevel(_upgradeSaves.unitsLevel);
                         // Once the free track is at max, only the premium raise button works; a
-                        // click on any other object closes the popup.
+                        // click on any object but another panel's button closes the popup.
                         var isPremium = freeLevel>=config.maxLevel;
                         if( isPremium ){
                             if(c.Sender == p.views[view].raiseLevel.gameObject){
-                                if(premiumLevel<config.maxLevel){
+                                if(premiumLevel<config.maxLevel && !isUnitsMax){
                                     // A premium level is bought with money when the balance covers
                                     // its price (a zero price always does); otherwise it waits for
                                     // the ad, and raised is set only when canFinish passes with
@@ -133,14 +135,14 @@ namespace Client.Systems
                                         _appLovin.RequestRewardedInterstitial();
                                     }
                                 }
-                            } else{
+                            } else if(!IsOtherPanelButton(ref p, view, c.Sender)){
                                 popup.Get<Components.Diactivate>();
                             }
                         }else{
                             if(c.Sender == p.views[view].raiseLevel.gameObject){
                                 // Free levels are paid with an ad. If free is already at max here,
                                 // premium is raised directly.
-                                if(c.WidgetName == p.views[view].raiseLevel.eventOnDown){
+                                if(c.WidgetName == p.views[view].raiseLevel.eventOnDown && !isUnitsMax){
                                     if(freeLevel<config.maxLevel){
                                         ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
                                         item.forFree = true;
@@ -200,6 +202,13 @@ namespace Client.Systems
                 }
             }
         }
+        bool IsOtherPanelButton(ref Components.UpgradePopup.UiUpgradePopup p, CharacterConfig.Type view, UnityEngine.GameObject sender){
+            foreach(var o in p.views)
+                if(o.Key!=view && (sender == o.Value.raiseLevel.gameObject || sender == o.Value.unlock.buttonPremium.gameObject || sender == o.Value.switchTo.gameObject || sender == o.Value.close.gameObject))
+                    return true;
+            return false;
+        }
+
         /// <summary>
         /// Applies an upgrade only after the ad success handler has set raised; until then
         /// WaitRvFinish stays on the entity.
