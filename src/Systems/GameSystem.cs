@@ -274,8 +274,8 @@ namespace Client.Systems
             entity.Get<SlingshotProjectiles>().Views = new System.Collections.Generic.List<SlingshotProjectile>
             {
                 ProjectileCreate(BulletTypes.Boomerang, _config.Boomerang),
-                ProjectileCreate(BulletTypes.Character, _sceneData.slingshotView.characterRagdollPrefab.gameObject),
-                ProjectileCreate(BulletTypes.Rock, _config.StonePpefab)
+                ProjectileCreate(BulletTypes.Rock, _config.StonePpefab),
+                ProjectileCreate(BulletTypes.Character, _sceneData.slingshotView.characterRagdollPrefab.gameObject)
             };
             entity.Get<SlingshotQueueCreate>().View = _sceneData.slingshotView;
             entity.Get<Charged>();

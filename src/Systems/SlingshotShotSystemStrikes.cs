@@ -56,11 +56,16 @@ namespace Client.Systems {
         }
 
         /// <summary>
-        /// Puts the projectile at the spawn position facing the current target; the one of the
-        /// active slot's type is ordered for launch, once however often it is struck.
+        /// Puts the projectile of the active slot's type at the spawn position facing the current
+        /// target and orders it for launch, once however often it is struck; another type's
+        /// projectile stays where it is.
         /// </summary>
         Transform Strike(Slingshot c, SlingshotProjectile create) {
             var projectile = create.Transform;
+
+            if (create.Type != _sceneData.GetCurrentProjectileType(ref c)) {
+                return projectile;
+            }
 
             projectile.gameObject.SetActive(true);
             projectile.position = c.view.ArrowSpawnPosition.position;
@@ -69,7 +74,7 @@ namespace Client.Systems {
                 projectile.LookAt(c.view.CurrentTarget.transform);
             }
 
-            if (create.Type == _sceneData.GetCurrentProjectileType(ref c) && !c.view.BulletsOrdered.Contains(create)) {
+            if (!c.view.BulletsOrdered.Contains(create)) {
                 c.view.BulletsOrdered.Enqueue(create);
             }
 
