@@ -63,7 +63,7 @@ namespace Client.Tests
 
             Program.Run("down:Down");
             var held = Assert.Single(SolidRoots.Except(roots));
-            Assert.Equal(placeholders - 1, Placeholders(first));
+            Assert.Equal(placeholders, Placeholders(first));
             Program.Run("tap:540,1200");
             Assert.Equal(first, Queued);
             Program.Frames(1);

@@ -83,6 +83,8 @@ namespace Client.Systems {
                         
             SingletonGameObject<BulletCollision>.Instance.Slingshot = c.view;
                         
+            // A copy of the placeholder waits in its place for the next projectile of its kind.
+            c.view.Stones[projectileCount] = UnityEngine.Object.Instantiate(stoneTransform, stoneTransform.parent);
             // The placeholder is destroyed after the real projectile takes its place.
             UnityEngine.Object.Destroy(stoneTransform.gameObject);
         }
@@ -108,6 +110,7 @@ namespace Client.Systems {
             BulletCollision.Instance.Slingshot = c.view;
             BulletCollision.Instance.Character = view;
 
+            c.view.StickmanTransforms[projectileCount] = UnityEngine.Object.Instantiate(stickmanTransform, stickmanTransform.parent);
             UnityEngine.Object.Destroy(stickmanTransform.gameObject);
         }
 
@@ -150,6 +153,7 @@ namespace Client.Systems {
             
             BulletCollision.Instance.Slingshot = c.view;
                         
+            c.view.ArrowBulletsTransforms[projectileCount] = UnityEngine.Object.Instantiate(arrowTransform, arrowTransform.transform.parent);
             UnityEngine.Object.Destroy(arrowTransform.gameObject);
         }
     }
