@@ -30,6 +30,9 @@ namespace Example
 
         private const int PlayerLayer = 10;
         private const int EnemyLayer = 11;
+        // Off the ground's layer 0, which Config.stoneMask holds: a stone's casts pass the door
+        // and the stone itself.
+        private const int PropLayer = 12;
 
         private static readonly List<GameObject> _roots = new List<GameObject>();
         private static Transform _assets;
@@ -144,6 +147,7 @@ namespace Example
         {
             var door = Obj("Door", Point("DoorSlot", level, 0, 0, 15)).transform;
             door.gameObject.AddComponent<BoxCollider>().size = new Vector3(4, 4, 1);
+            door.gameObject.layer = PropLayer;
             door.gameObject.AddComponent<MeshRenderer>().sharedMaterial = Mat("Door");
             return door;
         }
@@ -657,6 +661,7 @@ namespace Example
         private static GameObject Shot(string name, Vector3 size)
         {
             var go = Obj(name, _assets);
+            go.layer = PropLayer;
             go.AddComponent<BoxCollider>().size = size;
             go.AddComponent<MeshRenderer>().sharedMaterial = Mat(name);
             go.AddComponent<SpinAnimationObject>();

@@ -124,6 +124,21 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void AStoneThatMissesComesToRestOnTheGround()
+        {
+            Play();
+            ShootUntil(BulletTypes.Rock);
+            Shoot();
+            Program.Frames(90);
+            var stone = Assert.Single(Object.FindObjectsOfType<Client.View.ProjectileStone>()).transform;
+            var rest = stone.position;
+
+            Program.Frames(60);
+            Assert.Equal(rest, stone.position);
+            Assert.InRange(rest.y, -0.5f, 0.5f);
+        }
+
+        [Fact]
         public void APressWhileReloadingShootsNothingAndTheQueueWrapsAround()
         {
             Play();

@@ -310,10 +310,13 @@ namespace Client.Systems {
                     var stepLength = _config.arrowConfig.stepLength * _gameService.deltaPeriod;
                     var hitLayerTag = arrow.hitLayerTag;
                     ref var key = ref _filter.GetEntity(i);
+                    var flown = arrow.position - arrow.castPrevPosition;
+                    arrow.castPrevPosition = arrow.position;
 
                     // The ray length is one step plus a small 0.01 margin, so a hit right at the
                     // step end still counts.
-                    if(Physics.Raycast(position, forward, out var hit, stepLength + .01f, hitLayerTag.arrowLayer)) {
+                    if(Physics.Raycast(position - flown, flown, out var hit, flown.magnitude, hitLayerTag.arrowLayer)
+                        || Physics.Raycast(position, forward, out hit, stepLength + .01f, hitLayerTag.arrowLayer)) {
                         HitTarget(ref arrow, ref key, hit);
                         key.Del<ArrowTrailOrigin>();
                     } else {

@@ -92,6 +92,8 @@ namespace Client.Systems {
             }
 
             var config = data.Type == BulletTypes.Rock ? c.view.stoneConfig : c.view.arrowConfig;
+            // The arrow carries a stone to where it lands; its body does not push it on from there.
+            data.Transform.GetComponent<RayData>().Rigidbody.isKinematic = data.Type == BulletTypes.Rock;
             var entity = _world.NewEntity();
             ref var arrow = ref entity.Get<Arrow>();
             arrow.Init(data.Transform.position, data.Transform.forward * c.view.throwForce, Idents.Team.PlayerId, config);
@@ -99,7 +101,7 @@ namespace Client.Systems {
             arrow.entity = entity;
             arrow.damage = config.damage;
             arrow.useGravity = config.useParabolicTrajectory;
-            arrow.hitLayerTag.arrowLayer = _config.enemyMask[Idents.Team.PlayerId];
+            arrow.hitLayerTag.arrowLayer = data.Type == BulletTypes.Rock ? _config.stoneMask : _config.enemyMask[Idents.Team.PlayerId];
             entity.Get<BodyOriginHolder>() = new BodyOriginHolder { body = data.View, bodyPrefab = data.Transform, originPrefab = config.prefab, originTrail = config.trailPrefab, trailRoot = data.Transform };
         }
     }
