@@ -189,7 +189,7 @@ namespace Example
             s.UsedArrow.AddComponent<BoxCollider>().isTrigger = true;
             Add<TrailRenderer>("UsedArrowTrail", s.UsedArrow.transform);
             s.ArrowSpawnPosition = Point("ArrowSpawn", t, 0, 1.5f, 0.5f);
-            s.CurrentTarget = new CharacterTarget { transform = Point("ShotTarget", level, 0, 0, 20) };
+            s.CurrentTarget = new CharacterTarget { transform = Point("ShotTarget", level, 0, 5, 20) };
             s.StonesTargetObj = Point("StonesTarget", t, 0, 1.5f, 1);
             s.Stones = new List<Transform>();
             s.StickmanTransforms = new List<Transform>();

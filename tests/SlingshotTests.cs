@@ -104,15 +104,15 @@ namespace Client.Tests
         }
 
         [Theory]
-        [InlineData(BulletTypes.Boomerang, 10, 2.5f)]
-        [InlineData(BulletTypes.Rock, 20, 5)]
-        public void AnArrowOrStoneThatHitsAnEnemyDamagesItAndGoesBackToThePool(BulletTypes type, int damage, float distance)
+        [InlineData(BulletTypes.Boomerang, 10)]
+        [InlineData(BulletTypes.Rock, 20)]
+        public void AnArrowOrStoneThatHitsAnEnemyDamagesItAndGoesBackToThePool(BulletTypes type, int damage)
         {
             Play();
             ShootUntil(type);
             Program.Frames(60);
             var enemy = Object.FindObjectsOfType<CharacterView>().First(v => v.ecsEntity.IsAlive() && v.ecsEntity.Get<Character>().teamId == Idents.Team.EnemyId);
-            enemy.transform.position = new Vector3(0, 0, distance);
+            enemy.transform.position = new Vector3(0, 0, 1.5f);
             var health = enemy.ecsEntity.Get<Health>().cur;
 
             Shoot();
@@ -162,9 +162,10 @@ namespace Client.Tests
         [Fact]
         public void AnArrowWhoseLifetimeEndsGoesBackToThePool()
         {
-            Play();
-            ShootUntil(BulletTypes.Boomerang);
-            Shoot();
+            // The boomerang is shot first, before an enemy walks into its way.
+            TestHost.Lobby(saves => saves.playerSaves.QueueType = new Queue<BulletTypes>(new[] { BulletTypes.Rock, BulletTypes.Boomerang, BulletTypes.Character }));
+            Program.Run("click:InitButton");
+            Assert.Equal(BulletTypes.Boomerang, Shoot());
             var pool = Object.FindObjectsOfType<PoolContainer>().Single(p => p.name == "Boomerang pool");
             Assert.Equal(0, pool.transform.childCount);
 
