@@ -337,7 +337,9 @@ namespace Example
         {
             var p = Add<SlingshotQueuePopup>("SlingshotQueuePopup", parent, false);
             var t = p.transform;
+            p.gameObject.AddComponent<Image>();
             p.slotIcons = new[] { Img("Slot0", t), Img("Slot1", t), Img("Slot2", t) };
+            foreach (var slot in p.slotIcons) slot.gameObject.AddComponent<IconView>().image = slot;
             p.barImage = Img("QueueBar", t);
             p.greyscaleMaterial = Mat("Greyscale");
             Set(p, "_colorStateIcon1", Img("ColorState1", t));
@@ -541,18 +543,20 @@ namespace Example
         private static PlayerExperienceConfig Experience(CharacterView unit)
         {
             var e = ScriptableObject.CreateInstance<PlayerExperienceConfig>();
-            e.lockItems = new[] { LockItem(PlayerLockItemConfig.Type.Unit, 0, unit), LockItem(PlayerLockItemConfig.Type.Arrow, 1, null), LockItem(PlayerLockItemConfig.Type.Stone, 2, null) };
+            e.lockItems = new[] { LockItem(PlayerLockItemConfig.Type.Unit, unit), LockItem(PlayerLockItemConfig.Type.Arrow, null), LockItem(PlayerLockItemConfig.Type.Stone, null) };
             e.experiencePerLevel = Enumerable.Range(0, 3).Select(i => new PlayerExperienceConfig.ExperiencePerLevelItem { level = i + 1, experience = 10 * (i + 1) * (i + 2) / 2, pos = i }).ToArray();
             e.QueueSprites = System.Enum.GetValues(typeof(BulletTypes)).Cast<BulletTypes>()
                 .Select(type => new PlayerExperienceConfig.QueueSprite { QueueType = type, Sprite = new Sprite { name = type.ToString() } }).ToList();
             return e;
         }
 
-        private static PlayerLockItemConfig LockItem(PlayerLockItemConfig.Type type, int queueId, CharacterView prefab)
+        /// <summary>
+        /// A lock item of the one slingshot's queue, queue 0.
+        /// </summary>
+        private static PlayerLockItemConfig LockItem(PlayerLockItemConfig.Type type, CharacterView prefab)
         {
             var item = ScriptableObject.CreateInstance<PlayerLockItemConfig>();
             item.type = type;
-            item.queueId = queueId;
             item.characterPrefab = prefab;
             item.sprite = item.spriteBackground = item.slingshotQueueSprite = new Sprite { name = type.ToString() };
             item.textForWinScreen = type.ToString();

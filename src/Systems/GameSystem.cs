@@ -247,15 +247,18 @@ namespace Client.Systems
         private void SlingshotHide()
         {
             _sceneData.slingshotView.gameObject.SetActive(false);
+            _canvas.slingshotQueuePopup.gameObject.SetActive(false);
         }
 
         private void SlingshotShow()
         {
             _sceneData.slingshotView.gameObject.SetActive(true);
+            _canvas.slingshotQueuePopup.gameObject.SetActive(true);
         }
 
         /// <summary>
-        /// Replaces the level's slingshot entity with a loaded one on the scene's slingshot view.
+        /// Replaces the level's slingshot entity with a loaded one on the scene's slingshot view, and
+        /// its queue popup's entity with one on the canvas's popup.
         /// </summary>
         private Leopotam.Ecs.EcsEntity SlingshotCreate()
         {
@@ -277,9 +280,27 @@ namespace Client.Systems
                 ProjectileCreate(BulletTypes.Rock, _config.StonePpefab),
                 ProjectileCreate(BulletTypes.Character, _sceneData.slingshotView.characterRagdollPrefab.gameObject)
             };
+            // The projectiles are listed in the order the saved queue shoots them in turn, and the
+            // queue shows each by its lock item.
+            foreach (var projectile in entity.Get<SlingshotProjectiles>().Views)
+            {
+                var type = projectile.Type == BulletTypes.Character ? PlayerLockItemConfig.Type.Unit : projectile.Type == BulletTypes.Rock ? PlayerLockItemConfig.Type.Stone : PlayerLockItemConfig.Type.Arrow;
+                queue.Add(new SlingshotQueue.Item { lockItem = System.Array.Find(_config.playerExperience.lockItems, x => x.type == type) });
+            }
             entity.Get<SlingshotQueueCreate>().View = _sceneData.slingshotView;
             entity.Get<Charged>();
             game.slingshotEntity = entity;
+            game.slingshotQueueEntity.Destroy();
+            game.slingshotQueueEntity = _world.NewEntity();
+            ref var popup = ref game.slingshotQueueEntity.Get<UiSlingshotQueuePopup>();
+            popup.Init(_canvas.slingshotQueuePopup);
+            popup.prevInIcon = popup.view.slotIcons[0].GetComponent<IconView>();
+            popup.currentIcon = popup.view.slotIcons[1].GetComponent<IconView>();
+            popup.nextInQueueIcon = popup.view.slotIcons[2].GetComponent<IconView>();
+            // The popup's own image keeps its look; its bar shows the reload.
+            popup.reloadImage = popup.view.GetComponent<UnityEngine.UI.Image>();
+            popup.notChargedColor = popup.reloadImage.color;
+            popup.background8fps1Cooldown = popup.background8fps1CooldownActive = popup.reloadImage.sprite;
             return entity;
         }
 

@@ -10,8 +10,9 @@ namespace Client.Systems
 {
     /// <summary>
     /// Counts each slingshot's reload down until it is charged again, and shows it on the cooldown
-    /// bar. A press on the play area starts charging a charged slingshot with the projectile of its
-    /// active queue slot; letting the pointer go shoots it and starts the reload.
+    /// bar and the queue popup's bar. A press on the play area starts charging a charged slingshot
+    /// with the projectile of its active queue slot; letting the pointer go shoots it and starts the
+    /// reload.
     /// </summary>
     internal sealed class SlingshotReloadSystem : IEcsRunSystem
     {
@@ -56,6 +57,7 @@ namespace Client.Systems
                 }
 
                 _canvas.slingshotBarImage.fillAmount = 1f - SlingshotExtension.GetCooldown(entity);
+                _canvas.slingshotQueuePopup.SetBarFillAmount(_canvas.slingshotBarImage.fillAmount);
             }
         }
     }
