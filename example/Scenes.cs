@@ -30,6 +30,9 @@ namespace Example
 
         private const int PlayerLayer = 10;
         private const int EnemyLayer = 11;
+        // Off the ground's layer 0, which Config.stoneMask holds: a stone's casts pass the door
+        // and the stone itself.
+        private const int PropLayer = 12;
 
         private static readonly List<GameObject> _roots = new List<GameObject>();
         private static Transform _assets;
@@ -144,6 +147,7 @@ namespace Example
         {
             var door = Obj("Door", Point("DoorSlot", level, 0, 0, 15)).transform;
             door.gameObject.AddComponent<BoxCollider>().size = new Vector3(4, 4, 1);
+            door.gameObject.layer = PropLayer;
             door.gameObject.AddComponent<MeshRenderer>().sharedMaterial = Mat("Door");
             return door;
         }
@@ -185,7 +189,7 @@ namespace Example
             s.UsedArrow.AddComponent<BoxCollider>().isTrigger = true;
             Add<TrailRenderer>("UsedArrowTrail", s.UsedArrow.transform);
             s.ArrowSpawnPosition = Point("ArrowSpawn", t, 0, 1.5f, 0.5f);
-            s.CurrentTarget = new CharacterTarget { transform = Point("ShotTarget", level, 0, 0, 20) };
+            s.CurrentTarget = new CharacterTarget { transform = Point("ShotTarget", level, 0, 5, 20) };
             s.StonesTargetObj = Point("StonesTarget", t, 0, 1.5f, 1);
             s.Stones = new List<Transform>();
             s.StickmanTransforms = new List<Transform>();
@@ -333,7 +337,9 @@ namespace Example
         {
             var p = Add<SlingshotQueuePopup>("SlingshotQueuePopup", parent, false);
             var t = p.transform;
+            p.gameObject.AddComponent<Image>();
             p.slotIcons = new[] { Img("Slot0", t), Img("Slot1", t), Img("Slot2", t) };
+            foreach (var slot in p.slotIcons) slot.gameObject.AddComponent<IconView>().image = slot;
             p.barImage = Img("QueueBar", t);
             p.greyscaleMaterial = Mat("Greyscale");
             Set(p, "_colorStateIcon1", Img("ColorState1", t));
@@ -537,18 +543,20 @@ namespace Example
         private static PlayerExperienceConfig Experience(CharacterView unit)
         {
             var e = ScriptableObject.CreateInstance<PlayerExperienceConfig>();
-            e.lockItems = new[] { LockItem(PlayerLockItemConfig.Type.Unit, 0, unit), LockItem(PlayerLockItemConfig.Type.Arrow, 1, null), LockItem(PlayerLockItemConfig.Type.Stone, 2, null) };
+            e.lockItems = new[] { LockItem(PlayerLockItemConfig.Type.Unit, unit), LockItem(PlayerLockItemConfig.Type.Arrow, null), LockItem(PlayerLockItemConfig.Type.Stone, null) };
             e.experiencePerLevel = Enumerable.Range(0, 3).Select(i => new PlayerExperienceConfig.ExperiencePerLevelItem { level = i + 1, experience = 10 * (i + 1) * (i + 2) / 2, pos = i }).ToArray();
             e.QueueSprites = System.Enum.GetValues(typeof(BulletTypes)).Cast<BulletTypes>()
                 .Select(type => new PlayerExperienceConfig.QueueSprite { QueueType = type, Sprite = new Sprite { name = type.ToString() } }).ToList();
             return e;
         }
 
-        private static PlayerLockItemConfig LockItem(PlayerLockItemConfig.Type type, int queueId, CharacterView prefab)
+        /// <summary>
+        /// A lock item of the one slingshot's queue, queue 0.
+        /// </summary>
+        private static PlayerLockItemConfig LockItem(PlayerLockItemConfig.Type type, CharacterView prefab)
         {
             var item = ScriptableObject.CreateInstance<PlayerLockItemConfig>();
             item.type = type;
-            item.queueId = queueId;
             item.characterPrefab = prefab;
             item.sprite = item.spriteBackground = item.slingshotQueueSprite = new Sprite { name = type.ToString() };
             item.textForWinScreen = type.ToString();
@@ -657,6 +665,7 @@ namespace Example
         private static GameObject Shot(string name, Vector3 size)
         {
             var go = Obj(name, _assets);
+            go.layer = PropLayer;
             go.AddComponent<BoxCollider>().size = size;
             go.AddComponent<MeshRenderer>().sharedMaterial = Mat(name);
             go.AddComponent<SpinAnimationObject>();

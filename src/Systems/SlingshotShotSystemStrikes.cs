@@ -56,11 +56,16 @@ namespace Client.Systems {
         }
 
         /// <summary>
-        /// Puts the projectile at the spawn position facing the current target; the one of the
-        /// active slot's type is ordered for launch, once however often it is struck.
+        /// Puts the projectile of the active slot's type at the spawn position facing the current
+        /// target and orders it for launch, once however often it is struck; another type's
+        /// projectile stays where it is.
         /// </summary>
         Transform Strike(Slingshot c, SlingshotProjectile create) {
             var projectile = create.Transform;
+
+            if (create.Type != _sceneData.GetCurrentProjectileType(ref c)) {
+                return projectile;
+            }
 
             projectile.gameObject.SetActive(true);
             projectile.position = c.view.ArrowSpawnPosition.position;
@@ -69,7 +74,7 @@ namespace Client.Systems {
                 projectile.LookAt(c.view.CurrentTarget.transform);
             }
 
-            if (create.Type == _sceneData.GetCurrentProjectileType(ref c) && !c.view.BulletsOrdered.Contains(create)) {
+            if (!c.view.BulletsOrdered.Contains(create)) {
                 c.view.BulletsOrdered.Enqueue(create);
             }
 
@@ -87,6 +92,8 @@ namespace Client.Systems {
             }
 
             var config = data.Type == BulletTypes.Rock ? c.view.stoneConfig : c.view.arrowConfig;
+            // The arrow carries a stone to where it lands; its body does not push it on from there.
+            data.Transform.GetComponent<RayData>().Rigidbody.isKinematic = data.Type == BulletTypes.Rock;
             var entity = _world.NewEntity();
             ref var arrow = ref entity.Get<Arrow>();
             arrow.Init(data.Transform.position, data.Transform.forward * c.view.throwForce, Idents.Team.PlayerId, config);
@@ -94,7 +101,7 @@ namespace Client.Systems {
             arrow.entity = entity;
             arrow.damage = config.damage;
             arrow.useGravity = config.useParabolicTrajectory;
-            arrow.hitLayerTag.arrowLayer = _config.enemyMask[Idents.Team.PlayerId];
+            arrow.hitLayerTag.arrowLayer = data.Type == BulletTypes.Rock ? _config.stoneMask : _config.enemyMask[Idents.Team.PlayerId];
             entity.Get<BodyOriginHolder>() = new BodyOriginHolder { body = data.View, bodyPrefab = data.Transform, originPrefab = config.prefab, originTrail = config.trailPrefab, trailRoot = data.Transform };
         }
     }
