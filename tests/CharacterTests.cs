@@ -64,6 +64,25 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void AWavePointThatSkipsAWaveSpawnsNothingUntilTheSkipEnds()
+        {
+            TestHost.Lobby();
+            var points = (EcsFilter<WavePoint>)TestHost.World.GetFilter(typeof(EcsFilter<WavePoint>));
+            foreach (var i in points)
+            {
+                points.Get1(i).skipWaveChance = 1;
+                points.Get1(i).skipWaveTime = 5;
+            }
+
+            Program.Run("click:InitButton");
+            Program.Frames(240);
+            Assert.Equal(0, Enemies);
+            foreach (var i in points) points.Get1(i).skipWaveChance = 0;
+            Program.Frames(600);
+            Assert.True(Enemies > 0);
+        }
+
+        [Fact]
         public void ACharacterWalksUpToTheNearestEnemyAndHitsIt()
         {
             TestHost.Lobby();

@@ -75,6 +75,22 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void OnlyATapOnAnEnemyAimsAtItNotAHoveringCursor()
+        {
+            StartLevel();
+            Program.Frames(30);
+            var enemy = Object.FindObjectsOfType<CharacterView>().First(v => v.ecsEntity.IsAlive() && v.ecsEntity.Get<Character>().teamId == Idents.Team.EnemyId);
+            var screen = Camera.main.WorldToScreenPoint(enemy.transform.position + Vector3.up);
+            var game = ((EcsFilter<Game>)TestHost.World.GetFilter(typeof(EcsFilter<Game>))).GetEntity(0);
+
+            Input.SetMouse(screen, false);
+            Program.Frames(1);
+            Assert.False(game.Has<RightTapToDestroyCmd>());
+            Program.Run(System.FormattableString.Invariant($"tap:{screen.x},{screen.y}"));
+            Assert.True(game.Has<RightTapToDestroyCmd>());
+        }
+
+        [Fact]
         public void KillingEveryEnemyWinsWithTheRewardAndTheLevelsPlaceInItsGroup()
         {
             StartLevel(1);

@@ -131,11 +131,26 @@ namespace Client.Tests
             Shoot();
             Program.Frames(90);
             var stone = Assert.Single(Object.FindObjectsOfType<Client.View.ProjectileStone>()).transform;
+            Assert.Equal(stone.GetComponent<RayDataView>().Speed, stone.GetComponent<RayData>().Rigidbody.velocity.magnitude, 3);
             var rest = stone.position;
 
             Program.Frames(60);
             Assert.Equal(rest, stone.position);
             Assert.InRange(rest.y, -0.5f, 0.5f);
+        }
+
+        [Fact]
+        public void AHeldCharacterWaitsTwoUnitsAheadOfTheSpawnTowardTheTarget()
+        {
+            Play();
+            ShootUntil(BulletTypes.Character);
+            var spawn = View.ArrowSpawnPosition.position;
+            View.CurrentTarget.transform.position = spawn + Vector3.right * 10;
+            var roots = SolidRoots;
+
+            Program.Run("down:Down");
+            var held = Assert.Single(SolidRoots.Except(roots)).transform.position;
+            Assert.True(Vector3.Distance(spawn + Vector3.right * 2, held) < 0.01f);
         }
 
         [Fact]

@@ -49,6 +49,17 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void UnlockingThePremiumTrackByAdFillsTheFreeTrackFirst()
+        {
+            var saves = StartOnUpgradeLevel(0, 3);
+            MaxSdk.SetRewardedAdReadyForTest(true);
+            Program.Run("click:PremiumKnight");
+            Program.Frames(1);
+            Assert.Equal(5, saves.upgradeSaves.freeLevels[PlayerUpgradeService.unitsId]);
+            Assert.Equal(1, saves.upgradeSaves.premiumLevels[PlayerUpgradeService.unitsId]);
+        }
+
+        [Fact]
         public void APanelIsRaisedWhileAnotherIsOnItsPremiumTrackWhichBuysWithMoney()
         {
             var saves = StartOnUpgradeLevel(100, 5);
@@ -96,6 +107,7 @@ namespace Client.Tests
             var canvas = Canvas;
             Assert.True(canvas.specialUnitButton.click.gameObject.activeInHierarchy);
             Assert.True(canvas.TapToStartTutorial.activeSelf);
+            Assert.True(Object.FindObjectOfType<SceneData>().Tutorial.SpecialUnitButton.FingerEffectEventHandlers[0].activeSelf);
 
             Program.Run("click:Special");
             Assert.True(canvas.specialUnitButton == null);

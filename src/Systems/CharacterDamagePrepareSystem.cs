@@ -17,15 +17,15 @@ namespace Client.Systems {
                 ref var entity = ref _filter.GetEntity(index);
                 ref var damage = ref _filter.Get1(index);
 
-                // The value is drawn from [0, n + n/2). Draws below n shift up by n/2 and the rest
-                // shift down by n/2, so the upper half of the prefabs is picked twice as often.
+                // The value is drawn from [0, n + n/2). Draws below n pick their own index and the
+                // rest shift down by n/2, so the upper half of the prefabs is picked twice as often.
                 // The clamp keeps the index in range.
                 float durGroup = _sceneData.fxSmallBloodPrefabs.Length / 2f;
                 float rand = UnityEngine.Random.Range(0, _sceneData.fxSmallBloodPrefabs.Length + durGroup);
 
                 int prefabIndex = 0;
                 if (rand < _sceneData.fxSmallBloodPrefabs.Length) {
-                    prefabIndex = Mathf.FloorToInt(rand + durGroup);
+                    prefabIndex = Mathf.FloorToInt(rand);
                 }
                 else {
                     prefabIndex = Mathf.FloorToInt(rand - durGroup);

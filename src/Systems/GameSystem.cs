@@ -187,8 +187,8 @@ namespace Client.Systems
             // Cast from the cursor up to 100000 units against the loot layer, including triggers.
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             float dis = 100000;
-            // A TargetIndex of -1 turns tap targeting off.
-            if (_levelSaves.TargetIndex != -1 && Physics.Raycast(ray, out RaycastHit hit, dis, _sceneData.LootLayer, QueryTriggerInteraction.Collide))
+            // A TargetIndex of -1 turns tap targeting off; only a tap aims, not a hovering cursor.
+            if (_levelSaves.TargetIndex != -1 && Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out RaycastHit hit, dis, _sceneData.LootLayer, QueryTriggerInteraction.Collide))
             {
                 foreach (var idx in _filter)
                 {

@@ -44,7 +44,7 @@ namespace Client.Systems
                 projectileStone.transform.position += projectileStone.moveVector * (Time.deltaTime * speed);
                 RaycastHit hitResult;
                 bool collisionResult =
-                    Physics.Raycast(projectileStone.MainCollider.center, Vector3.zero, out hitResult, 15);
+                    Physics.Raycast(projectileStone.MainCollider.bounds.center, projectileStone.moveVector, out hitResult, 15);
                 if (collisionResult)
                 {
                     // A hit requests a slingshot reload; a virtual stone also asks for its trail

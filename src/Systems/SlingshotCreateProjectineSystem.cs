@@ -124,7 +124,7 @@ namespace Client.Systems {
             view.transform.LookAt(c.view.CurrentTarget.transform);
 
             var rotation = Quaternion.identity;
-            rotation.eulerAngles = new Vector3(0, view.bodyMeshRenderer.transform.rotation.y, 0);
+            rotation.eulerAngles = new Vector3(0, view.transform.rotation.eulerAngles.y, 0);
 
             var forward = rotation * Vector3.forward * 2f;
 

@@ -53,8 +53,8 @@ namespace Client.Systems {
                         var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
                         var stoneTransform = Stone(c, stoneCreate);
 
-                        // The target copies the stone's local position and the arrow's rotation.
-                        c.view.StonesTargetObj.position = stoneTransform.localPosition;
+                        // The target copies the stone's position and the arrow's rotation.
+                        c.view.StonesTargetObj.position = stoneTransform.position;
                         c.view.StonesTargetObj.rotation = arrowTransform.rotation;
                         
                         break;
@@ -67,7 +67,7 @@ namespace Client.Systems {
                         var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
                         var stoneTransform = Stone(c, stoneCreate);
 
-                        c.view.StonesTargetObj.position = stoneTransform.localPosition;
+                        c.view.StonesTargetObj.position = stoneTransform.position;
                         c.view.StonesTargetObj.rotation = arrowTransform.rotation;
                         
                         break;
@@ -80,7 +80,7 @@ namespace Client.Systems {
                         var arrowTransform = StrikeArrow(c, arrowCreate, usedProjectileSpinAnimObj);
                         var stickmanTransform = StrikeStickman(c, stickmanCreate);
 
-                        c.view.StonesTargetObj.position = stickmanTransform.localPosition;
+                        c.view.StonesTargetObj.position = stickmanTransform.position;
                         c.view.StonesTargetObj.rotation = arrowTransform.rotation;
 
                         break;
@@ -139,9 +139,8 @@ namespace Client.Systems {
                             var rayUsingData = data.Transform.GetComponent<RayDataView>();
                             var rayData = data.Transform.GetComponent<RayData>();
 
-                            // Speed scales the angle vector; for example, (0.005, 350, 0) at speed
-                            // 2 gives (0.01, 700, 0).
-                            rayData.Rigidbody.velocity = scatterVector3 * rayUsingData.Speed;
+                            // The rock flies at its speed along the scattered aim's angles.
+                            rayData.Rigidbody.velocity = Quaternion.Euler(scatterVector3) * Vector3.forward * rayUsingData.Speed;
 
                             // Trails are switched off when the rock is launched.
                             for (var j = 0; j < rayUsingData.Trails.Length; j++) {

@@ -66,11 +66,11 @@ namespace Client.Systems {
             var fingerEffectEventHandlers = specialUnitButtonData.FingerEffectEventHandlers;
 
             foreach (var i in _filter) {
-                ref readonly var c = ref _filter.Get1(i);
+                ref var c = ref _filter.Get1(i);
 
-                // State 1 shows the first text and finger, then switches to Default.
+                // State 1 shows the first text and finger, then waits for the press on the button.
                 if (c.state == nextState) {
-                    _type = Type.Default;
+                    c.state = waitClickSpecUnitBtnState;
                     
                     var textEventHandler = specialUnitButtonData.TextEventHandlers[0];
                     

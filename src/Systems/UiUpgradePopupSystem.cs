@@ -114,7 +114,7 @@ namespace Client.Systems
                         var isPremium = freeLevel>=config.maxLevel;
                         if( isPremium ){
                             if(c.Sender == p.views[view].raiseLevel.gameObject){
-                                if(premiumLevel<config.maxLevel && !isUnitsMax){
+                                if(c.WidgetName == p.views[view].raiseLevel.eventOnDown && premiumLevel<config.maxLevel && !isUnitsMax){
                                     // A premium level is bought with money when the balance covers
                                     // its price (a zero price always does); otherwise it waits for
                                     // the ad, and raised is set only when canFinish passes with
@@ -163,7 +163,7 @@ namespace Client.Systems
                                     _appLovin.AddOnSuccessHandler(() => {
                                         // Unlocking premium grants the free levels still missing;
                                         // for example maxLevel 10 with freeLevel 7 adds 3.
-                                        _playerUpgradeService.UpdateUpgrade(0, config.id, config.maxLevel-freeLevel, true);
+                                        _playerUpgradeService.UpdateUpgrade(0, config.id, config.maxLevel-freeLevel);
                                         UpgradeWidthId(ref popup.Get<Components.UpgradePopup.UiUpgradePopup>(), config, true, view);
                                     });
                                     _appLovin.RequestRewardedInterstitial();

@@ -67,8 +67,10 @@ namespace Client.Systems
                     // Without a timer, a random skip delay of skipWaveTime to twice skipWaveTime
                     // may come first; the repeat timer is only built after any skip ends.
                     if(!skipTimer.Has<WavePointSkipTimerCmd>()){
-                        if(MyMathf.RandomChanceLimit(c.skipWaveChance))
+                        if(MyMathf.RandomChanceLimit(c.skipWaveChance)){
                             skipTimer.Get<WavePointSkipTimerCmd>().timer.value = UnityEngine.Time.time + UnityEngine.Random.value*c.skipWaveTime + c.skipWaveTime;
+                            continue;
+                        }
                     }else{
                         if(skipTimer.Get<WavePointSkipTimerCmd>().timer.isFinish)
                             skipTimer.Del<WavePointSkipTimerCmd>();
