@@ -57,10 +57,10 @@ namespace Client.View
             if (hipsForward == null)
                 hipsForward = transform.Find("Rig/Hips/HipsForward");
 
-            if (rbBones == null)
+            if (rbBones == null || rbBones.Length == 0)
                 FindRigidbodyer();
 
-            if (blendBones == null)
+            if (blendBones == null || blendBones.Length == 0)
                 SetBlendBonesOfRigidbodies();
         }
 

@@ -31,7 +31,7 @@ namespace Client.View
             // rigidbodies are never switched off.
             SaveBonesRotate();
             // Starts with kinematic bones and an enabled animator, so the body stays animated
-            // until a stand-up or puppet call.
+            // until a puppet call.
             SetRigidbodyActive(false);
         }
 
@@ -51,15 +51,15 @@ namespace Client.View
         [ContextMenu("SetStateStandUp")]
         public void SetStateStandUp()
         {
-            // Despite the name, this turns physics on and the animator off.
             _isStandUp = true;
 
-            SetRigidbodyActive(true);
+            SetRigidbodyActive(false);
         }
 
         public void SetStatePuppet()
         {
             _isStandUp = false;
+            SetRigidbodyActive(true);
         }
 
         public void SetRigidbodyVelocity(Vector3 velocity)

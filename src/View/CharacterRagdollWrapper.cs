@@ -32,8 +32,8 @@ namespace Client.View
             ragdoll2.SetRigidbodyVelocity(Vector3.forward * 1000);
 
             gameObject.SetActive(true);
-            // The second ragdoll only switches to puppet while this wrapper is disabled.
-            if (!enabled)
+            // The second ragdoll only switches to puppet while this wrapper is enabled.
+            if (enabled)
                 ragdoll2.SetStatePuppet();
         }
 
