@@ -20,6 +20,7 @@ namespace Client
             position.startPositon = transform.position;
             position.endPosition = target;
             position.duration = duration;
+            position.fullDuration = duration;
         }
 
         private void Start()
@@ -37,10 +38,9 @@ namespace Client
                 ref var position = ref _list[index];
                 // Inactive transforms stay frozen, and their duration does not count down.
                 if (!position.transform.gameObject.activeSelf) continue;
-                // The Lerp factor comes from time since level load rather than time since MoveTo,
-                // and Lerp clamps it to 1.
+                // The share of the duration gone since MoveTo; a zero duration moves at once.
                 position.transform.position = Vector3.Lerp(position.startPositon, position.endPosition,
-                    Time.timeSinceLevelLoad / position.duration);
+                    position.fullDuration > 0.0f ? 1.0f - position.duration / position.fullDuration : 1.0f);
                 if (position.duration > 0.0f)
                 {
                     position.duration -= deltaTime;
@@ -59,6 +59,7 @@ namespace Client
             public Vector3 endPosition;
             public Vector3 startPositon;
             public float duration;
+            public float fullDuration;
         }
     }
 }

@@ -101,7 +101,7 @@ namespace Client.View
         }
 
         public bool CanOverrideSlingshotRabberOffset()
-            => topFxPoint != null;
+            => topFxPoint != null && eyeArea != null;
 
         public Vector3 GetSlingshotRabberOffset()
             => (topFxPoint.position - eyeArea.transform.position).normalized;

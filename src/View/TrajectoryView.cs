@@ -32,10 +32,11 @@ namespace Client.View
         }
 
         public void SetCount (int value) {
-            // Destroy runs at frame end, so childCount and GetChild still include old points until
-            // then.
+            // Destroy runs at frame end, so old points are unparented at once to leave childCount
+            // and GetChild to the new ones.
             for (int i = transform.childCount - 1; i >= 0; --i) {
                 var go = transform.GetChild (i);
+                go.SetParent (null);
                 GameObject.Destroy (go.gameObject);
             }
             for (int i = 0; i < value; ++i) {

@@ -69,6 +69,7 @@ namespace Client.View
                         }
                         else
                         {
+                            _stateTime = Time.timeSinceLevelLoad;
                             target = _tweenPoints[_tweenPointId];
                             if (_tweenPointId == _tweenPoints.Count - 1)
                             {
@@ -125,7 +126,7 @@ namespace Client.View
         private static float CubicEaseInOut011(float t)
         {
             t = Mathf.Abs(t % 2 - 1);
-            t = (0.5f - t) * 2;
+            t = 1 - t;
             return t < 0.5f ? 4 * t * t * t : 1 - (-2 * t + 2) * (-2 * t + 2) * (-2 * t + 2) / 2;
         }
     }
