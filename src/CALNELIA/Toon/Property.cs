@@ -121,40 +121,38 @@ namespace CALNELIA.Toon {
 	public class SpecularProperty : Property<Specular> {
 		override public Specular GetValue(Material material) {
 			return material.IsKeywordEnabled(_keywords[0])
-				? Specular.Physical
+				? Specular.Isotropic
 				: material.IsKeywordEnabled(_keywords[1])
-					? Specular.Analytical
-					: Specular.None;
+					? Specular.Anisotropic
+					: Specular.Off;
 		}
 		override public void SetValue(Material material, Specular specular) {
-			SetKeyword(material, specular == Specular.Physical, 0);
-			SetKeyword(material, specular == Specular.Analytical, 1);
+			SetKeyword(material, specular == Specular.Isotropic, 0);
+			SetKeyword(material, specular == Specular.Anisotropic, 1);
 		}
 	}
 
 	public class EnvironmentReflectionProperty : Property<EnvironmentReflection> {
 		override public EnvironmentReflection GetValue(Material material) {
 			return material.IsKeywordEnabled(_keywords[0])
-				? EnvironmentReflection.Reflection
-				: EnvironmentReflection.Disabled;
+				? EnvironmentReflection.Ambient
+				: EnvironmentReflection.Off;
 		}
-		override public void SetValue(Material material, EnvironmentReflection environmentReflection) { SetKeyword(material, environmentReflection == EnvironmentReflection.Reflection, 0);}
+		override public void SetValue(Material material, EnvironmentReflection environmentReflection) { SetKeyword(material, environmentReflection != EnvironmentReflection.Off, 0);}
 	}
 
 	public class StencilModeProperty : Property<Stencil> {
 		override public Stencil GetValue(Material material) {
+			// Zero, no member of Stencil, stands for no stencil.
 			return material.IsKeywordEnabled(_keywords[0])
-				? Stencil.Mask
+				? Stencil.Builtin
 				: material.IsKeywordEnabled(_keywords[1])
-					? Stencil.OutlineMask
-					: material.IsKeywordEnabled(_keywords[2])
-						? Stencil.Outline
-						: Stencil.Disabled;
+					? Stencil.Custom
+					: default;
 		}
 		override public void SetValue(Material material, Stencil stencil) {
-			SetKeyword(material, stencil == Stencil.Mask, 0);
-			SetKeyword(material, stencil == Stencil.OutlineMask, 1);
-			SetKeyword(material, stencil == Stencil.Outline, 2);
+			SetKeyword(material, stencil == Stencil.Builtin, 0);
+			SetKeyword(material, stencil == Stencil.Custom, 1);
 		}
 	}
 
@@ -166,7 +164,7 @@ namespace CALNELIA.Toon {
 
 	public class SurfaceProperty : Property<Surface, bool> {
 		override public Surface GetValue(Material material) {
-			return material.IsKeywordEnabled(_keywords[0])
+			return material.GetTag("RenderType", false) == "Transparent"
 				? Surface.Transparent
 				: Surface.Opaque;
 		}
@@ -178,11 +176,22 @@ namespace CALNELIA.Toon {
 	}
 
 	public class BlendProperty : Property<Blend> {
-		override public Blend GetValue(Material material) { return (Blend)(object)(int)material.GetFloat("_SrcBlend"); }
+		// Factors of Alpha, Premultiply, Additive and Multiply by Blend's order; Custom keeps the material's own.
+		static readonly BlendFactor[] _srcFactors = { BlendFactor.SrcAlpha, BlendFactor.One, BlendFactor.SrcAlpha, BlendFactor.DstColor };
+		static readonly BlendFactor[] _dstFactors = { BlendFactor.OneMinusSrcAlpha, BlendFactor.OneMinusSrcAlpha, BlendFactor.One, BlendFactor.Zero };
+
+		override public Blend GetValue(Material material) {
+			var src = (BlendFactor)(int)material.GetFloat("_SrcBlend");
+			var dst = (BlendFactor)(int)material.GetFloat("_DstBlend");
+			for (var i = 0; i < _srcFactors.Length; i++)
+				if (_srcFactors[i] == src && _dstFactors[i] == dst) return (Blend)i;
+			return Blend.Custom;
+		}
 		override public void SetValue(Material material, Blend blend) {
 			var value = (int)(object)blend;
-			material.SetInt("_SrcBlend", value);
-			material.SetInt("_DstBlend", value <= 1 ? 0 : 10 - value);
+			if (value >= _srcFactors.Length) return;
+			material.SetInt("_SrcBlend", (int)_srcFactors[value]);
+			material.SetInt("_DstBlend", (int)_dstFactors[value]);
 		}
 	}
 
