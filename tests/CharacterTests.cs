@@ -67,7 +67,7 @@ namespace Client.Tests
         public void AWavePointThatSkipsAWaveSpawnsNothingUntilTheSkipEnds()
         {
             TestHost.Lobby();
-            var points = (EcsFilter<WavePoint>)TestHost.World.GetFilter(typeof(EcsFilter<WavePoint>));
+            var points = TestHost.Filter<EcsFilter<WavePoint>>();
             foreach (var i in points)
             {
                 points.Get1(i).skipWaveChance = 1;

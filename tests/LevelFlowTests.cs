@@ -81,7 +81,7 @@ namespace Client.Tests
             Program.Frames(30);
             var enemy = Object.FindObjectsOfType<CharacterView>().First(v => v.ecsEntity.IsAlive() && v.ecsEntity.Get<Character>().teamId == Idents.Team.EnemyId);
             var screen = Camera.main.WorldToScreenPoint(enemy.transform.position + Vector3.up);
-            var game = ((EcsFilter<Game>)TestHost.World.GetFilter(typeof(EcsFilter<Game>))).GetEntity(0);
+            var game = TestHost.Filter<EcsFilter<Game>>().GetEntity(0);
 
             Input.SetMouse(screen, false);
             Program.Frames(1);

@@ -46,6 +46,8 @@ namespace Client.Tests
         public static EcsWorld World => (EcsWorld)typeof(GameStartup).GetField("_world", BindingFlags.NonPublic | BindingFlags.Instance)
             .GetValue(UnityEngine.Object.FindObjectOfType<GameStartup>());
 
+        public static T Filter<T>() where T : EcsFilter => (T)World.GetFilter(typeof(T));
+
         public static int Living(int teamId) => Example.Status.LivingPerTeam().TryGetValue(teamId, out var count) ? count : 0;
     }
 }

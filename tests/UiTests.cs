@@ -187,7 +187,7 @@ namespace Client.Tests
             Program.Run("gui:Destroy door");
             Program.Frames(2);
             Assert.Equal(1, saves.levelSaves.DestroyedDoorCount);
-            Assert.True(((EcsFilter<Door>)TestHost.World.GetFilter(typeof(EcsFilter<Door>))).IsEmpty());
+            Assert.True(TestHost.Filter<EcsFilter<Door>>().IsEmpty());
             Program.Run("gui:Player level +1");
             Assert.Equal(1, saves.playerSaves.experienceLevel);
             Program.Run("gui:Canvas");

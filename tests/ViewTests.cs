@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Client.View;
+using Example;
 using UnityEngine;
 using Xunit;
 
@@ -7,11 +8,6 @@ namespace Client.Tests
 {
     public class ViewTests
     {
-        private static void Frames(int count)
-        {
-            for (var i = 0; i < count; i++) EngineLoop.Step(1 / 60f);
-        }
-
         private static GameObject Body(string name, Transform parent, out Rigidbody bone, out Animator animator)
         {
             var go = new GameObject(name);
@@ -28,9 +24,9 @@ namespace Client.Tests
             TestHost.Reset();
             var tweener = new GameObject("Tweener").AddComponent<Tweener>();
             var item = new GameObject("Item").transform;
-            Frames(180);
+            Program.Frames(180);
             tweener.MoveTo(item, new Vector3(10, 0, 0), 1);
-            Frames(31);
+            Program.Frames(31);
             Assert.InRange(item.position.x, 4.5f, 5.5f);
         }
 
@@ -49,7 +45,7 @@ namespace Client.Tests
             wrapper.ragdoll2 = Body("Ragdoll2", root.transform, out var bone2, out var animator2).AddComponent<CharacterRagdoll2>();
             wrapper.ragdoll2.blendBones = wrapper.ragdoll2.blendPosition = new Transform[0];
             root.SetActive(true);
-            Frames(1);
+            Program.Frames(1);
             Assert.False(bone1.isKinematic);
             Assert.True(bone2.isKinematic);
 
@@ -78,13 +74,13 @@ namespace Client.Tests
             help.SetState(UiHelpPointer.State.Bounce);
             for (var i = 0; i < 90; i++)
             {
-                Frames(1);
+                Program.Frames(1);
                 Assert.InRange(pointer.transform.localScale.x, 1f, 1.2f);
             }
 
             help.SetTweenPointsOfWorld(new List<Vector3> { Vector3.zero, new Vector3(10, 0, 0), new Vector3(10, 10, 0) });
             help.SetState(UiHelpPointer.State.Tween);
-            Frames(65);
+            Program.Frames(65);
             Assert.InRange(pointer.transform.position.x, 9.5f, 10.5f);
             Assert.InRange(pointer.transform.position.y, 0f, 0.5f);
         }
