@@ -1,4 +1,4 @@
-// Moved from the game's files: the AppMetrica plugin's interface, implemented by the AppMetrica stand-in.
+// The AppMetrica plugin's interface, implemented by the AppMetrica stand-in.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Moved from the game's files: the AppMetrica plugin's interface, implemented by the AppMetrica stand-in.
+// The AppMetrica plugin's device ID request errors, as its interface reports them.
 public enum YandexAppMetricaRequestDeviceIDError
 {
 	/// <summary>
