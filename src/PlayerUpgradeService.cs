@@ -88,15 +88,15 @@ namespace Client {
         /// A non-zero mode is kept as the player's choice of track for the upgrade; count levels
         /// are added to the premium or the free track.
         /// </summary>
-        public void UpdateUpgrade(int mode, int nextId, int count = 0, bool premium = false)
+        public void UpdateUpgrade(int mode, int id, int count = 0, bool premium = false)
         {
             if (mode != 0)
             {
-                _saves.modes[nextId] = mode;
+                _saves.modes[id] = mode;
             }
 
             var levels = premium ? _saves.premiumLevels : _saves.freeLevels;
-            levels[nextId] = Level(nextId, premium) + count;
+            levels[id] = Level(id, premium) + count;
         }
 
         /// <summary>

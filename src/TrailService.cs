@@ -23,9 +23,9 @@ namespace Client
             return instance;
         }
 
-        public void Destroy(GameObject prefab)
+        public void Destroy(GameObject instance)
         {
-            _pool.Destroy(prefab);
+            _pool.Destroy(instance);
         }
 
         public void PoolInDestroy()

@@ -28,12 +28,12 @@ namespace Client {
         /// <summary>
         /// Index in upgrades of the character type's upgrade, -1 if it has none.
         /// </summary>
-        public int RawByCharacterType(CharacterConfig.Type characterType) {
+        public int IndexByCharacterType(CharacterConfig.Type characterType) {
             return System.Array.FindIndex(upgrades, c => c.characterType == characterType);
         }
 
-        public UpgradeConfig Get(int raw) {
-            return upgrades[raw];
+        public UpgradeConfig Get(int index) {
+            return upgrades[index];
         }
     }
 }

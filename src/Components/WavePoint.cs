@@ -53,7 +53,7 @@ namespace Client.Components
         /// <summary>
         /// The wave at which the added score reaches its max.
         /// </summary>
-        public float multFloat;
+        public float scoreAddMaxWave;
 
         /// <summary>
         /// Sets only the round and view; id, time, waveCount and needInit keep their prior values.

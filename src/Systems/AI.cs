@@ -137,10 +137,10 @@ namespace Client.Systems {
         float _time;
 
         void IEcsRunSystem.Run() {
-            Run2(Time.deltaTime);
+            Run(Time.deltaTime);
         }
 
-        void Run2(float deltaTime) {
+        void Run(float deltaTime) {
             if(_gameService.isGameContinueRoundFinish == false && _gameService.isGameRoundLose == false) {
                 foreach(var idx in _filter) {
                     ref var ch = ref _filter.Get1(idx);
@@ -188,21 +188,21 @@ namespace Client.Systems {
         private float _time;
 
         void IEcsRunSystem.Run() {
-            Run2(Time.deltaTime);
+            Run(Time.deltaTime);
         }
 
-        void Run2(float deltaTime) {
+        void Run(float deltaTime) {
             // Counts down because entities are destroyed during the loop.
             var i = _filter.GetEntitiesCount() - 1;
             while(i >= 0) {
                 ref var arrow = ref _filter.GetEntity(i).Get<ArrowRemove>();
                 arrow.delay -= deltaTime;
                 if(arrow.delay <= 0) {
-                    var bodyOriginVisitor = arrow.entity.Get<BodyOriginHolder>();
+                    var bodyHolder = arrow.entity.Get<BodyOriginHolder>();
 
-                    var prefab = bodyOriginVisitor.body == null ? bodyOriginVisitor.originPrefab : bodyOriginVisitor.bodyPrefab.gameObject;
+                    var prefab = bodyHolder.body == null ? bodyHolder.originPrefab : bodyHolder.bodyPrefab.gameObject;
                     // An arrow that hit on its first raycast took no trail.
-                    var trail = bodyOriginVisitor.body == null ? bodyOriginVisitor.originTrail : bodyOriginVisitor.trail == null ? null : bodyOriginVisitor.trail.gameObject;
+                    var trail = bodyHolder.body == null ? bodyHolder.originTrail : bodyHolder.trail == null ? null : bodyHolder.trail.gameObject;
 
                     _poolService.RestoteArrow(prefab);
                     if(trail != null) {
@@ -211,7 +211,7 @@ namespace Client.Systems {
 
                     // Get adds CharacterHasArrow to the owner if it is missing, which marks it as
                     // holding an arrow again.
-                    ref var characterHasArrowComponent = ref arrow.entity.Get<CharacterHasArrow>();
+                    arrow.entity.Get<CharacterHasArrow>();
 
                     arrow.entity.Del<RemoveViewTag>();
                     _filter.GetEntity(i).Destroy();
@@ -252,7 +252,7 @@ namespace Client.Systems {
                 // Expired arrows get an ArrowRemove with a 3 second delay and stop emitting
                 // trails, so existing trail segments fade out before pooling; they fly no more.
                 if(arrow.lifetime <= 0) {
-                    var pt = _filter.GetEntity(i);
+                    var entity = _filter.GetEntity(i);
 
                     ref var removeEvent = ref _filter.GetEntity(i).Get<ArrowRemove>();
                     removeEvent.entity = arrow.entity;
@@ -265,9 +265,9 @@ namespace Client.Systems {
                         childTrail.emitting = false;
                     }
 
-                    ref var particleHolder = ref pt.Get<ParticleHolder>();
+                    ref var particleHolder = ref entity.Get<ParticleHolder>();
                     particleHolder.autodetroyTime = 3f;
-                    pt.Del<Arrow>();
+                    entity.Del<Arrow>();
                 }
 
                 i -= 1;
@@ -309,7 +309,7 @@ namespace Client.Systems {
                     var forward = arrow.forward;
                     var stepLength = _config.arrowConfig.stepLength * _gameService.deltaPeriod;
                     var hitLayerTag = arrow.hitLayerTag;
-                    ref var key = ref _filter.GetEntity(i);
+                    ref var entity = ref _filter.GetEntity(i);
                     var flown = arrow.position - arrow.castPrevPosition;
                     arrow.castPrevPosition = arrow.position;
 
@@ -317,10 +317,10 @@ namespace Client.Systems {
                     // step end still counts.
                     if(Physics.Raycast(position - flown, flown, out var hit, flown.magnitude, hitLayerTag.arrowLayer)
                         || Physics.Raycast(position, forward, out hit, stepLength + .01f, hitLayerTag.arrowLayer)) {
-                        HitTarget(ref arrow, ref key, hit);
-                        key.Del<ArrowTrailOrigin>();
+                        HitTarget(ref arrow, ref entity, hit);
+                        entity.Del<ArrowTrailOrigin>();
                     } else {
-                        ref var bodyHolder = ref key.Get<BodyOriginHolder>();
+                        ref var bodyHolder = ref entity.Get<BodyOriginHolder>();
                         if(bodyHolder.trail == null) {
                             // The first pass without a hit takes a trail from the service and
                             // snaps the arrow to the trail's position.

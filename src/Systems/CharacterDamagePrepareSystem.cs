@@ -20,15 +20,15 @@ namespace Client.Systems {
                 // The value is drawn from [0, n + n/2). Draws below n pick their own index and the
                 // rest shift down by n/2, so the upper half of the prefabs is picked twice as often.
                 // The clamp keeps the index in range.
-                float durGroup = _sceneData.fxSmallBloodPrefabs.Length / 2f;
-                float rand = UnityEngine.Random.Range(0, _sceneData.fxSmallBloodPrefabs.Length + durGroup);
+                float halfCount = _sceneData.fxSmallBloodPrefabs.Length / 2f;
+                float rand = UnityEngine.Random.Range(0, _sceneData.fxSmallBloodPrefabs.Length + halfCount);
 
                 int prefabIndex = 0;
                 if (rand < _sceneData.fxSmallBloodPrefabs.Length) {
                     prefabIndex = Mathf.FloorToInt(rand);
                 }
                 else {
-                    prefabIndex = Mathf.FloorToInt(rand - durGroup);
+                    prefabIndex = Mathf.FloorToInt(rand - halfCount);
 
                 }
 

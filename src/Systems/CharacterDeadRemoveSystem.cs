@@ -8,10 +8,10 @@ namespace Client.Systems {
         private float _time;
 
         void IEcsRunSystem.Run() {
-            Run2(Time.deltaTime);
+            Run(Time.deltaTime);
         }
 
-        void Run2(float deltaTime) {
+        void Run(float deltaTime) {
             foreach(var index in _filter) {
                 ref var preRemove = ref _filter.Get1(index);
                 ref var entity = ref _filter.GetEntity(index);

@@ -78,7 +78,7 @@ namespace Client.Systems {
             PlayerData.Instance.Coins += component.amount;
 
             // fx
-            var fxObj = Object.Instantiate(_sceneData.fxCoinFinished, _sceneData.hudRoot, false) as GameObject;
+            var fxObj = Object.Instantiate(_sceneData.fxCoinFinished, _sceneData.hudRoot, false);
             fxObj.transform.position = component.transform.position;
             // The effect lives a fixed 1.5 seconds, whatever the particle duration is.
             Object.Destroy(fxObj, 1.5f);

@@ -27,11 +27,11 @@ namespace Client.Systems
                         break;
                 }
 
-                var addCoinPosition = _world.NewEntity();
-                addCoinPosition.Get<AddMoneyCmd>() = new AddMoneyCmd(){
+                var entity = _world.NewEntity();
+                entity.Get<AddMoneyCmd>() = new AddMoneyCmd(){
                     amount = c.amount,
                 };
-                addCoinPosition.Get<PositionCmd>() = new PositionCmd(UIStyle.GetTopRightMoneyPosition(_gameService.saveDatas.levelSaves.skinType), _gameService.cameraContainer.GetMultiplierUI() * _sceneData.rectTransformCanvas.sizeDelta.y);
+                entity.Get<PositionCmd>() = new PositionCmd(UIStyle.GetTopRightMoneyPosition(_gameService.saveDatas.levelSaves.skinType), _gameService.cameraContainer.GetMultiplierUI() * _sceneData.rectTransformCanvas.sizeDelta.y);
             }
         }
     }

@@ -13,8 +13,7 @@ namespace Client.Systems {
         /// First throws when no group has that flag.
         /// </summary>
         public static int GetRoundCount(this LevelSaves self, Config config) {
-            var groupsCount = config.levelGroupConfig.groups.Where(c => c.forRounds).First().levels.Length;
-            return groupsCount;
+            return config.levelGroupConfig.groups.Where(c => c.forRounds).First().levels.Length;
         }
 
         /// <summary>

@@ -42,10 +42,7 @@ namespace Client.Systems
 
                 // Movement is moveVector scaled by speed and frame time.
                 projectileStone.transform.position += projectileStone.moveVector * (Time.deltaTime * speed);
-                RaycastHit hitResult;
-                bool collisionResult =
-                    Physics.Raycast(projectileStone.MainCollider.bounds.center, projectileStone.moveVector, out hitResult, 15);
-                if (collisionResult)
+                if (Physics.Raycast(projectileStone.MainCollider.bounds.center, projectileStone.moveVector, out var hitResult, 15))
                 {
                     // A hit requests a slingshot reload; a virtual stone also asks for its trail
                     // to be destroyed.

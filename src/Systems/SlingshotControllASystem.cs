@@ -62,25 +62,25 @@ namespace Client.Systems {
                 localProjectilePos.y = Mathf.Clamp(localProjectilePos.y, 2, 60);
                 localProjectilePos.y = localProjectilePos.y - 2;
 
-                var miscCurveObj = slingshot.view._curveMesh;
-                var localCurveMesh = miscCurveObj.linesGenerator.GetMesh();
+                var curveMesh = slingshot.view._curveMesh;
+                var localCurveMesh = curveMesh.linesGenerator.GetMesh();
                 var localCurveVertices = localCurveMesh.vertices;
                 // The last vertex index is passed to CreateArc as the point count bound.
-                var project = localCurveVertices.Length-1;
+                var lastIndex = localCurveVertices.Length-1;
 
                 // The arc starts at the mesh's current first vertex, so its origin is kept from
                 // the previous frame.
-                miscCurveObj.linesGenerator.CreateArc(
+                curveMesh.linesGenerator.CreateArc(
                     localCurveVertices[0], 
                     localProjectilePos, 0.1f, 0.59f, 
                     rotX, 
                     projectilePos.z, 
                     20, 
                     rotY, 
-                    project
+                    lastIndex
                 );
 
-                slingshot.view._curveMesh = miscCurveObj;
+                slingshot.view._curveMesh = curveMesh;
             }
         }
     }

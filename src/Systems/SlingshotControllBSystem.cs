@@ -23,7 +23,7 @@ namespace Client.Systems {
                 ref var entity = ref _filter.GetEntity(i);
                 ref readonly var slingshot = ref _filter.Get1(i);
                 ref readonly var camera = ref _filter.Get2(i);
-                ref var slingshotControllA = ref _filter.Get3(i);
+                ref var slingshotControllB = ref _filter.Get3(i);
                 ref readonly var queue = ref _filter.Get4(i);
                 
                 if (queue.IsCharging == false) {
@@ -42,9 +42,9 @@ namespace Client.Systems {
 
                 // Flags the limit from 19.6, which is 0.4 below the maximum depth of 20.
                 if (projectilePos.z >= projectilePosMaxZ - 0.4f) {
-                    slingshotControllA.PlusLimitExceeded = true;
+                    slingshotControllB.PlusLimitExceeded = true;
                 } else {
-                    slingshotControllA.PlusLimitExceeded = false;
+                    slingshotControllB.PlusLimitExceeded = false;
                 }
             }
         }

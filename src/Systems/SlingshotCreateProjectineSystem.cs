@@ -63,34 +63,34 @@ namespace Client.Systems {
             }
         }
         
-        void CreateStone(ref Slingshot c, int projectileCount) {
-            // projectileCount indexes Stones directly and must be inside its range.
-            var stoneTransform = c.view.Stones[projectileCount];
+        void CreateStone(ref Slingshot c, int projectileId) {
+            // projectileId indexes Stones directly and must be inside its range.
+            var stoneTransform = c.view.Stones[projectileId];
             var start = c.view.ArrowSpawnPosition.position;
             var target = stoneTransform.position;
 
             // Reuses a pooled rock when one exists; otherwise a new one is instantiated.
-            var arrowTransform = _poolService.BulletPool[BulletTypes.Rock].Count <= 0 ? 
+            var stone = _poolService.BulletPool[BulletTypes.Rock].Count <= 0 ? 
                 UnityEngine.Object.Instantiate(_config.StonePpefab) 
                 : _poolService.BulletPool[BulletTypes.Rock].Dequeue();
             
-            arrowTransform.SetActive(true);
-            arrowTransform.transform.position = start;
-            arrowTransform.transform.LookAt(target);
+            stone.SetActive(true);
+            stone.transform.position = start;
+            stone.transform.LookAt(target);
             // A solid collider is required for hits; pooled objects may come back as triggers.
-            arrowTransform.GetComponent<Collider>().isTrigger = false;
-            c.projectlineTransforms.Add(arrowTransform.transform);
+            stone.GetComponent<Collider>().isTrigger = false;
+            c.projectlineTransforms.Add(stone.transform);
                         
             SingletonGameObject<BulletCollision>.Instance.Slingshot = c.view;
                         
             // A copy of the placeholder waits in its place for the next projectile of its kind.
-            c.view.Stones[projectileCount] = UnityEngine.Object.Instantiate(stoneTransform, stoneTransform.parent);
+            c.view.Stones[projectileId] = UnityEngine.Object.Instantiate(stoneTransform, stoneTransform.parent);
             // The placeholder is destroyed after the real projectile takes its place.
             UnityEngine.Object.Destroy(stoneTransform.gameObject);
         }
         
-        void CreateCharacter(ref Slingshot c, CharacterView characterPrefab, int projectileCount) {
-            var stickmanTransform = c.view.StickmanTransforms[projectileCount];
+        void CreateCharacter(ref Slingshot c, CharacterView characterPrefab, int projectileId) {
+            var stickmanTransform = c.view.StickmanTransforms[projectileId];
 
             // The pool is shared by all character prefabs, so a pooled view may be of a different
             // prefab than the one requested.
@@ -110,7 +110,7 @@ namespace Client.Systems {
             BulletCollision.Instance.Slingshot = c.view;
             BulletCollision.Instance.Character = view;
 
-            c.view.StickmanTransforms[projectileCount] = UnityEngine.Object.Instantiate(stickmanTransform, stickmanTransform.parent);
+            c.view.StickmanTransforms[projectileId] = UnityEngine.Object.Instantiate(stickmanTransform, stickmanTransform.parent);
             UnityEngine.Object.Destroy(stickmanTransform.gameObject);
         }
 
@@ -138,8 +138,8 @@ namespace Client.Systems {
         /// <summary>
         /// Boomerangs come from their own pool entry, keyed by BulletTypes.Boomerang.
         /// </summary>
-        void CreateArrow(ref Slingshot c, int projectileCount) {
-            var arrowTransform = c.view.ArrowBulletsTransforms[projectileCount];
+        void CreateArrow(ref Slingshot c, int projectileId) {
+            var arrowTransform = c.view.ArrowBulletsTransforms[projectileId];
             
             var view = _poolService.BulletPool[BulletTypes.Boomerang].Count <= 0  ?
                 GameObject.Instantiate(_config.Boomerang) 
@@ -153,7 +153,7 @@ namespace Client.Systems {
             
             BulletCollision.Instance.Slingshot = c.view;
                         
-            c.view.ArrowBulletsTransforms[projectileCount] = UnityEngine.Object.Instantiate(arrowTransform, arrowTransform.transform.parent);
+            c.view.ArrowBulletsTransforms[projectileId] = UnityEngine.Object.Instantiate(arrowTransform, arrowTransform.transform.parent);
             UnityEngine.Object.Destroy(arrowTransform.gameObject);
         }
     }

@@ -13,7 +13,7 @@ namespace Client.Systems {
         
         void IEcsRunSystem.Run() {
             const float popSpeed = 0.065f;
-            const float deltaTime = 15;
+            const float spinSpeed = 15;
             
             foreach (var i in _filter) {
                 ref readonly var slingshot = ref _filter.Get1(i);
@@ -33,8 +33,7 @@ namespace Client.Systems {
                         // than the shared loop variable.
                         var index = j;
                         DOTween.ToAlpha(() => projectiles[index]._localPosOffset, f => projectiles[index]._localPosOffset = f, 1, popSpeed).OnComplete(() => {
-                            var spinObj = usedArrowSpinAnimObj;
-                            spinObj.AnimateSpinEffect(deltaTime, 1);
+                            usedArrowSpinAnimObj.AnimateSpinEffect(spinSpeed, 1);
 
                             // The collider becomes solid only after the pop tween finishes.
                             usedArrowCollider.isTrigger = false;
@@ -46,8 +45,7 @@ namespace Client.Systems {
                 }
                 
                 DOTween.ToAlpha(() => projectiles[0]._localPosOffset, f => projectiles[0]._localPosOffset = f, 1, popSpeed).OnComplete(() => {
-                    var spinObj = usedArrowSpinAnimObj;
-                    spinObj.AnimateSpinEffect(deltaTime, 1);
+                    usedArrowSpinAnimObj.AnimateSpinEffect(spinSpeed, 1);
                     
                     usedArrowCollider.isTrigger = false;
                 });

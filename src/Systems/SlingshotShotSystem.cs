@@ -89,7 +89,7 @@ namespace Client.Systems {
 
                 // Only fires when a bullet is ordered; each launch consumes one entry.
                 if (c.view.BulletsOrdered.Count > 0) {
-                    float culGenScatter(Vector3 vector) {
+                    float scatterX(Vector3 vector) {
                         // The offset is uniform in [-0.01, 0.01) and added to the x Euler angle.
                         // The y angle is lowered by 10.
                         var value = UnityEngine.Random.value * 2 * scatter - scatter;
@@ -97,7 +97,7 @@ namespace Client.Systems {
                         return value + vector.x;
                     }
 
-                    var scatterVector3 = new Vector3(culGenScatter(c.view.StonesTargetObj.localEulerAngles), 
+                    var scatterVector3 = new Vector3(scatterX(c.view.StonesTargetObj.localEulerAngles), 
                         c.view.StonesTargetObj.localEulerAngles.y - 10, 
                         c.view.StonesTargetObj.localEulerAngles.z);
 
@@ -120,9 +120,9 @@ namespace Client.Systems {
 
                         case BulletTypes.Boomerang: {
                             SingletonGameObject<BulletCollision>.Instance.Projectile = data.Transform.gameObject;
-                            var rayData = data.Transform.GetComponent<RayDataBigBossView>();
+                            var rayDataBigBossView = data.Transform.GetComponent<RayDataBigBossView>();
 
-                            rayData.StartShootEvent(scatterVector3);
+                            rayDataBigBossView.StartShootEvent(scatterVector3);
                             return;
                         }
 
@@ -136,15 +136,15 @@ namespace Client.Systems {
 
                             CreateOrBoostStoneEvent.Boost = false;
                             
-                            var rayUsingData = data.Transform.GetComponent<RayDataView>();
+                            var rayDataView = data.Transform.GetComponent<RayDataView>();
                             var rayData = data.Transform.GetComponent<RayData>();
 
                             // The rock flies at its speed along the scattered aim's angles.
-                            rayData.Rigidbody.velocity = Quaternion.Euler(scatterVector3) * Vector3.forward * rayUsingData.Speed;
+                            rayData.Rigidbody.velocity = Quaternion.Euler(scatterVector3) * Vector3.forward * rayDataView.Speed;
 
                             // Trails are switched off when the rock is launched.
-                            for (var j = 0; j < rayUsingData.Trails.Length; j++) {
-                                rayUsingData.Trails[j].SetActive(false);
+                            for (var j = 0; j < rayDataView.Trails.Length; j++) {
+                                rayDataView.Trails[j].SetActive(false);
                             }
                             
                             Debug.Log("SHOOT >>");

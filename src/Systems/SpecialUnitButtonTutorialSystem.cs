@@ -91,8 +91,8 @@ namespace Client.Systems {
                             continue;
                         }
 
-                        foreach (var clickEvent in _clickFilter) {
-                            if (_clickFilter.Get1(clickEvent).Sender != _uiDownFilter.Get1(j).Sender) {
+                        foreach (var k in _clickFilter) {
+                            if (_clickFilter.Get1(k).Sender != _uiDownFilter.Get1(j).Sender) {
                                 continue;
                             }
                         

@@ -45,12 +45,12 @@ namespace Client.Systems {
         }
 
         int GetGroupSpriteId(int level, LevelGroupConfig config) {
-            var groupCountSpec = config.GroupCount;
-            var totalWorldsSpec = config.TotalWorlds;
+            var groupCount = config.GroupCount;
+            var totalWorlds = config.TotalWorlds;
             
             // Cycles every GroupCount*TotalWorlds levels, one sprite per 10. For example, with 5
             // and 4 the cycle is 20, and level 37 gives 17/10 = 1.
-            var spriteIndex = level % (groupCountSpec * totalWorldsSpec) / 10;
+            var spriteIndex = level % (groupCount * totalWorlds) / 10;
 
             return spriteIndex;
         }

@@ -21,8 +21,7 @@ namespace Client.Systems
                 ref var c = ref _filter.Get1(i);
                 switch(c.WidgetName){
                     case "Restart":
-                        var entityAct = _world.NewEntity();
-                        entityAct.Get<Restart>();
+                        _world.NewEntity().Get<Restart>();
                         _world.GetMainEntity().Get<Level>().value = -1;
                         UnityEngine.SceneManagement.SceneManager.LoadScene(_sceneData.sampleSceneId);
                         break;

@@ -44,7 +44,7 @@ namespace Client.Systems {
                         _canvasView.Bottom.SetActive(true);
                     }
                     
-                    const float maxSlingshotTimer = (float)SceneData.ProjectileChargingTime;
+                    const float maxSlingshotTimer = SceneData.ProjectileChargingTime;
                     
                     // Progress is timer over charging time. For example, if the charging time is
                     // 10, a timer of 4 gives 0.4.

@@ -47,19 +47,19 @@ namespace Client.Systems
                 var c = _showCmd.Get1(i);
                 var entity = _showCmd.GetEntity(i);
                 entity.Del<Components.Ui.SpecialUnitButton.Show>();
-                var item = _canvas.specialUnitButton;
+                var button = _canvas.specialUnitButton;
                 var items = _config.GetItemWithLevel(_levelSaves.level).availableItems;
                 if(items == null){
-                    item.instace.gameObject.SetActive(false);
+                    button.instace.gameObject.SetActive(false);
                     continue;
                 }
                 var e = _world.NewEntity();
-                e.Get<Components.Ui.UiView>().instance = item.instace.gameObject;
+                e.Get<Components.Ui.UiView>().instance = button.instace.gameObject;
                 e.Get<Components.Ui.UiNew>();
-                e.Get<Components.Ui.SpecialUnitButton.Button>().ui = item.instace;
+                e.Get<Components.Ui.SpecialUnitButton.Button>().ui = button.instace;
                 e.Get<Components.Ui.SpecialUnitButton.Button>().points = c.flyToPoint;
                 e.Get<Components.Ui.SpecialUnitButton.Button>().item = items[0];
-                item.instace.unitSprite = e.Get<Components.Ui.SpecialUnitButton.Button>().item.sprite;
+                button.instace.unitSprite = e.Get<Components.Ui.SpecialUnitButton.Button>().item.sprite;
                 e.Get<Components.Ui.SpecialUnitButton.UpdateViewActive>();
                 e.Get<Components.Ui.SpecialUnitButton.WaitClick>()
                     .until = Time.time + _config.waitClickTime;
@@ -82,48 +82,48 @@ namespace Client.Systems
 
         void UpdateActiveView(){
             foreach(var i in _updateViewACtiveFilter){
-                ref var item = ref _updateViewACtiveFilter.Get1(i);
+                ref var button = ref _updateViewACtiveFilter.Get1(i);
                 var entity = _updateViewACtiveFilter.GetEntity(i);
                 entity.Del<Components.Ui.SpecialUnitButton.UpdateViewActive>();
 
                 // With autobot on, every control is hidden and no click is applied.
                 if(_gameService.autobot){
-                    item.ui.no.SetActive(false);
-                    item.ui.yes.SetActive(false);
-                    item.ui.click.gameObject.SetActive(false);
+                    button.ui.no.SetActive(false);
+                    button.ui.yes.SetActive(false);
+                    button.ui.click.gameObject.SetActive(false);
                     continue;
                 }
                 // After enough levels have been played since firstLevelWithScores, ad mode shows
                 // the "yes" state and accepts clicks. Before that, the switch below shows "no" and
                 // clicks are ignored.
-                if(    item.processType == Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv
+                if(    button.processType == Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv
                     && _levelSaves.level - _levelSaves.firstLevelWithScores >=(int) MyMathf.Lerp(_config.levelsAndDelayByRv, _config.levelsCountAndDelayByRv, _config.delayBetweenRv) ){
-                        item.ui.no.SetActive(false);
-                        item.ui.yes.SetActive(true);
-                        item.ui.click.gameObject.SetActive(true);
-                        ApplyUnit(entity, ref item);
+                        button.ui.no.SetActive(false);
+                        button.ui.yes.SetActive(true);
+                        button.ui.click.gameObject.SetActive(true);
+                        ApplyUnit(entity, ref button);
                 } else
-                switch(item.processType){
+                switch(button.processType){
                     case Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickFree:
-                        item.ui.no.SetActive(false);
-                        item.ui.yes.SetActive(false);
-                        item.ui.click.gameObject.SetActive(true);
-                        ApplyUnit(entity, ref item);
+                        button.ui.no.SetActive(false);
+                        button.ui.yes.SetActive(false);
+                        button.ui.click.gameObject.SetActive(true);
+                        ApplyUnit(entity, ref button);
                         break;
                     case Components.Ui.SpecialUnitButton.Button.ProcessTypes.clickRv:
-                        item.ui.no.SetActive(true);
-                        item.ui.yes.SetActive(false);
-                        item.ui.click.gameObject.SetActive(false);
+                        button.ui.no.SetActive(true);
+                        button.ui.yes.SetActive(false);
+                        button.ui.click.gameObject.SetActive(false);
                         break;
                     case Components.Ui.SpecialUnitButton.Button.ProcessTypes.waitTouch:
-                        item.ui.no.SetActive(false);
-                        item.ui.yes.SetActive(false);
-                        item.ui.click.gameObject.SetActive(false);
+                        button.ui.no.SetActive(false);
+                        button.ui.yes.SetActive(false);
+                        button.ui.click.gameObject.SetActive(false);
                         break;
                     case Components.Ui.SpecialUnitButton.Button.ProcessTypes.waitRv:
-                        item.ui.no.SetActive(false);
-                        item.ui.yes.SetActive(false);
-                        item.ui.click.gameObject.SetActive(false);
+                        button.ui.no.SetActive(false);
+                        button.ui.yes.SetActive(false);
+                        button.ui.click.gameObject.SetActive(false);
                         break;
                 }
             }

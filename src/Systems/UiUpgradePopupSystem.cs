@@ -68,16 +68,16 @@ namespace Client.Systems
                             config = _upgradePopupConfig.ById(_config.mageConfig.upgradeId);
                             break;
                     }
-                    ref var view2 = ref popup.Get<Components.UpgradePopup.UiUpgradePopup>();
-                    view2.views[ui.id] = ui;
-                    view2.upgradeIds[ui.id] = config.id;
+                    ref var p = ref popup.Get<Components.UpgradePopup.UiUpgradePopup>();
+                    p.views[ui.id] = ui;
+                    p.upgradeIds[ui.id] = config.id;
                     var style = _world.NewEntity();
-                    style.Get<Components.UiButton>().Init(view.buttons[view2.buttons.Count], 0);
+                    style.Get<Components.UiButton>().Init(view.buttons[p.buttons.Count], 0);
                     style.Get<Components.UiButton>().needInit = true;
-                    view2.buttons.Add(new Components.UpgradePopup.UiUpgradePopup.Button{ styleEntity = style });
-                    UpdateButtonsState(ref view2, config);
+                    p.buttons.Add(new Components.UpgradePopup.UiUpgradePopup.Button{ styleEntity = style });
+                    UpdateButtonsState(ref p, config);
                     
-                    UpdateUiButtons(ref view2, config);
+                    UpdateUiButtons(ref p, config);
                 }
             }
         }
@@ -87,12 +87,12 @@ namespace Client.Systems
                 ref var c = ref _clickFilter.Get1(i);
                 // Every click is checked against every view of every open popup; a view reacts
                 // only when the clicked object is one of its buttons.
-                foreach(var popupEntity in _filter){
-                    ref var p = ref _filter.Get1(popupEntity);
-                    var popup = _filter.GetEntity(popupEntity);
-                    foreach(var view in p.views.Keys){
+                foreach(var j in _filter){
+                    ref var p = ref _filter.Get1(j);
+                    var popup = _filter.GetEntity(j);
+                    foreach(var type in p.views.Keys){
                         UpgradeConfig config;
-                        switch(view){
+                        switch(type){
                             case CharacterConfig.Type.Knight:
                                 config = _upgradePopupConfig.ById(_config.knightConfig.upgradeId);
                                 break;
@@ -113,21 +113,21 @@ namespace Client.Systems
                         // click on any object but another panel's button closes the popup.
                         var isPremium = freeLevel>=config.maxLevel;
                         if( isPremium ){
-                            if(c.Sender == p.views[view].raiseLevel.gameObject){
-                                if(c.WidgetName == p.views[view].raiseLevel.eventOnDown && premiumLevel<config.maxLevel && !isUnitsMax){
+                            if(c.Sender == p.views[type].raiseLevel.gameObject){
+                                if(c.WidgetName == p.views[type].raiseLevel.eventOnDown && premiumLevel<config.maxLevel && !isUnitsMax){
                                     // A premium level is bought with money when the balance covers
                                     // its price (a zero price always does); otherwise it waits for
                                     // the ad, and raised is set only when canFinish passes with
                                     // upgradeLevelRvRatio.
                                     if(_moneyService.TakeIfIsSufices(_playerUpgradeService.price(config, premiumLevel))){
-                                        UpgradeLevel(false, view);
+                                        UpgradeLevel(false, type);
                                         _moneyService.UpdateMoneyText();
                                         UpdateUiButtons(ref p, config);
                                     }
                                     else{
                                         ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
                                         item.forFree = true;
-                                        item.idButton = (int)view;
+                                        item.idButton = (int)type;
                                         _appLovin.AddOnSuccessHandler(() => {
                                             if(_appLovin.canFinish(_config.upgradeLevelRvRatio))
                                                 popup.Get<Components.UpgradePopup.WaitRvFinish>().raised = true;
@@ -135,18 +135,18 @@ namespace Client.Systems
                                         _appLovin.RequestRewardedInterstitial();
                                     }
                                 }
-                            } else if(!IsOtherPanelButton(ref p, view, c.Sender)){
+                            } else if(!IsOtherPanelButton(ref p, type, c.Sender)){
                                 popup.Get<Components.Diactivate>();
                             }
                         }else{
-                            if(c.Sender == p.views[view].raiseLevel.gameObject){
+                            if(c.Sender == p.views[type].raiseLevel.gameObject){
                                 // Free levels are paid with an ad. If free is already at max here,
                                 // premium is raised directly.
-                                if(c.WidgetName == p.views[view].raiseLevel.eventOnDown && !isUnitsMax){
+                                if(c.WidgetName == p.views[type].raiseLevel.eventOnDown && !isUnitsMax){
                                     if(freeLevel<config.maxLevel){
                                         ref var item = ref popup.Get<Components.UpgradePopup.WaitRvFinish>();
                                         item.forFree = true;
-                                        item.idButton = (int)view;
+                                        item.idButton = (int)type;
 
                                         _appLovin.AddOnSuccessHandler(() => {
                                             if(_appLovin.canFinish(_config.upgradeLevelRvRatio))
@@ -155,25 +155,25 @@ namespace Client.Systems
                                         _appLovin.RequestRewardedInterstitial();
                                     }
                                     else if(premiumLevel<config.maxLevel){
-                                        UpgradeLevel(true, view);
+                                        UpgradeLevel(true, type);
                                     }
                                 }
-                            }else if(c.Sender == p.views[view].unlock.buttonPremium.gameObject){
-                                if(c.WidgetName == p.views[view].unlock.buttonPremium.eventOnDown){
+                            }else if(c.Sender == p.views[type].unlock.buttonPremium.gameObject){
+                                if(c.WidgetName == p.views[type].unlock.buttonPremium.eventOnDown){
                                     _appLovin.AddOnSuccessHandler(() => {
                                         // Unlocking premium grants the free levels still missing;
                                         // for example maxLevel 10 with freeLevel 7 adds 3.
                                         _playerUpgradeService.UpdateUpgrade(0, config.id, config.maxLevel-freeLevel);
-                                        UpgradeWidthId(ref popup.Get<Components.UpgradePopup.UiUpgradePopup>(), config, true, view);
+                                        UpgradeWidthId(ref popup.Get<Components.UpgradePopup.UiUpgradePopup>(), config, true, type);
                                     });
                                     _appLovin.RequestRewardedInterstitial();
                                 }
-                            }else if(c.Sender == p.views[view].switchTo.gameObject){
-                                if(c.WidgetName == p.views[view].switchTo.eventOnDown){
+                            }else if(c.Sender == p.views[type].switchTo.gameObject){
+                                if(c.WidgetName == p.views[type].switchTo.eventOnDown){
                                     // Switching mode saves the choice and refreshes the buttons of
                                     // every character view, not only the clicked one.
                                     p.isPremium = !p.isPremium;
-                                    _playerUpgradeService.UpdateUpgrade(p.isPremium? _config.premium: _config.free, nextId: config.id);
+                                    _playerUpgradeService.UpdateUpgrade(p.isPremium? _config.premium: _config.free, id: config.id);
                                     foreach(var o in p.views){
                                         UpgradeConfig otherConfig;
                                         switch(o.Key){
@@ -193,8 +193,8 @@ namespace Client.Systems
                                         UpdateUiButtons(ref p, otherConfig);
                                     }
                                 }
-                            }else if(c.Sender == p.views[view].close.gameObject){
-                                if(c.WidgetName == p.views[view].close.eventOnDown)
+                            }else if(c.Sender == p.views[type].close.gameObject){
+                                if(c.WidgetName == p.views[type].close.eventOnDown)
                                     popup.Get<Components.Diactivate>();
                             }
                         }
@@ -202,9 +202,9 @@ namespace Client.Systems
                 }
             }
         }
-        bool IsOtherPanelButton(ref Components.UpgradePopup.UiUpgradePopup p, CharacterConfig.Type view, UnityEngine.GameObject sender){
+        bool IsOtherPanelButton(ref Components.UpgradePopup.UiUpgradePopup p, CharacterConfig.Type type, UnityEngine.GameObject sender){
             foreach(var o in p.views)
-                if(o.Key!=view && (sender == o.Value.raiseLevel.gameObject || sender == o.Value.unlock.buttonPremium.gameObject || sender == o.Value.switchTo.gameObject || sender == o.Value.close.gameObject))
+                if(o.Key!=type && (sender == o.Value.raiseLevel.gameObject || sender == o.Value.unlock.buttonPremium.gameObject || sender == o.Value.switchTo.gameObject || sender == o.Value.close.gameObject))
                     return true;
             return false;
         }
@@ -215,14 +215,14 @@ namespace Client.Systems
         /// </summary>
         void WaitRvFinishRun(){
             foreach(var i in _waitRvFinishFilter){
-                ref var w = ref _waitRvFinishFilter.Get1(i);
-                ref var c = ref _waitRvFinishFilter.Get2(i);
-                if(c.raised){
-                    var forFree = c.forFree;
-                    var id = (CharacterConfig.Type)c.idButton;
+                ref var p = ref _waitRvFinishFilter.Get1(i);
+                ref var wait = ref _waitRvFinishFilter.Get2(i);
+                if(wait.raised){
+                    var forFree = wait.forFree;
+                    var id = (CharacterConfig.Type)wait.idButton;
                     var entity = _waitRvFinishFilter.GetEntity(i);
                     entity.Del<Components.UpgradePopup.WaitRvFinish>();
-                    UpgradeWidthId(ref w, _upgradePopupConfig.Get(_upgradePopupConfig.RawByCharacterType(id)), forFree, id);
+                    UpgradeWidthId(ref p, _upgradePopupConfig.Get(_upgradePopupConfig.IndexByCharacterType(id)), forFree, id);
                 }
             }
         }
@@ -301,7 +301,7 @@ namespace Client.Systems
         /// Each call adds exactly one level, to the free track or the premium track.
         /// </summary>
         void UpgradeLevel(bool forFree, CharacterConfig.Type id){
-            var config = _upgradePopupConfig.Get(_upgradePopupConfig.RawByCharacterType(id));
+            var config = _upgradePopupConfig.Get(_upgradePopupConfig.IndexByCharacterType(id));
             if(forFree){
                 _playerUpgradeService.ApplyUpgradeFree(config);
                 _playerUpgradeService.UpdateUpgrade(0, config.id, 1);

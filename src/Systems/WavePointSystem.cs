@@ -35,8 +35,8 @@ namespace Client.Systems
                     c.isGaveUp = false;
                     if(c.bonusItem == EnemyWavePoint.BonusTypes.Many){
                         if(!_skipTimerFilter.IsEmpty())
-                            foreach(var skipTimer in _skipTimerFilter){
-                                _skipTimerFilter.GetEntity(skipTimer).Del<WavePointSkipTimerCmd>();
+                            foreach(var j in _skipTimerFilter){
+                                _skipTimerFilter.GetEntity(j).Del<WavePointSkipTimerCmd>();
                             }
                         _filter.GetEntity(i).Del<WavePointSkipTimerCmd>();
                         _world.NewEntity().Get<WavePointDeleteAllCmd>();
@@ -63,17 +63,17 @@ namespace Client.Systems
                         c.repeatTimer.Reset();
                     }
                 } else {
-                    var skipTimer = _filter.GetEntity(i);
+                    var entity = _filter.GetEntity(i);
                     // Without a timer, a random skip delay of skipWaveTime to twice skipWaveTime
                     // may come first; the repeat timer is only built after any skip ends.
-                    if(!skipTimer.Has<WavePointSkipTimerCmd>()){
+                    if(!entity.Has<WavePointSkipTimerCmd>()){
                         if(MyMathf.RandomChanceLimit(c.skipWaveChance)){
-                            skipTimer.Get<WavePointSkipTimerCmd>().timer.value = UnityEngine.Time.time + UnityEngine.Random.value*c.skipWaveTime + c.skipWaveTime;
+                            entity.Get<WavePointSkipTimerCmd>().timer.value = UnityEngine.Time.time + UnityEngine.Random.value*c.skipWaveTime + c.skipWaveTime;
                             continue;
                         }
                     }else{
-                        if(skipTimer.Get<WavePointSkipTimerCmd>().timer.isFinish)
-                            skipTimer.Del<WavePointSkipTimerCmd>();
+                        if(entity.Get<WavePointSkipTimerCmd>().timer.isFinish)
+                            entity.Del<WavePointSkipTimerCmd>();
                         continue;
                     }
 
@@ -112,7 +112,7 @@ namespace Client.Systems
             c.needInit = false;
             c.startWave = c.levelRound;
             c.startAfterWave = _config.maxLevel;
-            c.multFloat = _config.maxLevel;
+            c.scoreAddMaxWave = _config.maxLevel;
             c.offset = c.view.transform.position - _sceneData.inGameSpawnSlot.position;
 
             var startCount = 0;
@@ -130,8 +130,8 @@ namespace Client.Systems
         /// int; for example 4/(2+2)*3 gives 3.
         /// </summary>
         int GetSpawnCount(ref WavePoint c, EnemyWavePoint.Item wave){
-            var getScore = _wavePointSharedConfig.GetScore( _upgradeSaves, wave.scoreType );
-            return (int)(wave.count.Evaluate((float) c.startWave/(c.startAfterWave-1))/( wave.score + MyMathf.Lerp(_wavePointSharedConfig.minScoreAdd, _wavePointSharedConfig.maxScoreAdd, c.startWave * c.startWave/((float) c.multFloat * c.multFloat))) * getScore);
+            var upgradeScore = _wavePointSharedConfig.GetScore( _upgradeSaves, wave.scoreType );
+            return (int)(wave.count.Evaluate((float) c.startWave/(c.startAfterWave-1))/( wave.score + MyMathf.Lerp(_wavePointSharedConfig.minScoreAdd, _wavePointSharedConfig.maxScoreAdd, c.startWave * c.startWave/(c.scoreAddMaxWave * c.scoreAddMaxWave))) * upgradeScore);
         }
 
         void SpawnCharacter(Vector3 position, Quaternion rotation, CharacterView prefab){
