@@ -72,9 +72,9 @@ namespace Cyvazo
             return list[Random.Range(0, list.Count)];
         }
 
-        public static T GetRandItem<T>(this T[] list)
+        public static T GetRandItem<T>(this T[] array)
         {
-            return list[Random.Range(0, list.Length)];
+            return array[Random.Range(0, array.Length)];
         }
 
         /// <summary>
@@ -89,12 +89,12 @@ namespace Cyvazo
             }
         }
 
-        public static void Shuffle<T>(this List<T> array)
+        public static void Shuffle<T>(this List<T> list)
         {
-            for (var i = array.Count - 1; i > 0; i--)
+            for (var i = list.Count - 1; i > 0; i--)
             {
                 var j = Random.Range(0, i + 1);
-                (array[i], array[j]) = (array[j], array[i]);
+                (list[i], list[j]) = (list[j], list[i]);
             }
         }
     }

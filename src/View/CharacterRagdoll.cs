@@ -88,8 +88,8 @@ namespace Client.View
                     switch (_subState)
                     {
                         case 0:
-                            var isPuppetFall = IsLiesOnSpine();
-                            var hipsRotation = GetHipsRotation(isPuppetFall);
+                            var isLiesOnSpine = IsLiesOnSpine();
+                            var hipsRotation = GetHipsRotation(isLiesOnSpine);
 
                             _standUpOffset = hipsForward.position - transform.position;
                             _standUpOffset.y = 0;
@@ -144,8 +144,7 @@ namespace Client.View
             var d = Quaternion.LookRotation(hipsForward.up).eulerAngles.x - 90;
             d = d > 180 ? d - 360 : d;
 
-            var isPuppetRagdoll = Math.Abs(d) >= 90;
-            return isPuppetRagdoll;
+            return Math.Abs(d) >= 90;
         }
 
         private void SaveBonesRotate()

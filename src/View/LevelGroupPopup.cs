@@ -55,13 +55,13 @@ namespace Client.View
             var askMaterialLoad = false;
             // Renderers under the first child of the special look; the second child holds the
             // icon.
-            var childs = cellsParent.GetChild(i).GetChild((int)CellType.Special).GetChild(0).GetComponentsInChildren<MeshRenderer>();
-            for (var j = 0; j < childs.Length; j++) {
-                var mesh = childs[j];
-                for (var k = 0; k < mesh.sharedMaterials.Length; k++) {
-                    var color2 = mesh.sharedMaterials[k].color;
+            var renderers = cellsParent.GetChild(i).GetChild((int)CellType.Special).GetChild(0).GetComponentsInChildren<MeshRenderer>();
+            for (var j = 0; j < renderers.Length; j++) {
+                var meshRenderer = renderers[j];
+                for (var k = 0; k < meshRenderer.sharedMaterials.Length; k++) {
+                    var materialColor = meshRenderer.sharedMaterials[k].color;
                     // Только у кастомных материалов установлены коды цветов
-                    var isCustomColor = color2.r != 1f || color2.g != 1f || color2.b != 1f || color2.a != 1f;
+                    var isCustomColor = materialColor.r != 1f || materialColor.g != 1f || materialColor.b != 1f || materialColor.a != 1f;
                     if (!isCustomColor) {
                         askMaterialLoad = true;
                     }
@@ -75,18 +75,18 @@ namespace Client.View
                 return;
             }
             
-            for (var j = 0; j < childs.Length; j++) {
-                var meshRenderer = childs[j];
+            for (var j = 0; j < renderers.Length; j++) {
+                var meshRenderer = renderers[j];
                 var materials = meshRenderer.sharedMaterials;
                 for (int k = 0; k < materials.Length; k++)
                 {
                     // Unity appends " (Instance)" to copied materials, so names are matched
                     // without it.
-                    var clrname = materials[k].name.Split(new[] { " (Instance)" }, System.StringSplitOptions.RemoveEmptyEntries)[0];
+                    var materialName = materials[k].name.Split(new[] { " (Instance)" }, System.StringSplitOptions.RemoveEmptyEntries)[0];
                     for (var l = 0; l < MaterialManager.loadedMaterials.Count; l++)
                     {
                         var name = MaterialManager.loadedMaterials[l].name.Split(new[] { " (Instance)" }, System.StringSplitOptions.RemoveEmptyEntries)[0];
-                        if (clrname == name)
+                        if (materialName == name)
                         {
                             // Swaps in the loaded material with the same name; with several
                             // matches, the last one wins.

@@ -35,9 +35,9 @@ namespace Client.View
             // Destroy runs at frame end, so old points are unparented at once to leave childCount
             // and GetChild to the new ones.
             for (int i = transform.childCount - 1; i >= 0; --i) {
-                var go = transform.GetChild (i);
-                go.SetParent (null);
-                GameObject.Destroy (go.gameObject);
+                var child = transform.GetChild (i);
+                child.SetParent (null);
+                GameObject.Destroy (child.gameObject);
             }
             for (int i = 0; i < value; ++i) {
                 var go = GameObject.Instantiate (prefab);
