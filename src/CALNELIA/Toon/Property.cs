@@ -188,7 +188,7 @@ namespace CALNELIA.Toon {
 			return Blend.Custom;
 		}
 		override public void SetValue(Material material, Blend blend) {
-			var value = (int)(object)blend;
+			var value = (int)blend;
 			if (value >= _srcFactors.Length) return;
 			material.SetInt("_SrcBlend", (int)_srcFactors[value]);
 			material.SetInt("_DstBlend", (int)_dstFactors[value]);

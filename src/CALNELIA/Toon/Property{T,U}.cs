@@ -7,7 +7,7 @@ namespace CALNELIA.Toon
     /// </summary>
     public abstract class Property<T, U> : Property<T>
     {
-        public abstract void SetValue(Material material, T valueM, U valueS);
+        public abstract void SetValue(Material material, T value, U secondValue);
     }
 }
 #pragma warning restore
